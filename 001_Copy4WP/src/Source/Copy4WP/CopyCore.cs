@@ -1,0 +1,13 @@
+using EnvDTE;
+using EnvDTE80;
+using System.Windows.Forms;
+
+namespace Copy4WP
+{
+    public class CopyCore
+    {
+        static public void SetClipboard(string txt)
+        {
+        }
+    }
+}

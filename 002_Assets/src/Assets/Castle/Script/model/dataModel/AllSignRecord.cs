@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AllSignRecord
+{
+    public int rewardLevel;
+    public int state;
+}

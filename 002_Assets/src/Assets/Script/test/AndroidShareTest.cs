@@ -1,0 +1,7 @@
+using UnityEngine;
+using Common;
+using SimpleJSON;
+
+public class AndroidShareTest : MonoBehaviour {
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class RippleEnd : MonoBehaviour {
+    private UISpriteAnimation usa;
+	// Use this for initialization
+	void Awake () {
+        usa = GetComponent<UISpriteAnimation>();
+        Destroy(gameObject, usa.framesPerSecond / 30f);
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+public class OutPanelCommand : SimpleCommand
+{
+	private string info;
+	public override void Execute(INotification notification)
+	{
+		info = (string)notification.Body;
+		if(info!=null && !info.Equals(string.Empty)){
+			UILayer.addPanel("prefabs/OutPanel", callBack);
+		}else{
+			UILayer.removePanel("OutPanel");
+		}
+	}
+	
+	private void callBack(GameObject outPanel){
+		OutPanelScript script = outPanel.GetComponent<OutPanelScript>();
+		UILabel label = script.infoLabel;
+		label.text = info;
+		outPanel.SetActive(true);
+	}
+}

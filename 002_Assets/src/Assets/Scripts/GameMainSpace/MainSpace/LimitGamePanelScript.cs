@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class LimitGamePanelScript : MonoBehaviour {
+
+	public UILabel scores;
+	public UILabel strengthPoint;
+	User user;
+
+	void Start () {
+		user = ((MainData)MainFacade.instance.RetrieveProxy("gamedata_proxy")).user;
+		scores.text = user.scores.ToString();
+		strengthPoint.text = 20.ToString();//闯关肯定是20
+	}
+	void startGame()
+	{
+		MainFacade.instance.SendNotification("use_strength", 20);
+	}
+
+	void close()
+	{
+		UILayer.dicPanels["BlackBoard"].SetActive(false);
+		UILayer.removePanel("LimitGamePanel");
+	}
+
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class NoticePanelScript : MonoBehaviour 
+{
+	public UILabel text;
+
+	public UILabel buttonText;
+	
+	public UILabel title;
+
+	public GameObject[] imgs;
+
+	[HideInInspector]
+	public string link;
+
+	void Awake()
+	{
+		if(I18N.language.Equals("zh_CN"))
+		{
+			imgs[0].SetActive(true);
+		}
+		else
+		{
+			imgs[1].SetActive(true);
+		}
+		for (int i = 0; i < imgs.Length; i++) 
+		{
+			imgs[i].SetActive(false);
+		}
+		
+		text.enabled = true;
+	}
+
+	void Start()
+	{
+		NoticeModel notice = (NoticeModel) MainFacade.instance.RetrieveProxy("NoticeModel_PROXY");
+		string language = "<" + I18N.language + ">";
+
+		string t = string.Empty;
+		string c = string.Empty;
+		
+		title.text = t;
+		text.text = c;
+	}
+	
+	void close()
+	{
+		MainFacade.instance.SendNotification("notice_panel", false);
+	}
+
+	public void toLink()
+	{
+		Application.OpenURL(link);
+	}
+}

@@ -1,0 +1,5 @@
+public class PlayerStage{
+
+    public int stage;
+    public string update_time;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DoubleHp : MonoBehaviour {
+
+		public GameObject normal;
+		public GameObject happy;
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UnGetFishInfo : MonoBehaviour {
+ 	public UILabel levelNum;
+	public RareStar rareStar;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MineInfo : MonoBehaviour {
+	public UILabel name;
+	public UILabel score;
+	public UILabel rank;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AllSignRewardBtn : MonoBehaviour
+{
+    public UISprite background;
+    public UILabel info;
+}
