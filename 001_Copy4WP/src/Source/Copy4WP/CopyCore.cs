@@ -8,6 +8,7 @@ namespace Copy4WP
     {
         static public void SetClipboard(string txt)
         {
+            Clipboard.SetText(txt);
         }
     }
 }

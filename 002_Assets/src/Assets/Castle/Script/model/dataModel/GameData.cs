@@ -8,6 +8,7 @@ public class GameData
     public static readonly int[] levels = { -1, -2, -3, 1, 10, 20 };
     public const int levelLength = 2000;
     public static bool gameModelLimit = false;
+    public static string platformType = "MAIN";
     public static int currentGameLevel = 0;
     public const int passLevelScore = 80000;
     public const int rainBowRewardScore = 10000;

@@ -4,13 +4,28 @@ using System.Collections.Generic;
 
 public class GameMediator : IMediator
 {
+    private IPanel panel;
+    private string name;
+
+    public GameMediator(IPanel panel, string name)
+    {
+        this.panel = panel;
+        this.name = name;
+    }
+
     public IList<string> ListNotificationInterests()
     {
-        return new List<string>();
+        return panel.noticeList();
     }
 
     public void HandleNotification(INotification notification)
     {
+        if (panel is Object && (Object)panel == null)
+        {
+            MainFacade.instance.RemoveMediator(name);
+            return;
+        }
+        panel.receiveNotice(notification);
     }
 
     public void OnRegister()
@@ -23,12 +38,12 @@ public class GameMediator : IMediator
 
     public string MediatorName
     {
-        get { return null; }
+        get { return name; }
     }
 
     public object ViewComponent
     {
-        get { return null; }
-        set { }
+        get { return panel; }
+        set { panel = (IPanel)value; }
     }
 }

@@ -8,9 +8,11 @@ public class MainData : Proxy
 {
     #region Constructors
 
+    public const string NAME = "gamedata_proxy";
+
     public MainData() : base()
     {
-        m_proxyName = "gamedata_proxy";
+        m_proxyName = NAME;
         m_data = this;
     }
 

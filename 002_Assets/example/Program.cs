@@ -1,0 +1,59 @@
+// Example host: does the part of Unity's scene and player for the game, on the engine stand-in (stubs/).
+// Usage: dotnet run --project 002_Assets/example -- [notification[:value] ...]
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+
+static class Program
+{
+	static string shown = string.Empty;
+
+	static void Main (string[] args)
+	{
+		TcpListener free = new TcpListener (IPAddress.Loopback, 0);
+		free.Start ();
+		HttpResponse.baseUrl = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+		free.Stop ();
+		using GameServer server = GameServer.Start (HttpResponse.baseUrl);
+		PlayerPrefs.path = Path.Combine (Path.GetTempPath (), "fish-example-" + Guid.NewGuid ().ToString ("N") + ".json");
+		Screen.width = StageConstant.STANDARD_WIDTH;
+		Screen.height = StageConstant.STANDARD_HEIGHT;
+
+		//the scene: the UI root with its camera, and the game's start
+		GameObject camera = new GameObject ("Camera");
+		camera.transform.parent = new GameObject ("UI Root").transform;
+		camera.AddComponent<Camera> ();
+		camera.tag = "MainCamera";
+		new GameObject ("GameMain").AddComponent<GameMain> ();
+		run (2f);
+
+		foreach (string arg in args) {
+			string[] parts = arg.Split (':', 2);
+			object body = null;
+			if (parts.Length > 1) {
+				bool flag;
+				int number;
+				body = bool.TryParse (parts [1], out flag) ? flag : int.TryParse (parts [1], out number) ? number : (object)parts [1];
+			}
+			Console.WriteLine ("> " + arg);
+			MainFacade.instance.SendNotification (parts [0], body);
+			run (2f);
+		}
+		File.Delete (PlayerPrefs.path);
+	}
+
+	static void run (float seconds)
+	{
+		for (float t = 0; t < seconds; t += 0.1f) {
+			Engine.Tick (0.1f);
+			string panels = string.Join (", ", UILayer.dicPanels.Keys.Where (k => UILayer.dicPanels [k] != null && UILayer.dicPanels [k].activeSelf));
+			if (panels != shown) {
+				shown = panels;
+				Console.WriteLine ("panels: " + panels);
+			}
+		}
+	}
+}
