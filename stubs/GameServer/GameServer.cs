@@ -56,10 +56,7 @@ public class GameServer : IDisposable
         return s;
     }
 
-    public void Dispose()
-    {
-        try { listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { }
-    }
+    public void Dispose() { try { listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { } }
 
     void LoadFishes()
     {
@@ -79,11 +76,8 @@ public class GameServer : IDisposable
         catch (Exception) { fishStyles.Clear(); levelFish.Clear(); }
     }
 
-    static int Num(JsonElement e, string key)
-    {
-        if (!e.TryGetProperty(key, out JsonElement v)) return 0;
-        return v.ValueKind == JsonValueKind.Number ? v.GetInt32() : int.TryParse(v.ToString(), out int n) ? n : 0;
-    }
+    static int Num(JsonElement e, string key) => !e.TryGetProperty(key, out JsonElement v) ? 0
+        : v.ValueKind == JsonValueKind.Number ? v.GetInt32() : int.TryParse(v.ToString(), out int n) ? n : 0;
 
     async Task AcceptLoop()
     {
@@ -184,11 +178,7 @@ public class GameServer : IDisposable
         return null;
     }
 
-    Player GetPlayer(string id)
-    {
-        if (!players.TryGetValue(id, out Player p)) { p = new Player { id = id }; players[id] = p; }
-        return p;
-    }
+    Player GetPlayer(string id) => players.TryGetValue(id, out Player p) ? p : (players[id] = new Player { id = id });
 
     string Today() => Clock().ToString("yyyyMMdd");
 
@@ -210,12 +200,7 @@ public class GameServer : IDisposable
     Dictionary<string, object> ItemJson(Item i) => new Dictionary<string, object>
     { ["id"] = i.id, ["user_id"] = "", ["item_type"] = i.type, ["item_style"] = i.style, ["num"] = i.num, ["item_level"] = i.level };
 
-    Dictionary<string, object> OwnedItemJson(Player p, Item i)
-    {
-        var d = ItemJson(i);
-        d["user_id"] = p.id;
-        return d;
-    }
+    Dictionary<string, object> OwnedItemJson(Player p, Item i) { var d = ItemJson(i); d["user_id"] = p.id; return d; }
 
     List<Dictionary<string, object>> ItemsJson(Player p) => p.items.Select(i => OwnedItemJson(p, i)).ToList();
 
@@ -360,17 +345,8 @@ public class GameServer : IDisposable
     // ---- turntable and reward boxes ----
     List<Item> Table(Player p)
     {
-        if (p.table == null)
-        {
-            int n = 0;
-            p.table = new List<Item>
-            {
-                new Item { id = ++n, type = 4, style = "diamonds", num = 5 }, new Item { id = ++n, type = 4, style = "diamonds", num = 20 },
-                new Item { id = ++n, type = 4, style = "diamonds", num = 100 }, new Item { id = ++n, type = 14, style = "tickets", num = 3 },
-                new Item { id = ++n, type = 14, style = "tickets", num = 10 }, new Item { id = ++n, type = 14, style = "tickets", num = 30 }
-            };
-        }
-        return p.table;
+        int[] nums = { 5, 20, 100, 3, 10, 30 }; // three diamond prizes, three ticket prizes
+        return p.table ??= nums.Select((n, i) => new Item { id = i + 1, type = i < 3 ? 4 : 14, style = i < 3 ? "diamonds" : "tickets", num = n }).ToList();
     }
 
     string RewardBox(Player p, NameValueCollection f)

@@ -25,12 +25,12 @@ public class EventDelegate
 			get
 			{
 				if (mValue != null) return mValue;
-				if (obj != null && !string.IsNullOrEmpty(field))
+				if (obj != null && !string.IsNullOrEmpty(this.field))
 				{
 					const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-					FieldInfo fi = obj.GetType().GetField(field, flags);
+					FieldInfo fi = obj.GetType().GetField(this.field, flags);
 					if (fi != null) return fi.GetValue(obj);
-					PropertyInfo pi = obj.GetType().GetProperty(field, flags);
+					PropertyInfo pi = obj.GetType().GetProperty(this.field, flags);
 					if (pi != null) return pi.GetValue(obj, null);
 				}
 				return obj;

@@ -14,7 +14,6 @@ public abstract class UITweener : MonoBehaviour
 	public bool ignoreTimeScale = true;
 	public float delay = 0f;
 	public float duration = 1f;
-	public int tweenGroup = 0;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	public GameObject eventReceiver;
 	public string callWhenFinished;
@@ -30,7 +29,7 @@ public abstract class UITweener : MonoBehaviour
 		set { mFactor = Mathf.Clamp01(value); }
 	}
 
-	public float amountPerDelta { get { return (duration > 0f ? 1f / duration : 1000f) * mDirection; } }
+	float amountPerDelta { get { return (duration > 0f ? 1f / duration : 1000f) * mDirection; } }
 
 	protected virtual void Update()
 	{
@@ -80,7 +79,6 @@ public abstract class UITweener : MonoBehaviour
 	public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-	public void RemoveOnFinished(EventDelegate del) { onFinished.Remove(del); }
 
 	// Applies the eased value of the factor.
 	public void Sample(float factor, bool isFinished)
@@ -114,12 +112,6 @@ public abstract class UITweener : MonoBehaviour
 	public void Play(bool forward)
 	{
 		mDirection = forward ? 1f : -1f;
-		enabled = true;
-	}
-
-	public void Toggle()
-	{
-		mDirection = mFactor > 0f ? -Mathf.Abs(mDirection) : Mathf.Abs(mDirection);
 		enabled = true;
 	}
 

@@ -25,13 +25,10 @@ public class UIWidget : UIRect
 		transform.position = anchorTarget.position;
 	}
 
-	// Snaps the position to whole pixels and the size to even numbers.
+	// Snaps the local position to whole pixels (sprite pixel sizes are not known without atlases).
 	public virtual void MakePixelPerfect()
 	{
 		Vector3 p = transform.localPosition;
 		transform.localPosition = new Vector3(Mathf.Round(p.x), Mathf.Round(p.y), Mathf.Round(p.z));
-		width = Mathf.Max(2, width + (width & 1));
-		height = Mathf.Max(2, height + (height & 1));
-		transform.localScale = Vector3.one;
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Interfaces;
+using LitJson;
 
 public class LevelGamePanelScript : MonoBehaviour , IPanel
 {

@@ -5,6 +5,7 @@ using PureMVC.Patterns;
 using PureMVC.Interfaces;
 using System.Collections.Generic;
 using SimpleJSON;
+using LitJson;
 
 public class ReviceScript : MonoBehaviour,IPanel {
 	private User user;

@@ -7,7 +7,8 @@ public class OutPanelCommand : SimpleCommand
 	private string info;
 	public override void Execute(INotification notification)
 	{
-		info = (string)notification.Body;
+		object[] objs = notification.Body as object[];
+		info = objs != null ? objs[objs.Length - 1].ToString() : (string)notification.Body;
 		if(info!=null && !info.Equals(string.Empty)){
 			UILayer.addPanel("prefabs/OutPanel", callBack);
 		}else{

@@ -22,7 +22,7 @@ public class ShareInfo
 {
 	public static string img_path = string.Empty;
 	//分享文字
-	public const int textLabel1 = 3201;
+	public const string textLabel1 = "share_score";
 }
 
 public class EditorDebug

@@ -10,8 +10,17 @@ public class ViewConstants
 	//大鱼出现的距离
 	public static readonly int[] BIG_FISH_APPEAR = {3000, 1500};
 	//垃圾的名字和介绍("名字#介绍"), 按垃圾编号
-	public static readonly int[] rubbishLabels = {3001, 3002, 3003, 3004, 3005, 3006, 3007, 3008, 3009, 3010};
+	public static readonly string[] rubbishLabels = labels ("laji_", 1, 44);
 	//泡泡的名字和介绍
-	public static readonly int[] bubbleNameLabels = {3101, 3102, 3103, 3104, 3105, 3106, 3107, 3108, 3109};
-	public static readonly int[] bubbleInfoLabels = {3111, 3112, 3113, 3114, 3115, 3116, 3117, 3118, 3119};
+	public static readonly string[] bubbleNameLabels = labels ("bubble_name_", 0, 9);
+	public static readonly string[] bubbleInfoLabels = labels ("bubble_info_", 0, 9);
+
+	private static string[] labels (string prefix, int first, int count)
+	{
+		string[] names = new string[count];
+		for (int i = 0; i < count; i++) {
+			names [i] = prefix + (first + i);
+		}
+		return names;
+	}
 }

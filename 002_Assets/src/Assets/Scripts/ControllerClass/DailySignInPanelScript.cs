@@ -280,7 +280,7 @@ public class DailySignInPanelScript : MonoBehaviour
 
 	void callGetFishPanel()
 	{
-		string fishId = LevelArrayJson.allTujian[int.Parse(_dailyReward.rewardStyle)].style;
+		string fishId = LevelArrayJson.allTujian[int.Parse(currentDailyReward.rewardStyle)].style;
 
 		UserItems useritem = new UserItems();
 		useritem.item_type = 1;

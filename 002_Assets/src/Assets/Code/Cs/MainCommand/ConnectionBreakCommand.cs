@@ -8,7 +8,7 @@ public class ConnectionBreakCommand : SimpleCommand
 
 	public override void Execute(INotification notification)
 	{
-		obj_arr = (object[])notification.Body;
+		obj_arr = (object[])notification.Body ?? HttpResponse.lastRequest;
 
 		UILayer.addPanel("prefabs/ConnectionBreakPanel", new UILayer.CallBack(callBack));
 	}

@@ -2,6 +2,7 @@ using com.almetor.core;
 using PureMVC.Interfaces;
 using System.Collections.Generic;
 using UnityEngine;
+using LitJson;
 
 public class ShopPanelScript : MonoBehaviour {
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using PureMVC.Interfaces;
 using System.Collections.Generic;
+using LitJson;
 
 public class StrengthScript : MonoBehaviour,IPanel {
 	

@@ -854,6 +854,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
         list.Add("choose_bubble");
         list.Add("complete_level");
         list.Add("refresh_rewardbox");
+        list.Add("to_revive");
         MediatorCreate m = new MediatorCreate(this);//必须在Awake中执行
     }
 
@@ -1055,6 +1056,17 @@ public class GamePlayScript : MonoBehaviour, IPanel
                 break;
             case "refresh_rewardbox":
                 woodRewardCreate("i_i50");
+                break;
+            case "to_revive":
+                UILayer.removePanel("NoClick");
+                GameMain.isUseReturnBtn = GameMain.isFinger = GameMain.isStart = true;
+                GameMain.isPause = false;
+                iTween.Resume();
+                if ((bool)notification.Body)
+                {
+                    BuffData.HP = 1;
+                    CameraData.init();
+                }
                 break;
         }
     }

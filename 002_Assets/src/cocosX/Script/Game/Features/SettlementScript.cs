@@ -4,6 +4,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using SimpleJSON;
 using UnityEngine;
+using LitJson;
 public class SettlementScript : MonoBehaviour, IPanel
 {
 

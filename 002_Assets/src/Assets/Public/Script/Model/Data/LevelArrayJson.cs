@@ -3,6 +3,7 @@ using System;
 using SimpleJSON;
 using System.Collections.Generic;
 using System.Globalization;
+using LitJson;
 
 /**
  * 这里用作解析阵型 --level

@@ -1,0 +1,104 @@
+// Stand-in for UnityEngine.Resources: files under Resources.root load as TextAssets; host-placed templates via Put; blank placeholders otherwise.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly Dictionary<string, Object> placed = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        static readonly Dictionary<string, Object> blanks = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+
+        static string Key(string path) { return path.Replace('\\', '/').Trim('/'); }
+
+        public static void Put(string path, Object asset)
+        {
+            if (asset is GameObject go) Engine.RemoveFromScene(go);
+            placed[Key(path)] = asset;
+        }
+
+        internal static void Clear() { placed.Clear(); blanks.Clear(); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+        public static Object Load(string path) { return Load(path, null); }
+        public static Object Load(string path, Type type)
+        {
+            var key = Key(path);
+            if (placed.TryGetValue(key, out var obj))
+            {
+                if (type == null || type.IsInstanceOfType(obj)) return obj;
+                if (obj is GameObject g && typeof(Component).IsAssignableFrom(type)) return g.GetComponent(type);
+                return null;
+            }
+            var file = FindFile(key);
+            if (file != null && (type == null || type == typeof(Object) || type == typeof(TextAsset)))
+                return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
+            if (type == null) type = Guess(key);
+            var bkey = type.FullName + ":" + key;
+            if (blanks.TryGetValue(bkey, out var blank)) return blank;
+            blank = MakeBlank(type, key.Substring(key.LastIndexOf('/') + 1));
+            if (blank != null) blanks[bkey] = blank;
+            return blank;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static Object[] LoadAll(string path, Type type)
+        {
+            var key = Key(path);
+            var res = new List<Object>();
+            foreach (var pair in placed)
+                if ((pair.Key == key || pair.Key.StartsWith(key + "/") || key == "") && type.IsInstanceOfType(pair.Value)) res.Add(pair.Value);
+            var dir = Path.Combine(root, key);
+            if (Directory.Exists(dir) && type.IsAssignableFrom(typeof(TextAsset)))
+                foreach (var f in Directory.GetFiles(dir))
+                    if (!f.EndsWith(".meta")) res.Add(new TextAsset(File.ReadAllText(f)) { name = Path.GetFileNameWithoutExtension(f) });
+            return res.ToArray();
+        }
+
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static void UnloadUnusedAssets() { }
+
+        static string FindFile(string key)
+        {
+            int slash = key.LastIndexOf('/');
+            var dir = Path.Combine(root, slash < 0 ? "" : key.Substring(0, slash));
+            var leaf = key.Substring(slash + 1);
+            if (!Directory.Exists(dir)) return null;
+            foreach (var f in Directory.GetFiles(dir))
+                if (!f.EndsWith(".meta") && string.Equals(Path.GetFileNameWithoutExtension(f), leaf, StringComparison.OrdinalIgnoreCase)) return f;
+            return null;
+        }
+
+        // Untyped Load of a missing path: the folder name tells what the callers expect.
+        static Type Guess(string key)
+        {
+            var folder = key.Contains("/") ? key.Substring(0, key.LastIndexOf('/')).ToLowerInvariant() : "";
+            if (folder.Contains("sound") || folder.Contains("audio") || folder.Contains("music")) return typeof(AudioClip);
+            if (folder.Contains("texture") || folder.Contains("image")) return typeof(Texture2D);
+            if (folder.Contains("json") || folder.Contains("text") || folder.Contains("data")) return typeof(TextAsset);
+            return typeof(GameObject);
+        }
+
+        static Object MakeBlank(Type type, string name)
+        {
+            if (type == typeof(GameObject) || type == typeof(Object))
+            {
+                var go = new GameObject(name, false);
+                return go;
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                if (type.IsAbstract) return null;
+                var go = new GameObject(name, false);
+                return go.AddComponent(type);
+            }
+            if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            var o = (Object)Activator.CreateInstance(type);
+            o.name = name;
+            return o;
+        }
+    }
+}

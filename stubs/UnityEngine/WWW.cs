@@ -1,0 +1,75 @@
+// Stand-in for UnityEngine.WWW and WWWForm: a synchronous HTTP GET/POST through HttpClient, done when constructed.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine
+{
+    public sealed class WWWForm
+    {
+        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+        public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+        public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
+        public byte[] data
+        {
+            get
+            {
+                var sb = new StringBuilder();
+                foreach (var f in fields)
+                {
+                    if (sb.Length > 0) sb.Append('&');
+                    sb.Append(Uri.EscapeDataString(f.Key)).Append('=').Append(Uri.EscapeDataString(f.Value));
+                }
+                return Encoding.UTF8.GetBytes(sb.ToString());
+            }
+        }
+    }
+
+    public sealed class WWW : IDisposable
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        Texture2D _texture;
+
+        public string url { get; private set; }
+        public bool isDone { get; private set; }
+        public string error { get; private set; }
+        public string text { get; private set; } = "";
+        public byte[] bytes { get; private set; } = new byte[0];
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
+        public Texture2D texture { get { if (_texture == null) { _texture = new Texture2D(); _texture.LoadImage(bytes); } return _texture; } }
+
+        public WWW(string url) { Send(url, null); }
+        public WWW(string url, WWWForm form) { Send(url, form?.data ?? new byte[0]); }
+        public WWW(string url, byte[] postData) { Send(url, postData); }
+
+        void Send(string u, byte[] post)
+        {
+            url = u;
+            try
+            {
+                var req = new HttpRequestMessage(post == null ? HttpMethod.Get : HttpMethod.Post, u);
+                if (post != null)
+                {
+                    req.Content = new ByteArrayContent(post);
+                    req.Content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
+                }
+                using (var resp = client.Send(req))
+                {
+                    bytes = resp.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+                    text = Encoding.UTF8.GetString(bytes);
+                    foreach (var h in resp.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+                    if (!resp.IsSuccessStatusCode) error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
+                }
+            }
+            catch (Exception e) { error = e.Message; }
+            isDone = true;
+        }
+
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
+        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? ""); }
+        public void Dispose() { }
+    }
+}
