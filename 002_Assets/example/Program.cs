@@ -22,6 +22,10 @@ static class Program
 		Screen.width = StageConstant.STANDARD_WIDTH;
 		Screen.height = StageConstant.STANDARD_HEIGHT;
 
+		//the panels of this run, as the Unity editor holds their prefabs: their scripts and the widgets they read
+		Resources.PutPrefab ("prefabs/LoadingPanel", typeof(LoadingLabelAni));
+		Resources.PutPrefab ("prefabs/StorePanel", typeof(StorePanelScript));
+
 		//the scene: the UI root with its camera, and the game's start
 		GameObject camera = new GameObject ("Camera");
 		camera.transform.parent = new GameObject ("UI Root").transform;
@@ -40,7 +44,7 @@ static class Program
 			}
 			Console.WriteLine ("> " + arg);
 			MainFacade.instance.SendNotification (parts [0], body);
-			run (2f);
+			run (4f);
 		}
 		File.Delete (PlayerPrefs.path);
 	}

@@ -19,6 +19,52 @@ namespace UnityEngine
             placed[Key(path)] = asset;
         }
 
+        // Places a prefab as the Unity editor holds one: an object with these components, and, for each of their
+        // fields that the editor would wire (public or [SerializeField]) and that is still empty, a child holding
+        // that object or component (arrays get arrayLength children). Returns the template to adjust.
+        public static GameObject PutPrefab(string path, int arrayLength, params Type[] components)
+        {
+            var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false);
+            foreach (var type in components) Wire(go.AddComponent(type), arrayLength, 2);
+            placed[Key(path)] = go;
+            return go;
+        }
+
+        public static GameObject PutPrefab(string path, params Type[] components) { return PutPrefab(path, 10, components); }
+
+        static void Wire(Component c, int arrayLength, int depth)
+        {
+            for (var t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+                foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    if (f.FieldType.IsArray && Wired(f.FieldType.GetElementType()) && f.GetValue(c) == null)
+                    {
+                        var arr = Array.CreateInstance(f.FieldType.GetElementType(), arrayLength);
+                        for (int i = 0; i < arrayLength; i++) arr.SetValue(Child(c.gameObject, f.Name + i, f.FieldType.GetElementType(), arrayLength, depth), i);
+                        f.SetValue(c, arr);
+                    }
+                    else if (Wired(f.FieldType) && (f.GetValue(c) as Object) == null)
+                        f.SetValue(c, Child(c.gameObject, f.Name, f.FieldType, arrayLength, depth));
+                }
+        }
+
+        static bool Wired(Type type)
+        {
+            return type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract);
+        }
+
+        static Object Child(GameObject parent, string name, Type type, int arrayLength, int depth)
+        {
+            var go = new GameObject(name, false);
+            go.transform.SetParent(parent.transform, false);
+            if (type == typeof(GameObject)) return go;
+            if (type == typeof(Transform)) return go.transform;
+            var c = go.AddComponent(type);
+            if (depth > 0 && type.Assembly != typeof(Object).Assembly) Wire(c, arrayLength, depth - 1);
+            return c;
+        }
+
         internal static void Clear() { placed.Clear(); blanks.Clear(); }
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
