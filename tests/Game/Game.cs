@@ -1,0 +1,99 @@
+// Test helper: boots the game on the engine stand-in as the example host does, with the game server's stand-in.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using PureMVC.Interfaces;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Game
+{
+	static GameServer server;
+	static StringWriter log;
+
+	public static MainData Data { get { return (MainData)MainFacade.instance.RetrieveProxy(MainData.NAME); } }
+	public static User User { get { return Data.user; } }
+	public static string Log { get { return log.ToString(); } }
+
+	// A fresh game: new PlayerPrefs file, new facade, the scene's UI root and GameMain, one second of clock.
+	public static void Boot()
+	{
+		if (server == null)
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			HttpResponse.baseUrl = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+			free.Stop();
+			server = GameServer.Start(HttpResponse.baseUrl);
+		}
+		log = new StringWriter();
+		Console.SetOut(log);
+		Engine.Reset();
+		UILayer.dicPanels.Clear();
+		UILayer.dicPanelList.Clear();
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "fish-test-" + Guid.NewGuid().ToString("N") + ".json");
+		new MainFacade();
+		GameObject camera = new GameObject("Camera");
+		camera.transform.parent = new GameObject("UI Root").transform;
+		camera.AddComponent<Camera>();
+		new GameObject("GameMain").AddComponent<GameMain>();
+		Tick(1f);
+	}
+
+	public static void Tick(float seconds) { Engine.Tick(seconds); }
+
+	public static void Send(string name, object body = null, string type = null)
+	{
+		MainFacade.instance.SendNotification(name, body, type);
+	}
+
+	// Places a prefab holding these scripts, their widgets wired as children.
+	public static GameObject Prefab(string path, params Type[] scripts) { return Resources.PutPrefab(path, scripts); }
+
+	public static T Panel<T>(string name) where T : Component
+	{
+		Assert.True(UILayer.dicPanels.ContainsKey(name), name + " is not open");
+		return UILayer.dicPanels[name].GetComponent<T>();
+	}
+
+	// Calls a handler by name (public or private), as a button's message does.
+	public static object Call(object target, string method, params object[] args)
+	{
+		MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+		Assert.NotNull(m);
+		return m.Invoke(target, args);
+	}
+
+	// Collects the notifications of these names from now on.
+	public static List<INotification> Listen(params string[] names)
+	{
+		Probe probe = new Probe(names);
+		MainFacade.instance.RegisterMediator(probe);
+		return probe.got;
+	}
+
+	public static void AssertNoException()
+	{
+		Assert.DoesNotContain("Exception:", Log);
+	}
+
+	class Probe : IMediator
+	{
+		static int count;
+		readonly string name = "probe" + count++;
+		readonly IList<string> names;
+		public readonly List<INotification> got = new List<INotification>();
+		public Probe(IList<string> names) { this.names = names; }
+		public IList<string> ListNotificationInterests() { return names; }
+		public void HandleNotification(INotification notification) { got.Add(notification); }
+		public void OnRegister() { }
+		public void OnRemove() { }
+		public string MediatorName { get { return name; } }
+		public object ViewComponent { get; set; }
+	}
+}
