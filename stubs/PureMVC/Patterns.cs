@@ -33,17 +33,15 @@ namespace PureMVC.Patterns
 
     public class Proxy : IProxy
     {
-        // Default proxy name (subclasses such as MainData inherit it as MainData.NAME).
-        public const string NAME = "Proxy";
 
         protected string m_proxyName;
         protected object m_data;
 
-        public Proxy() : this(NAME, null) { }
+        public Proxy() : this("Proxy", null) { }
         public Proxy(string proxyName) : this(proxyName, null) { }
         public Proxy(string proxyName, object data)
         {
-            m_proxyName = proxyName ?? NAME;
+            m_proxyName = proxyName ?? "Proxy";
             m_data = data;
         }
 
