@@ -104,7 +104,7 @@ public class LevelGamePanelScript : MonoBehaviour , IPanel
 	
 	private void quicklyGame()
 	{
-		if(PlayerPrefs.GetInt("strength") - 10 < 0)
+		if(this.user.strength - 10 < 0)
 		{
 			MainFacade.instance.SendNotification("out_panel", I18N.text(1042));
 		}
