@@ -1,0 +1,292 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+	// A child object of a prefab template, not a field of its script (e.g. QuitPanel's "Panel").
+	static GameObject Child(GameObject parent, string name, params Type[] scripts)
+	{
+		GameObject go = Game.Prefab("test/" + name, scripts);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	// Job 2: the language panel saves the choice, switches I18N and reboots to Welcome.
+	[Fact]
+	public void LanguageChoiceIsSavedAndRebootsToWelcomeInThatLanguage()
+	{
+		Game.Boot();
+		Game.Prefab("prefabs/LanguagePanel", typeof(LanguagePanelScript));
+		new GameObject("Panel", typeof(TweenPosition)).transform.parent = UILayer.dicPanels["SetPanel"].transform;
+		GameObject oldWelcome = UILayer.dicPanels["Welcome"];
+		Game.Send("change_language", true);
+		LanguagePanelScript panel = Game.Panel<LanguagePanelScript>("LanguagePanel");
+		Game.Tick(0.1f);
+		Assert.False(panel.englishBtn.isEnabled);
+		try
+		{
+			Game.Call(panel, "traditional");
+			Assert.Equal("zh_TW", PlayerPrefs.GetString("language"));
+			Assert.Equal("zh_TW", I18N.language);
+			Assert.Equal("玩家", PlayerPrefs.GetString("name"));
+			Assert.Equal("鑽石不足，要去購買嗎？", I18N.text(1003));
+			Assert.Equal("小丑魚", LevelArrayJson.allTujian[1].name);
+			Assert.False(UILayer.dicPanels.ContainsKey("LanguagePanel"));
+			Game.Tick(0.6f);
+			Assert.True(oldWelcome == null);
+			Assert.True(UILayer.dicPanels["Welcome"].activeSelf);
+			Game.AssertNoException();
+		}
+		finally
+		{
+			I18N.language = LanguageType.EN_US;
+			LevelArrayJson.getTujian(true);
+		}
+	}
+
+	// Job 25: the out panel shows the text and its confirm routes by the text's id.
+	[Fact]
+	public void OutPanelConfirmRoutesByTextId()
+	{
+		Game.Boot();
+		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
+		var got = Game.Listen("buy_strength", "get_strength", "choose_tujian");
+		foreach (int id in new[] { 1003, 1042, 1250, 1218 })
+		{
+			Game.Send("out_panel", I18N.text(id));
+			OutPanelScript outPanel = Game.Panel<OutPanelScript>("OutPanel");
+			Assert.Equal(I18N.text(id), outPanel.infoLabel.text);
+			Game.Call(outPanel, "confirm");
+			Assert.False(UILayer.dicPanels.ContainsKey("OutPanel"));
+			Game.Tick(0.1f);
+		}
+		Assert.Equal(new[] { "buy_strength", "get_strength", "choose_tujian" }, got.Select(n => n.Name));
+		Assert.True(UILayer.dicPanels.ContainsKey("BuyStrengthPanel") && UILayer.dicPanels.ContainsKey("GetStrengthPanel"));
+		Assert.True(Application.isQuitRequested);
+		Game.AssertNoException();
+	}
+
+	// Job 25: the quit dialog pauses; cancel closes it, confirm quits.
+	[Fact]
+	public void QuitGameCancelClosesAndConfirmQuits()
+	{
+		Game.Boot();
+		Child(Game.Prefab("prefabs/QuitPanel", typeof(QuitPanelScript)), "Panel", typeof(TweenPosition));
+		Game.Send("quit_game", true);
+		QuitPanelScript quit = Game.Panel<QuitPanelScript>("QuitPanel");
+		Assert.True(GameMain.isPause);
+		Game.Call(quit, "confirm");
+		Assert.True(Application.isQuitRequested);
+		Game.Call(quit, "cancel");
+		Assert.False(GameMain.isPause);
+		Game.Tick(0.3f);
+		Assert.False(UILayer.dicPanels.ContainsKey("QuitPanel"));
+		Game.AssertNoException();
+	}
+
+	// Job 25: the connection panel shows while waiting; a failed request opens the break panel, whose retry resends it.
+	[Fact]
+	public void ConnectionBreakRetrySendsTheLastRequestAgain()
+	{
+		Game.Boot();
+		Game.Prefab("prefabs/ConnectionBreakPanel", typeof(ConnectionBreakPanelScript));
+		string baseUrl = HttpResponse.baseUrl, reply = null;
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		HttpResponse.baseUrl = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+		free.Stop();
+		try
+		{
+			Game.Send("connection_panel", true);
+			Assert.True(UILayer.dicPanels.ContainsKey("ConnectionPanel"));
+			HttpResponse.sendByJava("userDatas/setTurnTable.html", json =>
+			{
+				reply = json;
+				Game.Send("connection_panel", false);
+				if (json.Equals("error")) Game.Send("connection_break");
+			}, "userId=" + Game.User.user_id);
+			Game.Tick(0.1f);
+			Assert.Equal("error", reply);
+			Assert.False(UILayer.dicPanels.ContainsKey("ConnectionPanel"));
+			ConnectionBreakPanelScript panel = Game.Panel<ConnectionBreakPanelScript>("ConnectionBreakPanel");
+			using (GameServer.Start(HttpResponse.baseUrl))
+			{
+				panel.retry();
+				Game.Tick(0.1f);
+			}
+		}
+		finally
+		{
+			HttpResponse.baseUrl = baseUrl;
+		}
+		Assert.Contains("\"price\"", reply);
+		Assert.False(UILayer.dicPanels.ContainsKey("ConnectionBreakPanel"));
+		Game.AssertNoException();
+	}
+
+	// Job 3: a new player gets the intro pages; the last page marks "isNewPlayer" and goes on to the map.
+	[Fact]
+	public void IntroPagesMarkTheNewPlayerAndGoOnToTheMap()
+	{
+		Game.Boot();
+		StorePanelScript store = Game.Prefab("prefabs/StorePanel", typeof(StorePanelScript)).GetComponent<StorePanelScript>();
+		store.stores = store.stores.Take(3).ToArray();
+		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
+		Game.Send("choose_level");
+		Game.Tick(2.1f);
+		StorePanelScript panel = Game.Panel<StorePanelScript>("StorePanel");
+		Assert.True(GameData.isNewPlayer);
+		Game.Call(panel, "next");
+		Assert.True(panel.stores[1].activeSelf && !panel.stores[0].activeSelf);
+		Game.Call(panel, "next");
+		Game.Call(panel, "next");
+		Assert.Equal(1, PlayerPrefs.GetInt("isNewPlayer"));
+		Assert.False(UILayer.dicPanels.ContainsKey("StorePanel"));
+		Game.Tick(2.1f);
+		Assert.True(UILayer.dicPanels.ContainsKey("MainMap"));
+		Assert.False(GameData.isNewPlayer);
+		Game.AssertNoException();
+	}
+
+	// Job 3: the guide pages start the teaching game; its steps show their texts, and its end marks "isNewPlayer" and goes to the map.
+	[Fact]
+	public void GuideAndTeachingGameMarkTheNewPlayerAndGoOnToTheMap()
+	{
+		Game.Boot();
+		NewPlayerScript guide = Game.Prefab("prefabs/NewPlayer", typeof(NewPlayerScript)).GetComponent<NewPlayerScript>();
+		guide.info = guide.info.Take(2).ToArray();
+		Game.Prefab("prefabs/GamePlay", typeof(NewplayerTeach));
+		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
+		GameData.isNewPlayer = true;
+		NewPlayerScript pages = UILayer.addPanel("prefabs/NewPlayer").GetComponent<NewPlayerScript>();
+		Assert.Equal(3, pages.pagectrl.pageCount);
+		Game.Call(pages, "right");
+		Game.Call(pages, "right");
+		Assert.False(UILayer.dicPanels.ContainsKey("NewPlayer"));
+		Assert.Equal(1, PlayerPrefs.GetInt("isNewPlayer"));
+		Game.Tick(1.1f);
+		NewplayerTeach teach = Game.Panel<NewplayerTeach>("GamePlay");
+		try
+		{
+			Game.Send("new_player_step", 3);
+			Assert.True(teach.text[3].activeSelf);
+			Assert.Equal("1", teach.progress.text);
+			PlayerPrefs.DeleteKey("isNewPlayer");
+			Game.Call(teach, "startGame");
+			Assert.Equal(1, PlayerPrefs.GetInt("isNewPlayer"));
+			Assert.False(UILayer.dicPanels.ContainsKey("GamePlay"));
+			Game.Tick(2.1f);
+			Assert.True(UILayer.dicPanels.ContainsKey("MainMap"));
+			Assert.False(GameData.isNewPlayer);
+			Game.AssertNoException();
+		}
+		finally
+		{
+			NewplayerTeach.step = 0;
+		}
+	}
+
+	// The map's prefab: MainMapScript with the level chooser and its level items.
+	static void PlaceMainMap(int levels)
+	{
+		ChooseLevelsScript cls = Game.Prefab("prefabs/MainMap", typeof(MainMapScript)).GetComponent<MainMapScript>().cls;
+		cls.gameObject.AddComponent<UIPanel>();
+		cls.levelItem.gameObject.AddComponent<UIPanel>();
+		cls.levelItem.gameObject.AddComponent<UIScrollView>();
+		cls.gridItems = new Transform[levels];
+		for (int i = 0; i < levels; i++)
+		{
+			LevelItem li = Child(cls.levelGrid.gameObject, "level" + i, typeof(LevelItem)).GetComponent<LevelItem>();
+			li.fish.AddComponent<UISprite>();
+			li.noFish.AddComponent<UISprite>();
+			li.levelBtn.AddComponent<UISprite>();
+			li.levelBtn.AddComponent<BoxCollider>();
+			li.stars = Child(li.gameObject, "stars", typeof(ChooseLevelStar));
+			cls.gridItems[i] = li.transform;
+		}
+	}
+
+	static void PlaceLevelGamePanel()
+	{
+		UnLockInfo info = Game.Prefab("prefabs/LevelGamePanel", typeof(LevelGamePanelScript)).GetComponent<LevelGamePanelScript>().unLockInfo;
+		info.gameObject.AddComponent<TweenPosition>();
+		foreach (GameObject go in info.locks) go.AddComponent<Animator>();
+		foreach (GameObject go in info.unLockFish) go.AddComponent<UISprite>();
+		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+	}
+
+	// Job 4: the map shows stars and fish of the cleared levels; the locked level opens with the 3 fish it needs.
+	[Fact]
+	public void MapShowsClearedLevelsAndLockedLevelOpensWithItsThreeFish()
+	{
+		Game.Boot();
+		PlayerPrefs.SetInt("isNewPlayer", 1);
+		PlaceMainMap(6);
+		PlaceLevelGamePanel();
+		for (int i = 1; i <= 3; i++)
+		{
+			Game.Data.gameLevelsDic[i.ToString()] = new GameLevels { level_no = i, level_state = i == 1 ? 2 : 1, level_evaluation = i };
+			Game.Data.userItemsDic["fish_" + i] = new UserItems { item_style = "fish_" + i, num = 1 };
+		}
+		Game.User.level_lock = true;
+		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
+		Game.Send("choose_level");
+		Game.Tick(2.5f);
+		ChooseLevelsScript cls = Game.Panel<MainMapScript>("MainMap").cls;
+		LevelItem[] items = cls.gridItems.Select(t => t.GetComponent<LevelItem>()).ToArray();
+		Assert.Equal(new[] { 1, 2, 3 }, items.Take(3).Select(li => li.stars.GetComponent<ChooseLevelStar>().count));
+		Assert.Equal(LevelArrayJson.levelTujian[1].style, items[0].fish.GetComponent<UISprite>().spriteName);
+		Assert.Equal(0.6f, items[0].fish.transform.localScale.x);
+		Assert.Equal(0.4f, items[1].fish.transform.localScale.x);
+		Assert.True(items[3].lockObj.activeSelf);
+
+		Game.Call(cls, "chooseLevel", items[3].levelBtn);
+		Game.Tick(0.3f);
+		LevelGamePanelScript panel = Game.Panel<LevelGamePanelScript>("LevelGamePanel");
+		Assert.Equal(4, GameData.currentGameLevel);
+		Assert.True(panel.unLockInfo.gameObject.activeSelf);
+		Assert.False(panel.unLockInfo.payUnlockBtn.gameObject.activeSelf);
+		var got = Game.Listen("consume");
+		Game.Call(panel, "unLock");
+		Assert.False(Game.User.level_lock);
+		Assert.Contains("\"level_lock\":false", PlayerPrefs.GetString("user"));
+		Assert.False(items[3].lockObj.activeSelf);
+		Assert.Single(got);
+		Game.Tick(0.6f);
+		Assert.True(panel.startGameInfo.gameObject.activeSelf);
+		Game.AssertNoException();
+	}
+
+	// Job 4: without the 3 fish, a locked level opens for 100 diamonds, or says there are too few.
+	[Fact]
+	public void LockedLevelOpensForHundredDiamondsOrSaysTooFew()
+	{
+		Game.Boot();
+		PlayerPrefs.SetInt("isNewPlayer", 1);
+		PlaceLevelGamePanel();
+		Game.User.level_lock = true;
+		Game.User.diamonds = 99;
+		GameData.currentGameLevel = 4;
+		var got = Game.Listen("out_panel", "unlock_levelbtn");
+		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
+		Game.Send("choose_level", "notNull");
+		Game.Tick(3.5f);
+		LevelGamePanelScript panel = Game.Panel<LevelGamePanelScript>("LevelGamePanel");
+		GameObject payBtn = panel.unLockInfo.payUnlockBtn.gameObject;
+		Assert.True(payBtn.activeSelf);
+		Game.Call(panel, "payUnlock", payBtn);
+		Assert.Equal(I18N.text(1003), got.Single().Body);
+		Assert.True(Game.User.level_lock);
+		Game.User.diamonds = 150;
+		Game.Call(panel, "payUnlock", payBtn);
+		Assert.Equal(50, Game.User.diamonds);
+		Assert.False(Game.User.level_lock);
+		Assert.Equal("unlock_levelbtn", got.Last().Name);
+		Game.AssertNoException();
+	}
+}
