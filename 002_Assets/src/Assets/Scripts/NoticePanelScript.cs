@@ -36,8 +36,10 @@ public class NoticePanelScript : MonoBehaviour
 		NoticeModel notice = (NoticeModel) MainFacade.instance.RetrieveProxy("NoticeModel_PROXY");
 		string language = "<" + I18N.language + ">";
 
-		string t = string.Empty;
-		string c = string.Empty;
+		string t = notice.title;
+		string c = notice.text;
+		buttonText.text = notice.button;
+		link = notice.link;
 		
 		title.text = t;
 		text.text = c;

@@ -62,7 +62,7 @@ public class EncapsulateUser
 
     private  User getUserData(JSONNode jsonNode)
     {
-        User user = new User();
+        User user = ((MainData)MainFacade.instance.RetrieveProxy(MainData.NAME)).user;
         user.user_id = jsonNode["user_id"].Value;
         user.login_id = jsonNode["login_id"].Value;
         user.pwd = jsonNode["pwd"].Value;
