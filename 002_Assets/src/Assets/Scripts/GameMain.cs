@@ -39,6 +39,7 @@ public class GameMain : MonoBehaviour
 		countDownCtrl.AddComponent<CountDown> ();
 		weibo = new GameObject ("Weibo");
 		weibo.AddComponent<Weibo> ();
+		gameObject.AddComponent<PaymentScript> ();
 		fg = new GameObject ("fg");
 		fg.transform.parent = _uiRoot;
 		fg.SetActive (false);

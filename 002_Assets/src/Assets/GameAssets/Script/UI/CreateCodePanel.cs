@@ -83,6 +83,7 @@ public class CreateCodePanel : MonoBehaviour {
         string s = string.Empty;
 
         s = node["fish_code"].Value;
+        MainFacade.instance.SendNotification("get_code", new object[]{true, s});
 
         user.diamonds = user.diamonds - prise;
 

@@ -1,0 +1,224 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FishTests
+{
+	// The map the backpack, book and breeding panels open over.
+	static void BootToMap()
+	{
+		Game.Boot();
+		MainMapScript map = Game.Prefab("prefabs/MainMap", typeof(MainMapScript)).GetComponent<MainMapScript>();
+		map.cls.gameObject.SetActive(false);
+		Game.Send("main_map", new object[] { true, null });
+		Game.Tick(0.1f);
+	}
+
+	static void Own(int type, string style, int num)
+	{
+		Game.Data.userItemsDic[style] = new UserItems { item_type = type, item_style = style, num = num };
+	}
+
+	// A list panel's grid and its cell (a PropCol with a collider), as the prefab holds them.
+	static GameObject PropList(string path, System.Type script)
+	{
+		GameObject prefab = Game.Prefab(path, script);
+		foreach (GameObject btn in prefab.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).Where(g => g.name.StartsWith("showBtns") || g.name == "chooseBtn"))
+			btn.AddComponent<UIButton>();
+		GameObject cell = Game.Prefab("cells/" + path, typeof(PropCol), typeof(BoxCollider));
+		script.GetField("itemClone").SetValue(prefab.GetComponent(script), cell);
+		((GameObject)script.GetField("grid").GetValue(prefab.GetComponent(script))).AddComponent<UIGrid>();
+		return prefab;
+	}
+
+	static List<PropCol> Cells(string panel)
+	{
+		return UILayer.dicPanels[panel].GetComponentsInChildren<PropCol>(true).Where(p => p.userItem != null).ToList();
+	}
+
+	// Job 16: the backpack lists fish, rubbish and props by tab; tapping opens their info; a reward box gives 1-10 tickets.
+	[Fact]
+	public void BackpackTabsOpenInfoAndRewardBoxGivesTickets()
+	{
+		BootToMap();
+		Own(1, "fish_1", 2);
+		Own(2, "laji_3", 1);
+		Own(100, "shandianqiu", 1);
+		Own(50, "i_i50_c1", 1);
+		PropList("prefabs/ChooseProp", typeof(ChoosePropScript));
+		Game.Prefab("prefabs/TujianInfo", typeof(TujianInfo));
+		Game.Prefab("prefabs/RubbishInfo", typeof(RubbishInfo));
+		Game.Prefab("prefabs/PropInfo", typeof(PropInfoScript));
+		Game.Prefab("prefabs/OpenRewardBox", typeof(OpenRewardBoxScript));
+		Game.Prefab("prefabs/GetFishPanel", typeof(GetFishPanelScript));
+
+		Game.Send("prop_panel", new object[] { true });
+		Game.Tick(0.3f);
+		ChoosePropScript backpack = Game.Panel<ChoosePropScript>("ChooseProp");
+		PropCol fish = Cells("ChooseProp").Single();
+		Assert.Equal("x2", fish.num.text);
+		Game.Call(backpack, "clickProp", fish);
+		Assert.Equal("Clownfish", Game.Panel<TujianInfo>("TujianInfo").fishName.text);
+
+		Game.Call(backpack, "rubbishTag", new GameObject());
+		Game.Tick(0.3f);
+		Game.Call(backpack, "clickProp", Cells("ChooseProp").Single());
+		Assert.Equal("Plastic Bottle No.3", Game.Panel<RubbishInfo>("RubbishInfo").name.text);
+
+		Game.Call(backpack, "propTag", new GameObject());
+		Game.Tick(0.3f);
+		List<PropCol> props = Cells("ChooseProp");
+		Assert.Equal(2, props.Count);
+		Game.Call(backpack, "clickProp", props.First(p => p.userItem.item_style == "shandianqiu"));
+		Assert.Equal("Lightning Ball", Game.Panel<PropInfoScript>("PropInfo").propc.name.text);
+
+		Game.Call(backpack, "clickProp", props.First(p => p.userItem.item_type == 50));
+		Game.Call(Game.Panel<OpenRewardBoxScript>("OpenRewardBox"), "openBox");
+		Game.Tick(1.2f);
+		Assert.InRange(Game.User.tickets, 1, 10);
+		Assert.Equal(0, Game.Data.userItemsDic["i_i50_c1"].num);
+		Assert.False(UILayer.dicPanels.ContainsKey("OpenRewardBox"));
+		Assert.True(UILayer.dicPanelList["GetFishPanel"][0].activeSelf);
+		Game.AssertNoException();
+	}
+
+	// Job 17: the fish book shows 25 fish a page with got/new marks; a tap clears "new" and opens the fish's info.
+	[Fact]
+	public void FishBookPagesMarksAndTapOpensInfo()
+	{
+		BootToMap();
+		Own(1, "fish_2", 1);
+		PlayerPrefs.SetInt("fishtujianfish_2", 1);
+		TujianManage book = Game.Prefab("prefabs/TujianPanel", typeof(TujianPanelScript)).GetComponent<TujianPanelScript>().tujianManage;
+		book.tujianGrid.AddComponent<UIGrid>();
+		book.tujianPerfectGrid.AddComponent<UIGrid>();
+		foreach (GameObject bg in book.perfectBgs) bg.AddComponent<UISprite>();
+		book.tujianItem = Game.Prefab("cells/tujianItem", typeof(ItemFish), typeof(TweenScale), typeof(BoxCollider));
+		book.tujianItem.SetActive(false);
+		Game.Prefab("prefabs/TujianInfo", typeof(TujianInfo));
+		List<PureMVC.Interfaces.INotification> clicks = Game.Listen("tujian_click");
+
+		Game.Send("tujian_panel", true);
+		Game.Tick(0.3f);
+		TujianPanelScript panel = Game.Panel<TujianPanelScript>("TujianPanel");
+		Assert.Equal("30", panel.allNum.text);
+		Assert.Equal("1", panel.unLockFish.text);
+		List<ItemFish> fishes = UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemFish>().ToList();
+		Assert.Equal(25, fishes.Count);
+		ItemFish got = fishes.Single(f => f.userItems != null);
+		Assert.Equal("2", got.NoFish.text);
+		Assert.True(got.isNew.activeSelf);
+
+		Game.Call(panel, "openTujian", got.gameObject);
+		Game.Tick(0.3f);
+		Assert.Single(clicks);
+		Assert.False(got.isNew.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("fishtujianfish_2"));
+		Assert.Equal("Blue Tang", Game.Panel<TujianInfo>("TujianInfo").fishName.text);
+
+		panel.downTujian();
+		Game.Tick(0.3f);
+		Assert.Equal("2", panel.currentPageLabel.text);
+		Assert.Equal(5, UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemFish>().Length);
+		Game.AssertNoException();
+	}
+
+	// Job 18: breeding opens its panel; choosing a parent lists the owned fish of that sex and sends the chosen one, or says there is none.
+	[Fact]
+	public void BreedingChoosesParentOfSexOrSaysNone()
+	{
+		BootToMap();
+		Own(1, "fish_1", 1);
+		Own(1, "fish_3", 2);
+		Own(1, "fish_4", 0);
+		Game.Prefab("prefabs/BreedingPanel");
+		PropList("prefabs/ChooseTujian", typeof(ChooseTujianScript));
+		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+		List<PureMVC.Interfaces.INotification> chosen = Game.Listen("choose_prop");
+
+		Game.Send("breeding", true);
+		Assert.True(UILayer.dicPanels.ContainsKey("BreedingPanel"));
+		Game.Send("choose_tujian", new object[] { true, ChooseTuJianType.HE });
+		Game.Tick(0.3f);
+		ChooseTujianScript chooser = Game.Panel<ChooseTujianScript>("ChooseTujian");
+		List<PropCol> males = Cells("ChooseTujian");
+		Assert.Equal(new[] { "fish_1", "fish_3" }, males.Select(c => c.userItem.item_style).OrderBy(x => x));
+		chooser.clickProp(males.First(c => c.userItem.item_style == "fish_3"));
+		Assert.True(chooser.chooseBtn.isEnabled);
+		Game.Call(chooser, "choose");
+		Assert.Equal("fish_3", ((UserItems)chosen.Single().Body).item_style);
+		Assert.False(UILayer.dicPanels.ContainsKey("ChooseTujian"));
+
+		Game.Send("choose_tujian", new object[] { true, ChooseTuJianType.TA });
+		Game.Tick(0.3f);
+		Assert.Equal(I18N.text(1250), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		Assert.Empty(Cells("ChooseTujian"));
+		Game.AssertNoException();
+	}
+
+	// Job 19: a code costs 10 diamonds and a fish, is shown and copied, listed 3 a page, and redeemed for the fish; a bad code is refused.
+	[Fact]
+	public void FishCodeCreatedListedCopiedAndRedeemed()
+	{
+		BootToMap();
+		Own(1, "fish_5", 4);
+		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
+		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+		UISprite fishSprite = Game.Prefab("prefabs/CreateCodePanel", typeof(CreateCodePanel)).GetComponent<CreateCodePanel>().fishSprite;
+		fishSprite.gameObject.AddComponent<TweenPosition>();
+		fishSprite.gameObject.AddComponent<TweenScale>();
+		GameObject copied = Game.Prefab("prefabs/GetCodePanel", typeof(GetCodePanelScript)).GetComponent<GetCodePanelScript>().copySuccess;
+		copied.AddComponent<TweenAlpha>();
+		copied.AddComponent<TweenAlpha>();
+		Game.Send("create_code_panel", new object[] { true, 5 });
+		Game.Tick(0.1f);
+		for (int i = 0; i < 4; i++)
+		{
+			Game.Call(Game.Panel<CreateCodePanel>("CreateCodePanel"), "getCode");
+			Game.Tick(0.1f);
+		}
+		Assert.Equal(60, Game.User.diamonds);
+		Assert.Equal(0, Game.Data.userItemsDic["fish_5"].num);
+		Assert.Equal(I18N.text(1251), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		string code = Game.Panel<GetCodePanelScript>("GetCodePanel").code.text;
+		Game.Call(Game.Panel<GetCodePanelScript>("GetCodePanel"), "copy");
+		Assert.Equal(code, WapsUnitySDK.copiedText);
+		Game.User.diamonds = 5;
+		Game.Call(Game.Panel<CreateCodePanel>("CreateCodePanel"), "getCode");
+		Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+
+		FishCodePanelScript list = Game.Prefab("prefabs/FishesCodePanel", typeof(FishCodePanelScript)).GetComponent<FishCodePanelScript>();
+		list.grid.AddComponent<UIGrid>();
+		list.cloneFish = Game.Prefab("cells/cloneFish", typeof(FishInfo));
+		Game.Send("fishescodes_panel", true);
+		Game.Tick(0.5f);
+		FishCodePanelScript codes = Game.Panel<FishCodePanelScript>("FishesCodePanel");
+		Assert.Equal(3, UILayer.dicPanels["FishesCodePanel"].GetComponentsInChildren<FishInfo>().Length);
+		codes.pageDown();
+		Game.Tick(0.3f);
+		FishInfo last = UILayer.dicPanels["FishesCodePanel"].GetComponentsInChildren<FishInfo>().Single();
+		Assert.Equal("No.5", last.fishId.text);
+		codes.copy(last);
+		Assert.Equal(last.fish_code.text, WapsUnitySDK.copiedText);
+
+		InputCodePanelScript input = Game.Prefab("prefabs/InputCodePanel", typeof(InputCodePanelScript)).GetComponent<InputCodePanelScript>();
+		input.bottle.AddComponent<Animator>();
+		input.bottle.AddComponent<BoxCollider>();
+		new GameObject("cork").transform.parent = input.bottle.transform;
+		Game.Prefab("prefabs/GetFishPanel", typeof(GetFishPanelScript));
+		Game.Send("input_code", true);
+		input = Game.Panel<InputCodePanelScript>("InputCodePanel");
+		input.inputInfo.value = "WRONG";
+		Game.Call(input, "get");
+		Game.Tick(0.1f);
+		Assert.Equal(I18N.text(1134), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		input.inputInfo.value = code;
+		Game.Call(input, "get");
+		Game.Tick(0.1f);
+		Game.Call(input, "openBottle", input.bottle);
+		Assert.Equal(1, Game.Data.userItemsDic["fish_5"].num);
+		Assert.Equal("fish_5", UILayer.dicPanelList["GetFishPanel"][0].GetComponent<GetFishPanelScript>().getReward.fishSprite.spriteName);
+		Game.AssertNoException();
+	}
+}

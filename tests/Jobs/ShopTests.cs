@@ -1,0 +1,210 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	static Transform[] Children(GameObject go) { return go.transform.Cast<Transform>().ToArray(); }
+
+	// A part of a prefab: an inactive child holding these scripts, their widgets wired.
+	static T Part<T>(GameObject parent, string name, params Type[] more) where T : Component
+	{
+		GameObject go = Game.Prefab("parts/" + name, new[] { typeof(T) }.Concat(more).ToArray());
+		go.transform.parent = parent.transform;
+		go.SetActive(false);
+		return go.GetComponent<T>();
+	}
+
+	static GameServer Server { get { return (GameServer)typeof(Game).GetField("server", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); } }
+
+	// Job 15: gift bags by pay type in pages of 6; buying deducts the price and adds the items; too little -> out_panel.
+	[Fact]
+	public void GiftBagsArePagedAndBuyingAddsItemsOrSaysTooFewDiamonds()
+	{
+		Game.Boot();
+		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
+		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+		ShopPanelScript shopTemplate = Game.Prefab("prefabs/ShopPanel", typeof(ShopPanelScript)).GetComponent<ShopPanelScript>();
+		shopTemplate.giftBag = Game.Prefab("prefabs/GiftBag", typeof(GiftBagObj));
+		shopTemplate.giftGrid.AddComponent<UIGrid>();
+
+		Game.Send("shop_panel", new object[] { true, 0 });
+		Game.Tick(0.5f);
+		ShopPanelScript shop = Game.Panel<ShopPanelScript>("ShopPanel");
+		GiftBagObj[] page = Children(Children(shop.giftParent).Last().gameObject).Select(t => t.GetComponent<GiftBagObj>()).ToArray();
+		Assert.Equal(new[] { 2, 3, 4, 5, 6, 7 }, page.Select(g => g.giftId));
+		Assert.Equal("40", page[0].price.text);
+		Assert.False(shop.up.activeSelf);
+		Assert.True(shop.down.activeSelf);
+
+		Game.Data.userItemsDic.Clear();
+		shop.selectWare(page[0].gameObject);
+		Game.Call(shop, "buy");
+		Assert.Equal(60, Game.User.diamonds);
+		Assert.Equal(2, Game.Data.userItemsDic["shandianqiu"].num);
+		Assert.Equal(1, Game.Data.userItemsDic["fish_1"].num);
+		Assert.Equal(I18N.text(5038), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		Assert.Contains("\"diamonds\":60", PlayerPrefs.GetString("user"));
+		Assert.Equal("60", Game.Panel<PearlsScript>("Pearls").pearlsNum.text);
+
+		Game.User.diamonds = 30;
+		Game.Call(shop, "buy");
+		Assert.Equal(30, Game.User.diamonds);
+		Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		shop.closeSelectWare();
+		shop.showBuyPanelEnd();
+
+		shop.downPage();
+		Game.Tick(0.5f);
+		GameObject grid = Children(shop.giftParent).Last().gameObject;
+		Assert.Equal(new[] { 8 }, Children(grid).Select(t => t.GetComponent<GiftBagObj>().giftId));
+		Assert.True(shop.up.activeSelf);
+
+		shop.clickShellTag();
+		Game.Tick(0.5f);
+		GameObject tickets = Children(shop.giftParent).Last().gameObject;
+		Assert.Equal(new[] { 9, 10, 11, 12, 13, 14 }, Children(tickets).Select(t => t.GetComponent<GiftBagObj>().giftId));
+		Assert.Equal("tickets", Game.Panel<PearlsScript>("Pearls").tagSprite.spriteName);
+		shop.selectWare(Children(tickets)[0].gameObject);
+		Game.Call(shop, "buy");
+		Assert.Equal(I18N.text(1236), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		Game.AssertNoException();
+	}
+
+	// Job 14: the diamond shop lists json/wares; buying goes to the channel unpaid; only payment_state true adds the ware's diamonds.
+	[Fact]
+	public void DiamondShopPaysOnlyOnPaymentState()
+	{
+		Game.Boot();
+		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
+		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+		Game.Prefab("prefabs/GetPaymentReward", typeof(GetPaymentRewardScript));
+		BuyStrengthPanelScript template = Game.Prefab("prefabs/BuyStrengthPanel", typeof(BuyStrengthPanelScript)).GetComponent<BuyStrengthPanelScript>();
+		template.wareClone = Game.Prefab("prefabs/Ware", typeof(WareObj));
+		template.wareGrid.AddComponent<UIGrid>();
+
+		Game.Send("buy_strength", true);
+		Game.Tick(0.1f);
+		WareObj[] wares = Game.Panel<BuyStrengthPanelScript>("BuyStrengthPanel").wareGrid.GetComponentsInChildren<WareObj>();
+		Assert.Equal(LevelArrayJson.diamondWareList.Select(w => w.get_num.ToString()), wares.Select(w => w.wareInfo.text));
+		Assert.Equal("100", Game.Panel<PearlsScript>("Pearls").pearlsNum.text);
+
+		var rewards = Game.Listen("payment_reward");
+		Game.Call(wares[1], "buy", wares[1].gameObject);
+		Game.Tick(3f);
+		Assert.Equal(100, Game.User.diamonds);
+		Assert.Equal("你没钱,一边玩去", Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		Assert.Empty(rewards);
+
+		Game.Send("payment_state", new object[] { true, "success" });
+		Game.Tick(0.1f);
+		Assert.Equal(100 + LevelArrayJson.diamondWareList[1].get_num, Game.User.diamonds);
+		Assert.Single(rewards);
+		Assert.Equal("+120", Game.Panel<GetPaymentRewardScript>("GetPaymentReward").diamondsNumLabel.text);
+		Assert.Equal("220", Game.Panel<PearlsScript>("Pearls").pearlsNum.text);
+		Assert.False(UILayer.dicPanels.ContainsKey("ConnectionPanel"));
+		Game.AssertNoException();
+	}
+
+	// Job 24: the map's login reward asks the server and toasts "+N diamonds"; with the server down the button comes back.
+	[Fact]
+	public void LoginRewardToastsDiamondsOrReenablesWhenServerDown()
+	{
+		Game.Boot();
+		Game.User.user_id = Guid.NewGuid().ToString("N");
+		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+		MainMapScript template = Game.Prefab("prefabs/MainMap", typeof(MainMapScript)).GetComponent<MainMapScript>();
+		template.loginReward[0].AddComponent<BoxCollider>();
+		new GameObject("diamond").transform.parent = template.loginReward[0].transform;
+		template.cls.enabled = false; // the level chooser is job 4's
+		Game.Send("main_map", new object[] { true, null });
+		Game.Tick(0.1f);
+		MainMapScript map = Game.Panel<MainMapScript>("MainMap");
+		var consumed = Game.Listen("consume");
+
+		string url = HttpResponse.baseUrl;
+		HttpResponse.baseUrl = "http://127.0.0.1:1/";
+		try { map.getLoginReward(); Game.Tick(0.5f); }
+		finally { HttpResponse.baseUrl = url; }
+		Assert.True(map.loginReward[0].GetComponent<BoxCollider>().enabled);
+		Assert.False(UILayer.dicPanels.ContainsKey("OutPanel"));
+
+		map.getLoginReward();
+		Game.Tick(0.5f);
+		Assert.Equal(I18N.text(1131) + " 30 " + I18N.text(1165), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		Assert.False(map.loginReward[0].activeSelf);
+		Assert.True(map.logined[0].activeSelf);
+		Assert.Single(consumed);
+		Assert.False(UILayer.dicPanels.ContainsKey("ConnectionPanel"));
+		Game.AssertNoException();
+	}
+
+	// Job 13: today's sign-in, filling missed days for 50 diamonds until too few, then the 5-day all-sign reward.
+	[Fact]
+	public void DailySignInGivesTodayFillsMissedDaysAndAllSignReward()
+	{
+		Game.Boot();
+		Game.User.user_id = Guid.NewGuid().ToString("N");
+		EncapsulateDailyReward.dailyRewardList.Clear();
+		EncapsulateDailyReward.dailySignRecordDic.Clear();
+		EncapsulateDailyReward.allSignRecordDic.Clear();
+		EncapsulateDailyReward.dailyAllSignDic.Clear();
+		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+		GameObject template = Game.Prefab("prefabs/DailySignInPanel", typeof(DailySignInPanelScript));
+		DailySignInPanelScript t = template.GetComponent<DailySignInPanelScript>();
+		t.dailyGrid.AddComponent<UIGrid>();
+		SignItem day = Part<SignItem>(template, "SignItem", typeof(BoxCollider), typeof(ButtonBreath));
+		day.sc.enabled = day.ac.enabled = day.GetComponent<ButtonBreath>().enabled = false;
+		t.dailyRewardCompoment = day.gameObject;
+		t.boardInfo = Enumerable.Range(0, 3).Select(i => Part<RewardViewScript>(template, "Board" + i, typeof(TweenPosition))).Select(b =>
+		{
+			b.info.AddComponent<TweenScale>();
+			b.rewardGrid.AddComponent<GridPositionCtrl>();
+			b.rewardItemObj = Part<RewardItem>(b.gameObject, "RewardItem").gameObject;
+			b.rewardItemObj.GetComponent<RewardItem>().typeIds = new[] { 1, 2, 4, 14 };
+			return b.gameObject;
+		}).ToArray();
+		t.boardInfo[2].GetComponent<RewardViewScript>().rewardDate = null;
+		t.allSignRewardBtns = t.allSignRewardBtns.Take(3).ToArray();
+		for (int i = 0; i < 3; i++) { t.allSignRewardBtns[i].name = i.ToString(); t.allSignRewardBtns[i].gameObject.AddComponent<BoxCollider>(); }
+
+		Server.Clock = () => new DateTime(2026, 4, 30, 12, 0, 0);
+		try
+		{
+			Game.Send("sign_in_panel", true);
+			Game.Tick(0.2f);
+			DailySignInPanelScript panel = Game.Panel<DailySignInPanelScript>("DailySignInPanel");
+			Assert.Equal(30, Children(panel.dailyGrid).Length);
+			Assert.True(panel.boardInfo[0].activeSelf);
+			Assert.True(panel.dailyGrid.transform.Find("29").GetComponent<SignItem>().fill.activeSelf);
+			Assert.Equal(I18N.text(1228), panel.allSignRewardBtns[0].info.text);
+
+			Game.Call(panel, "getSignReward", (GameObject)null);
+			Game.Tick(0.2f);
+			Assert.Equal("5", panel.hailuoNum.text);
+			Assert.Equal(1, EncapsulateDailyReward.currentSign.state);
+
+			foreach (string missed in new[] { "29", "27", "25", "23", "21" })
+			{
+				Game.Call(panel, "toFillSign", panel.dailyGrid.transform.Find(missed).gameObject);
+				Game.Call(panel, "fillIn");
+				Game.Tick(0.2f);
+			}
+			Assert.Equal(new[] { "20260423", "20260425", "20260427", "20260429", "20260430" },
+				EncapsulateDailyReward.dailySignRecordDic.Where(d => d.Value.state == 1).Select(d => d.Key).OrderBy(d => d));
+			Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+			Assert.Equal(I18N.text(1229), panel.allSignRewardBtns[0].info.text);
+
+			Game.Call(panel, "toAllSignReward", panel.allSignRewardBtns[0].gameObject);
+			Game.Call(panel, "getAllSignReward");
+			Game.Tick(0.2f);
+			Assert.Equal(I18N.text(1227), panel.allSignRewardBtns[0].info.text);
+			Assert.Equal(I18N.text(1161), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+			Assert.False(panel.boardInfo[2].activeSelf);
+			Game.AssertNoException();
+		}
+		finally { Server.Clock = () => DateTime.Now; }
+	}
+}
