@@ -50,7 +50,7 @@ namespace UnityEngine
         public static void LoadLevel(string name) { loadedLevelName = name; }
         public static void LoadLevel(int index) { }
         public static void OpenURL(string url) { }
-        public static void CaptureScreenshot(string filename) { }
+        public static void CaptureScreenshot(string filename) { System.IO.File.WriteAllBytes(filename, new byte[0]); } // a blank shot: nothing is rendered
     }
 
     public static class Screen

@@ -50,6 +50,12 @@ namespace UnityEngine
             url = u;
             try
             {
+                if (u.StartsWith("file://"))
+                {
+                    bytes = System.IO.File.ReadAllBytes(u.Substring(7));
+                    text = Encoding.UTF8.GetString(bytes);
+                    return;
+                }
                 var req = new HttpRequestMessage(post == null ? HttpMethod.Get : HttpMethod.Post, u);
                 if (post != null)
                 {
@@ -65,7 +71,7 @@ namespace UnityEngine
                 }
             }
             catch (Exception e) { error = e.Message; }
-            isDone = true;
+            finally { isDone = true; }
         }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }

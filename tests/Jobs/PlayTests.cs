@@ -176,6 +176,9 @@ public class PlayTests
 		Assert.Equal("NEW BEST", settlement.bestLabel.text);
 		Assert.Equal(scores, Game.User.scores);
 		Assert.Equal(tickets + scores / 10, Game.User.tickets);
+		Game.Call(settlement, "share", settlement.gameObject);
+		Game.Tick(2.5f);
+		Assert.Contains(scores.ToString(), GameMain.weibo.GetComponent<Weibo>().lastShareText);
 		Game.Call(settlement, "tijiao");
 		Game.Tick(0.5f);
 		Assert.Contains("comitScores.html?userId=" + Game.User.user_id + "&scores=" + scores, (string)HttpResponse.lastRequest[0]);

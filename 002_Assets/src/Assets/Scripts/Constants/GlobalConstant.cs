@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class GlobalConstant
 {
-	//本地文件目录
-	public static readonly string PRO_PATH = Application.persistentDataPath + "/";
+	//截图文件路径的前缀: 这个平台上截图就存在给出的路径
+	public const string PRO_PATH = "";
 }
 
 public class RemoteType
