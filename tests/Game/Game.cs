@@ -14,6 +14,7 @@ using Xunit;
 public static class Game
 {
 	static GameServer server;
+	public static GameServer Server { get { return server; } }
 	static StringWriter log;
 
 	public static MainData Data { get { return (MainData)MainFacade.instance.RetrieveProxy(MainData.NAME); } }

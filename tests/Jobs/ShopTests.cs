@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +16,6 @@ public class ShopTests
 		return go.GetComponent<T>();
 	}
 
-	static GameServer Server { get { return (GameServer)typeof(Game).GetField("server", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); } }
 
 	// Job 15: gift bags by pay type in pages of 6; buying deducts the price and adds the items; too little -> out_panel.
 	[Fact]
@@ -170,7 +168,7 @@ public class ShopTests
 		t.allSignRewardBtns = t.allSignRewardBtns.Take(3).ToArray();
 		for (int i = 0; i < 3; i++) { t.allSignRewardBtns[i].name = i.ToString(); t.allSignRewardBtns[i].gameObject.AddComponent<BoxCollider>(); }
 
-		Server.Clock = () => new DateTime(2026, 4, 30, 12, 0, 0);
+		Game.Server.Clock = () => new DateTime(2026, 4, 30, 12, 0, 0);
 		try
 		{
 			Game.Send("sign_in_panel", true);
@@ -205,6 +203,6 @@ public class ShopTests
 			Assert.False(panel.boardInfo[2].activeSelf);
 			Game.AssertNoException();
 		}
-		finally { Server.Clock = () => DateTime.Now; }
+		finally { Game.Server.Clock = () => DateTime.Now; }
 	}
 }
