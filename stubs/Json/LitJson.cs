@@ -95,15 +95,12 @@ namespace LitJson
 
         public bool IsObject { get { return kind == JsonValueKind.Object; } }
         public bool IsArray { get { return kind == JsonValueKind.Array; } }
-        public int Count { get { return IsObject ? obj.Count : IsArray ? arr.Count : 0; } }
-        public ICollection<string> Keys { get { return IsObject ? obj.Keys : (ICollection<string>)new string[0]; } }
 
         // Missing keys read as null.
         public JsonData this[string key]
         {
             get { JsonData d; return IsObject && obj.TryGetValue(key, out d) ? d : null; }
         }
-        public JsonData this[int index] { get { return IsArray ? arr[index] : null; } }
 
         internal static JsonData FromElement(JsonElement e)
         {
@@ -144,23 +141,5 @@ namespace LitJson
         public override string ToString() { return IsObject || IsArray ? ToJson() : kind == JsonValueKind.Null ? "" : text; }
 
         public static explicit operator string(JsonData d) { return d == null || d.kind == JsonValueKind.Null ? null : d.ToString(); }
-        public static explicit operator int(JsonData d) { return (int)(long)d; }
-        public static explicit operator long(JsonData d)
-        {
-            long l;
-            return d != null && long.TryParse(d.text, NumberStyles.Integer, CultureInfo.InvariantCulture, out l) ? l : (long)(double)d;
-        }
-        public static explicit operator double(JsonData d)
-        {
-            double v;
-            if (d != null && double.TryParse(d.text, NumberStyles.Float, CultureInfo.InvariantCulture, out v)) return v;
-            throw new InvalidCastException("JsonData does not hold a number");
-        }
-        public static explicit operator bool(JsonData d)
-        {
-            bool b;
-            if (d != null && bool.TryParse(d.text, out b)) return b;
-            throw new InvalidCastException("JsonData does not hold a bool");
-        }
     }
 }

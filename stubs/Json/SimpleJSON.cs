@@ -21,7 +21,6 @@ namespace SimpleJSON
         public virtual int Count { get { return 0; } }
         public virtual void Add(string aKey, JSONNode aItem) { }
         public void Add(JSONNode aItem) { Add(null, aItem); }
-        public virtual JSONNode Remove(string aKey) { return null; }
         public virtual IEnumerable<JSONNode> Children { get { yield break; } }
 
         // Missing keys and JSON null compare equal to null.
@@ -45,7 +44,6 @@ namespace SimpleJSON
                 return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0.0;
             }
         }
-        public float AsFloat { get { return (float)AsDouble; } }
         public bool AsBool
         {
             get
@@ -147,13 +145,6 @@ namespace SimpleJSON
         public override JSONNode this[string aKey] { get { return new JSONMissing(); } set { Add(value); } }
         public override int Count { get { return list.Count; } }
         public override void Add(string aKey, JSONNode aItem) { list.Add(aItem ?? new JSONData("null", JSONData.Kind.Null)); }
-        public JSONNode Remove(int aIndex)
-        {
-            if (aIndex < 0 || aIndex >= list.Count) return null;
-            JSONNode n = list[aIndex];
-            list.RemoveAt(aIndex);
-            return n;
-        }
         public override IEnumerable<JSONNode> Children { get { return list.ToArray(); } }
 
         internal override void Write(StringBuilder sb)
@@ -183,16 +174,10 @@ namespace SimpleJSON
             set { if (aIndex >= 0 && aIndex < dict.Count) dict.SetAt(aIndex, value ?? new JSONData("null", JSONData.Kind.Null)); }
         }
         public override int Count { get { return dict.Count; } }
-        public IEnumerable<string> Keys { get { return new List<string>(dict.Keys); } }
         public override void Add(string aKey, JSONNode aItem)
         {
             if (aKey == null) aKey = System.Guid.NewGuid().ToString();
             dict[aKey] = aItem ?? new JSONData("null", JSONData.Kind.Null);
-        }
-        public override JSONNode Remove(string aKey)
-        {
-            JSONNode n;
-            return aKey != null && dict.Remove(aKey, out n) ? n : null;
         }
         public override IEnumerable<JSONNode> Children { get { return new List<JSONNode>(dict.Values); } }
 

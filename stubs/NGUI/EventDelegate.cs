@@ -17,7 +17,6 @@ public class EventDelegate
 		object mValue;
 
 		public Parameter() { }
-		public Parameter(UnityEngine.Object obj, string field) { this.obj = obj; this.field = field; }
 		public Parameter(object val) { mValue = val; }
 
 		public object value
@@ -47,7 +46,6 @@ public class EventDelegate
 
 	public EventDelegate() { }
 	public EventDelegate(Callback call) { Set(call); }
-	public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
 
 	public MonoBehaviour target
 	{
@@ -77,22 +75,12 @@ public class EventDelegate
 		}
 	}
 
-	public bool isValid { get { return mCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
-
 	public void Set(Callback call)
 	{
 		mCallback = call;
 		mParameters = null;
 		mTarget = call != null ? call.Target as MonoBehaviour : null;
 		mMethodName = call != null ? call.Method.Name : null;
-	}
-
-	public void Set(MonoBehaviour target, string methodName)
-	{
-		mTarget = target;
-		mMethodName = methodName;
-		mCallback = null;
-		mParameters = null;
 	}
 
 	MethodInfo FindMethod()
@@ -136,22 +124,6 @@ public class EventDelegate
 		}
 	}
 
-	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return null;
-		list.Clear();
-		EventDelegate del = new EventDelegate(callback);
-		list.Add(del);
-		return del;
-	}
-
-	public static void Set(List<EventDelegate> list, EventDelegate del)
-	{
-		if (list == null) return;
-		list.Clear();
-		list.Add(del);
-	}
-
 	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot = false)
 	{
 		if (list == null) return null;
@@ -168,16 +140,5 @@ public class EventDelegate
 		if (list == null || ev == null || list.Contains(ev)) return;
 		ev.oneShot = oneShot || ev.oneShot;
 		list.Add(ev);
-	}
-
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return false;
-		return list.RemoveAll(d => d != null && d.mCallback != null && d.mCallback.Equals(callback)) > 0;
-	}
-
-	public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-	{
-		return list != null && list.Remove(ev);
 	}
 }

@@ -22,26 +22,12 @@ public static class NGUITools
 		return mSource;
 	}
 
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject();
-		Attach(parent, go);
-		return go;
-	}
-
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		GameObject go = Object.Instantiate(prefab) as GameObject;
 		go.name = prefab.name;
 		Attach(parent, go);
 		return go;
-	}
-
-	public static T AddChild<T>(GameObject parent) where T : Component
-	{
-		GameObject go = AddChild(parent);
-		go.name = typeof(T).Name;
-		return go.AddComponent<T>();
 	}
 
 	static void Attach(GameObject parent, GameObject go)
@@ -56,9 +42,4 @@ public static class NGUITools
 	}
 
 	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
-
-	public static void SetActive(GameObject go, bool state)
-	{
-		if (go != null) go.SetActive(state);
-	}
 }

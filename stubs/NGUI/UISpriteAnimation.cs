@@ -5,7 +5,6 @@ using UnityEngine;
 public class UISpriteAnimation : MonoBehaviour
 {
 	public int framesPerSecond = 30;
-	public string namePrefix = "";
 	public bool loop = true;
 	// Sprite names of the frames (the real one reads them from the atlas by namePrefix).
 	public List<string> frames = new List<string>();
@@ -14,8 +13,6 @@ public class UISpriteAnimation : MonoBehaviour
 	float mDelta = 0f;
 	int mIndex = 0;
 	bool mActive = true;
-
-	public bool isPlaying { get { return mActive; } }
 
 	void Update()
 	{
@@ -39,9 +36,6 @@ public class UISpriteAnimation : MonoBehaviour
 		if (mSprite == null) mSprite = GetComponent<UISprite>();
 		if (mSprite != null && mIndex < frames.Count) mSprite.spriteName = frames[mIndex];
 	}
-
-	public void Play() { mActive = true; }
-	public void Pause() { mActive = false; }
 
 	public void ResetToBeginning()
 	{

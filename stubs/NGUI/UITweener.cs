@@ -23,12 +23,6 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor = 0f;
 	float mDirection = 1f;
 
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
-
 	float amountPerDelta { get { return (duration > 0f ? 1f / duration : 1000f) * mDirection; } }
 
 	protected virtual void Update()
@@ -75,8 +69,6 @@ public abstract class UITweener : MonoBehaviour
 		current = prev;
 	}
 
-	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-	public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
 
@@ -106,7 +98,6 @@ public abstract class UITweener : MonoBehaviour
 	}
 
 	public void Play() { Play(true); }
-	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
 
 	public void Play(bool forward)

@@ -18,9 +18,7 @@ namespace PureMVC.Interfaces
     public interface IProxy
     {
         string ProxyName { get; }
-        object Data { get; set; }
         void OnRegister();
-        void OnRemove();
     }
 
     public interface IMediator

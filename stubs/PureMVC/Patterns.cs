@@ -38,7 +38,6 @@ namespace PureMVC.Patterns
         protected object m_data;
 
         public Proxy() : this("Proxy", null) { }
-        public Proxy(string proxyName) : this(proxyName, null) { }
         public Proxy(string proxyName, object data)
         {
             m_proxyName = proxyName ?? "Proxy";
@@ -46,12 +45,8 @@ namespace PureMVC.Patterns
         }
 
         public string ProxyName { get { return m_proxyName; } }
-        public object Data { get { return m_data; } set { m_data = value; } }
-
-        protected Facade Facade { get { return Facade.Instance; } }
 
         public virtual void OnRegister() { }
-        public virtual void OnRemove() { }
     }
 
     public class Facade
@@ -84,9 +79,6 @@ namespace PureMVC.Patterns
             commands[notificationName] = commandType;
         }
 
-        public virtual void RemoveCommand(string notificationName) { commands.Remove(notificationName); }
-        public virtual bool HasCommand(string notificationName) { return commands.ContainsKey(notificationName); }
-
         public virtual void RegisterProxy(IProxy proxy)
         {
             proxies[proxy.ProxyName] = proxy;
@@ -98,19 +90,6 @@ namespace PureMVC.Patterns
             IProxy proxy;
             return proxyName != null && proxies.TryGetValue(proxyName, out proxy) ? proxy : null;
         }
-
-        public virtual IProxy RemoveProxy(string proxyName)
-        {
-            IProxy proxy = RetrieveProxy(proxyName);
-            if (proxy != null)
-            {
-                proxies.Remove(proxyName);
-                proxy.OnRemove();
-            }
-            return proxy;
-        }
-
-        public virtual bool HasProxy(string proxyName) { return RetrieveProxy(proxyName) != null; }
 
         public virtual void RegisterMediator(IMediator mediator)
         {

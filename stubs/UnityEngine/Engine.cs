@@ -65,8 +65,6 @@ namespace UnityEngine
             finally { inFrame = false; keysNow.Clear(); }
         }
 
-        internal static int FrameCount { get { return frame; } }
-
         static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.enabled0 && mb.go.inScene && mb.go.activeInHierarchy; }
 
         static void CallStart(MonoBehaviour mb)
@@ -74,7 +72,7 @@ namespace UnityEngine
             var mi = FindMethod(mb.GetType(), "Start");
             if (mi == null) return;
             var r = Call(mb, mi, null);
-            if (r is IEnumerator it) StartCoroutine(mb, it, null);
+            if (r is IEnumerator it) StartCoroutine(mb, it);
         }
 
         // ---- scene ----
@@ -90,24 +88,6 @@ namespace UnityEngine
                 foreach (var c in go.components) if (c is MonoBehaviour mb) behaviours.Add(mb);
             }
             Refresh(root);
-        }
-
-        internal static void RemoveFromScene(GameObject root)
-        {
-            if (root.transform.parent != null) root.transform.SetParentRaw(null);
-            var all = new List<GameObject>(); Gather(root, all);
-            foreach (var go in all)
-            {
-                go.inScene = false; scene.Remove(go);
-                foreach (var c in go.components)
-                    if (c is MonoBehaviour mb)
-                    {
-                        behaviours.Remove(mb);
-                        invokes.RemoveAll(i => i.mb == mb);
-                        StopCoroutines(mb, k => true);
-                        mb.awoken = mb.started = mb.enabledState = false;
-                    }
-            }
         }
 
         static void Gather(GameObject go, List<GameObject> into)
@@ -208,7 +188,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { mb = mb, name = name, due = Time.time + Math.Max(0f, t), rate = rate });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string name) { invokes.RemoveAll(i => i.mb == mb && (name == null || i.name == name)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string name) { return invokes.Exists(i => i.mb == mb && (name == null || i.name == name)); }
 
         static void RunInvokes()
         {
@@ -224,7 +203,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) return null;
             if (mb.go == null || !mb.go.activeInHierarchy || mb.destroyed)
@@ -232,7 +211,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = mb, root = routine, methodName = name };
+            var co = new Coroutine { owner = mb };
             co.stack.Push(routine);
             if (mb.go.inScene) coroutines.Add(co);
             Step(co);
@@ -338,37 +317,23 @@ namespace UnityEngine
     {
         public static float deltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float timeScale { get; set; } = 1f;
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static int frameCount { get { return Engine.FrameCount; } }
 
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt; unscaledTime += dt;
-            deltaTime = dt * timeScale; time += deltaTime;
+            deltaTime = dt; time += deltaTime;
         }
-        internal static void Reset() { deltaTime = time = unscaledDeltaTime = unscaledTime = 0f; timeScale = 1f; }
+        internal static void Reset() { deltaTime = time = unscaledDeltaTime = unscaledTime = 0f; }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.Out.WriteLine(Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + Text(message)); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Out.WriteLine("Error: " + Text(message)); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Console.Out.WriteLine("Exception: " + exception); }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void Break() { }
-        public static bool isDebugBuild { get { return true; } }
         static string Text(object m) { return m == null ? "Null" : m.ToString(); }
     }
 }

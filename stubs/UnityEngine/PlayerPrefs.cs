@@ -45,21 +45,11 @@ namespace UnityEngine
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Data().TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            if (!Data().TryGetValue(key, out var v)) return defaultValue;
-            return v is float f ? f : v is int i ? i : defaultValue;
-        }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Data().TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
 
         public static void SetInt(string key, int value) { Data()[key] = value; Write(); }
-        public static void SetFloat(string key, float value) { Data()[key] = value; Write(); }
         public static void SetString(string key, string value) { Data()[key] = value ?? ""; Write(); }
-        public static bool HasKey(string key) { return Data().ContainsKey(key); }
         public static void DeleteKey(string key) { if (Data().Remove(key)) Write(); }
-        public static void DeleteAll() { Data().Clear(); Write(); }
-        public static void Save() { Data(); Write(); }
     }
 }

@@ -13,12 +13,6 @@ namespace UnityEngine
 
         static string Key(string path) { return path.Replace('\\', '/').Trim('/'); }
 
-        public static void Put(string path, Object asset)
-        {
-            if (asset is GameObject go) Engine.RemoveFromScene(go);
-            placed[Key(path)] = asset;
-        }
-
         // Places a prefab as the Unity editor holds one: an object with these components, and, for each of their
         // fields that the editor would wire (public or [SerializeField]) and that is still empty, a child holding
         // that object or component (arrays get arrayLength children). Returns the template to adjust.
@@ -67,7 +61,6 @@ namespace UnityEngine
 
         internal static void Clear() { placed.Clear(); blanks.Clear(); }
 
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path) { return Load(path, null); }
         public static Object Load(string path, Type type)
         {
@@ -88,24 +81,6 @@ namespace UnityEngine
             if (blank != null) blanks[bkey] = blank;
             return blank;
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static Object[] LoadAll(string path, Type type)
-        {
-            var key = Key(path);
-            var res = new List<Object>();
-            foreach (var pair in placed)
-                if ((pair.Key == key || pair.Key.StartsWith(key + "/") || key == "") && type.IsInstanceOfType(pair.Value)) res.Add(pair.Value);
-            var dir = Path.Combine(root, key);
-            if (Directory.Exists(dir) && type.IsAssignableFrom(typeof(TextAsset)))
-                foreach (var f in Directory.GetFiles(dir))
-                    if (!f.EndsWith(".meta")) res.Add(new TextAsset(File.ReadAllText(f)) { name = Path.GetFileNameWithoutExtension(f) });
-            return res.ToArray();
-        }
-
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static void UnloadUnusedAssets() { }
 
         static string FindFile(string key)
         {

@@ -10,8 +10,6 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
         public byte[] data
         {
             get
@@ -27,27 +25,22 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WWW : IDisposable
+    public sealed class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         Texture2D _texture;
 
-        public string url { get; private set; }
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public string text { get; private set; } = "";
         public byte[] bytes { get; private set; } = new byte[0];
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
         public Texture2D texture { get { if (_texture == null) { _texture = new Texture2D(); _texture.LoadImage(bytes); } return _texture; } }
 
         public WWW(string url) { Send(url, null); }
         public WWW(string url, WWWForm form) { Send(url, form?.data ?? new byte[0]); }
-        public WWW(string url, byte[] postData) { Send(url, postData); }
 
         void Send(string u, byte[] post)
         {
-            url = u;
             try
             {
                 if (u.StartsWith("file://"))
@@ -66,16 +59,11 @@ namespace UnityEngine
                 {
                     bytes = resp.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
                     text = Encoding.UTF8.GetString(bytes);
-                    foreach (var h in resp.Headers) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
                     if (!resp.IsSuccessStatusCode) error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
                 }
             }
             catch (Exception e) { error = e.Message; }
             finally { isDone = true; }
         }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? ""); }
-        public void Dispose() { }
     }
 }

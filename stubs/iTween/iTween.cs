@@ -181,9 +181,4 @@ public class iTween : MonoBehaviour
 
 	public static void Pause() { foreach (iTween t in Live()) t.isPaused = true; }
 	public static void Resume() { foreach (iTween t in Live()) t.isPaused = false; }
-	public static void Stop() { foreach (iTween t in Live()) t.Remove(); }
-
-	public static void Pause(GameObject target) { foreach (iTween t in target.GetComponents<iTween>()) t.isPaused = true; }
-	public static void Resume(GameObject target) { foreach (iTween t in target.GetComponents<iTween>()) t.isPaused = false; }
-	public static void Stop(GameObject target) { foreach (iTween t in target.GetComponents<iTween>()) t.Remove(); }
 }
