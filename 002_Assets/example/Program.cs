@@ -3,8 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 
 static class Program
@@ -13,10 +11,7 @@ static class Program
 
 	static void Main (string[] args)
 	{
-		TcpListener free = new TcpListener (IPAddress.Loopback, 0);
-		free.Start ();
-		HttpResponse.baseUrl = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-		free.Stop ();
+		HttpResponse.baseUrl = GameServer.FreeUrl ();
 		using GameServer server = GameServer.Start (HttpResponse.baseUrl);
 		PlayerPrefs.path = Path.Combine (Path.GetTempPath (), "fish-example-" + Guid.NewGuid ().ToString ("N") + ".json");
 		Screen.width = StageConstant.STANDARD_WIDTH;

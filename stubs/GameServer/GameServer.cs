@@ -28,7 +28,7 @@ public class GameServer : IDisposable
     class Code { public string code, owner; public int fishNo; public bool used; }
     class Reward { public string style, num, type; public Reward(string t, string s, string n) { type = t; style = s; num = n; } }
 
-    public static string FishesJsonPath = Path.Combine(AppContext.BaseDirectory, "Resources", "json", "fishes.json");
+    static readonly string FishesJsonPath = Path.Combine(AppContext.BaseDirectory, "Resources", "json", "fishes.json");
     static readonly int[] AllSignDays = { 5, 10, 20 };
     static readonly Reward[] AllSignRewards = { new Reward("4", "diamonds", "50"), new Reward("14", "tickets", "30"), new Reward("4,14", "diamonds,tickets", "100,50") };
     const int CodePrice = 10, MaxCodes = 5, ActivityDiamonds = 30;
@@ -54,6 +54,16 @@ public class GameServer : IDisposable
         s.listener.Start();
         Task.Run(s.AcceptLoop);
         return s;
+    }
+
+    // A base URL on 127.0.0.1 whose port nothing listens on yet (for a run's server, or one that is down).
+    public static string FreeUrl()
+    {
+        var free = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        return "http://127.0.0.1:" + port + "/";
     }
 
     public void Dispose() { try { listener.Stop(); listener.Close(); } catch (ObjectDisposedException) { } }

@@ -2,8 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using PureMVC.Interfaces;
 using UnityEngine;
@@ -26,10 +24,7 @@ public static class Game
 	{
 		if (server == null)
 		{
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			HttpResponse.baseUrl = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-			free.Stop();
+			HttpResponse.baseUrl = GameServer.FreeUrl();
 			server = GameServer.Start(HttpResponse.baseUrl);
 		}
 		log = new StringWriter();

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -96,10 +94,7 @@ public class MenuTests
 		Game.Boot();
 		Game.Prefab("prefabs/ConnectionBreakPanel", typeof(ConnectionBreakPanelScript));
 		string baseUrl = HttpResponse.baseUrl, reply = null;
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		HttpResponse.baseUrl = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-		free.Stop();
+		HttpResponse.baseUrl = GameServer.FreeUrl();
 		try
 		{
 			Game.Send("connection_panel", true);

@@ -16,7 +16,7 @@ public class LineMove : MonoBehaviour {
 		}
 		float dx = end.x - start.x;
 		float dy = end.y - start.y;
-		float length = (float)System.Math.Sqrt(dx * dx + dy * dy);
+		float length = (end - start).magnitude;
 		if(length <= 0)
 		{
 			return;

@@ -17,8 +17,7 @@ public class CountDown : MonoBehaviour {
 	{
 		if(user == null)
 		{
-			MainData mainData = MainFacade.instance.RetrieveProxy("gamedata_proxy") as MainData;
-			user = mainData.user;
+			user = (MainFacade.instance.RetrieveProxy(MainData.NAME) as MainData).user;
 		}
 		bool sameUser = user == this.user;
 		this.user = user;
@@ -63,11 +62,7 @@ public class CountDown : MonoBehaviour {
 
 		if(user == null)
 		{
-			MainData mainData = MainFacade.instance.RetrieveProxy("gamedata_proxy") as MainData;
-			if(mainData != null && mainData.user != null)
-			{
-				startTime(mainData.user);
-			}
+			startTime(null);
 			return;
 		}
 		if(!counting)
