@@ -1,5 +1,5 @@
 // Example host: does the part of Unity's scene and player for the game, on the engine stand-in (stubs/).
-// Usage: dotnet run --project 002_Assets/example -- [notification[:value] ...]
+// Usage: dotnet run --project 002_Assets/example -- [notification[:value] | Panel.handler[:value] ...]
 using System;
 using System.IO;
 using System.Linq;
@@ -17,10 +17,6 @@ static class Program
 		Screen.width = StageConstant.STANDARD_WIDTH;
 		Screen.height = StageConstant.STANDARD_HEIGHT;
 
-		//the panels of this run, as the Unity editor holds their prefabs: their scripts and the widgets they read
-		Resources.PutPrefab ("prefabs/LoadingPanel", typeof(LoadingLabelAni));
-		Resources.PutPrefab ("prefabs/StorePanel", typeof(StorePanelScript));
-
 		//the scene: the UI root with its camera, and the game's start
 		GameObject camera = new GameObject ("Camera");
 		camera.transform.parent = new GameObject ("UI Root").transform;
@@ -31,6 +27,7 @@ static class Program
 
 		foreach (string arg in args) {
 			string[] parts = arg.Split (':', 2);
+			string[] tap = parts [0].Split ('.', 2);
 			object body = null;
 			if (parts.Length > 1) {
 				bool flag;
@@ -38,8 +35,17 @@ static class Program
 				body = bool.TryParse (parts [1], out flag) ? flag : int.TryParse (parts [1], out number) ? number : (object)parts [1];
 			}
 			Console.WriteLine ("> " + arg);
-			MainFacade.instance.SendNotification (parts [0], body);
+			if (tap.Length == 1) {
+				MainFacade.instance.SendNotification (parts [0], body);
+			} else {
+				//a tap, as NGUI's buttons send it: the handler on the open panel, with the named child or the value
+				GameObject panel = UILayer.dicPanels [tap [0]];
+				Transform child = body is string ? panel.transform.Find ((string)body) : null;
+				panel.SendMessage (tap [1], child != null ? child.gameObject : body, SendMessageOptions.RequireReceiver);
+			}
 			run (4f);
+			User user = ((MainData)MainFacade.instance.RetrieveProxy (MainData.NAME)).user;
+			Console.WriteLine ("diamonds " + user.diamonds + ", strength " + user.strength + ", tickets " + user.tickets);
 		}
 		File.Delete (PlayerPrefs.path);
 	}

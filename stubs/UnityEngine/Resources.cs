@@ -1,45 +1,154 @@
-// Stand-in for UnityEngine.Resources: files under Resources.root load as TextAssets; host-placed templates via Put; blank placeholders otherwise.
+// Stand-in for UnityEngine.Resources: a file under Resources.root loads as a TextAsset, a .prefab file as the template it
+// describes (Build); a prefab or art path with no file loads as a blank placeholder.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine
 {
     public static class Resources
     {
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
-        static readonly Dictionary<string, Object> placed = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, Object> blanks = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 
         static string Key(string path) { return path.Replace('\\', '/').Trim('/'); }
 
-        // Places a prefab as the Unity editor holds one: an object with these components, and, for each of their
-        // fields that the editor would wire (public or [SerializeField]) and that is still empty, a child holding
-        // that object or component (arrays get arrayLength children). Returns the template to adjust.
-        public static GameObject PutPrefab(string path, int arrayLength, params Type[] components)
+        // A prefab file (Resources/<path>.prefab) is the template as the Unity editor holds it, a line each:
+        //   PATH: Type Type ...        the object at PATH holds these components ("/" the root, "a/b" the child b of the child a; made when missing)
+        //   PATH off                   the object starts inactive
+        //   PATH.member = VALUE ...    a field or property of one of its components: objects and components by PATH, an array by its values, a text or number as written
+        //   PATH after SECONDS: method a clip event: that long after the object becomes active, the method is sent to it
+        //   # a comment
+        // Then each field of a listed component that the editor wires (public or [SerializeField]) and that is still empty gets
+        // the child of the field's name with that component (an array gets 10 children, the field's name and an index).
+        static GameObject Build(string file, string name)
+        {
+            var root = new GameObject(name, false);
+            var listed = new List<Component>();
+            var off = new List<GameObject>();
+            var sets = new List<string[]>();
+            foreach (var raw in File.ReadAllLines(file))
+            {
+                var line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                int eq = line.IndexOf(" = "), colon = line.IndexOf(": "), after = line.IndexOf(" after ");
+                if (eq > 0) sets.Add(new[] { line.Substring(0, eq), line.Substring(eq + 3).Trim() });
+                else if (line.EndsWith(" off")) off.Add(Find(root, line.Substring(0, line.Length - 4)));
+                else if (after > 0 && colon > after)
+                {
+                    var clip = Find(root, line.Substring(0, after)).GetComponent<Animation>() ?? Find(root, line.Substring(0, after)).AddComponent<Animation>();
+                    clip.times = Append(clip.times, float.Parse(line.Substring(after + 7, colon - after - 7), CultureInfo.InvariantCulture));
+                    clip.functions = Append(clip.functions, line.Substring(colon + 2).Trim());
+                }
+                else if (line.EndsWith(":") || colon > 0)
+                {
+                    var go = Find(root, line.Substring(0, line.IndexOf(':')));
+                    foreach (var type in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                        listed.Add(go.GetComponent(TypeOf(type)) ?? go.AddComponent(TypeOf(type)));
+                }
+                else throw new FormatException(file + ": " + line);
+            }
+            foreach (var set in sets)
+            {
+                int dot = set[0].LastIndexOf('.');
+                Set(root, Find(root, set[0].Substring(0, dot)), set[0].Substring(dot + 1), set[1]);
+            }
+            foreach (var c in listed) Wire(c, 2);
+            foreach (var go in off) go.SetActive(false);
+            return root;
+        }
+
+        // TEMPORARY, until the tests load the project's prefab files: places a template with these components.
+        public static GameObject PutPrefab(string path, params Type[] components)
         {
             var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false);
-            foreach (var type in components) Wire(go.AddComponent(type), arrayLength, 2);
-            placed[Key(path)] = go;
+            foreach (var type in components) Wire(go.AddComponent(type), 2);
+            prefabs[Key(path)] = go;
             return go;
         }
 
-        public static GameObject PutPrefab(string path, params Type[] components) { return PutPrefab(path, 10, components); }
+        static T[] Append<T>(T[] array, T item) { var a = new T[array.Length + 1]; array.CopyTo(a, 0); a[array.Length] = item; return a; }
 
-        static void Wire(Component c, int arrayLength, int depth)
+        // The object at a path under the root, made when missing.
+        static GameObject Find(GameObject root, string path)
+        {
+            var t = root.transform;
+            foreach (var part in path.Trim().Split('/', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var next = t.FindDirect(part, false);
+                if (next == null) { next = new GameObject(part, false).transform; next.SetParent(t, false); }
+                t = next;
+            }
+            return t.gameObject;
+        }
+
+        static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+        static Type TypeOf(string name)
+        {
+            if (types.TryGetValue(name, out var type)) return type;
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+                if ((type = a.GetType(name) ?? a.GetType("UnityEngine." + name)) != null) return types[name] = type;
+            throw new TypeLoadException("prefab component " + name);
+        }
+
+        static void Set(GameObject root, GameObject go, string member, string text)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            foreach (var c in go.components)
+                for (var t = c.GetType(); t != null; t = t.BaseType)
+                {
+                    var f = t.GetField(member, all | BindingFlags.DeclaredOnly);
+                    var p = f == null ? t.GetProperty(member, all | BindingFlags.DeclaredOnly) : null;
+                    if (f == null && (p == null || !p.CanWrite)) continue;
+                    var type = f != null ? f.FieldType : p.PropertyType;
+                    object value;
+                    if (type.IsArray)
+                    {
+                        var words = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        var arr = Array.CreateInstance(type.GetElementType(), words.Length);
+                        for (int i = 0; i < words.Length; i++) arr.SetValue(Value(root, type.GetElementType(), words[i]), i);
+                        value = arr;
+                    }
+                    else value = Value(root, type, text);
+                    if (f != null) f.SetValue(c, value); else p.SetValue(c, value);
+                    return;
+                }
+            throw new MissingMemberException(go.name, member);
+        }
+
+        static object Value(GameObject root, Type type, string text)
+        {
+            if (text == "null") return null;
+            if (type == typeof(string)) return text;
+            if (type == typeof(GameObject)) return Find(root, text);
+            if (type == typeof(Transform)) return Find(root, text).transform;
+            if (typeof(Component).IsAssignableFrom(type)) { var go = Find(root, text); return go.GetComponent(type) ?? go.AddComponent(type); }
+            if (type.IsEnum) return Enum.Parse(type, text);
+            if (type == typeof(Vector3))
+            {
+                var v = Array.ConvertAll(text.Split(' ', StringSplitOptions.RemoveEmptyEntries), w => float.Parse(w, CultureInfo.InvariantCulture));
+                return new Vector3(v[0], v[1], v[2]);
+            }
+            return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        static void Wire(Component c, int depth)
         {
             for (var t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
-                foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
                     if (f.FieldType.IsArray && Wired(f.FieldType.GetElementType()) && f.GetValue(c) == null)
                     {
-                        var arr = Array.CreateInstance(f.FieldType.GetElementType(), arrayLength);
-                        for (int i = 0; i < arrayLength; i++) arr.SetValue(Child(c.gameObject, f.Name + i, f.FieldType.GetElementType(), arrayLength, depth), i);
+                        var arr = Array.CreateInstance(f.FieldType.GetElementType(), 10);
+                        for (int i = 0; i < arr.Length; i++) arr.SetValue(Child(c.gameObject, f.Name + i, f.FieldType.GetElementType(), depth), i);
                         f.SetValue(c, arr);
                     }
                     else if (Wired(f.FieldType) && (f.GetValue(c) as Object) == null)
-                        f.SetValue(c, Child(c.gameObject, f.Name, f.FieldType, arrayLength, depth));
+                        f.SetValue(c, Child(c.gameObject, f.Name, f.FieldType, depth));
                 }
         }
 
@@ -48,30 +157,31 @@ namespace UnityEngine
             return type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract);
         }
 
-        static Object Child(GameObject parent, string name, Type type, int arrayLength, int depth)
+        static Object Child(GameObject parent, string name, Type type, int depth)
         {
-            var go = new GameObject(name, false);
-            go.transform.SetParent(parent.transform, false);
+            var go = Find(parent, name);
             if (type == typeof(GameObject)) return go;
             if (type == typeof(Transform)) return go.transform;
-            var c = go.AddComponent(type);
-            if (depth > 0 && type.Assembly != typeof(Object).Assembly) Wire(c, arrayLength, depth - 1);
+            var c = go.GetComponent(type);
+            if (c != null) return c;
+            c = go.AddComponent(type);
+            if (depth > 0 && type.Assembly != typeof(Object).Assembly) Wire(c, depth - 1);
             return c;
         }
 
-        internal static void Clear() { placed.Clear(); blanks.Clear(); }
+        internal static void Clear() { prefabs.Clear(); blanks.Clear(); }
 
         public static Object Load(string path) { return Load(path, null); }
         public static Object Load(string path, Type type)
         {
             var key = Key(path);
-            if (placed.TryGetValue(key, out var obj))
-            {
-                if (type == null || type.IsInstanceOfType(obj)) return obj;
-                if (obj is GameObject g && typeof(Component).IsAssignableFrom(type)) return g.GetComponent(type);
-                return null;
-            }
             var file = FindFile(key);
+            if (prefabs.TryGetValue(key, out var g) || (file != null && file.EndsWith(".prefab")))
+            {
+                if (g == null) prefabs[key] = g = Build(file, key.Substring(key.LastIndexOf('/') + 1));
+                if (type == null || type.IsInstanceOfType(g)) return g;
+                return typeof(Component).IsAssignableFrom(type) ? g.GetComponent(type) : null;
+            }
             if (file != null && (type == null || type == typeof(Object) || type == typeof(TextAsset)))
                 return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
             if (type == null) type = Guess(key);
