@@ -5,21 +5,11 @@ using Xunit;
 
 public class MenuTests
 {
-	// A child object of a prefab template, not a field of its script (e.g. QuitPanel's "Panel").
-	static GameObject Child(GameObject parent, string name, params Type[] scripts)
-	{
-		GameObject go = Game.Prefab("test/" + name, scripts);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
-
 	// Job 2: the language panel saves the choice, switches I18N and reboots to Welcome.
 	[Fact]
 	public void LanguageChoiceIsSavedAndRebootsToWelcomeInThatLanguage()
 	{
 		Game.Boot();
-		Game.Prefab("prefabs/LanguagePanel", typeof(LanguagePanelScript));
-		new GameObject("Panel", typeof(TweenPosition)).transform.parent = UILayer.dicPanels["SetPanel"].transform;
 		GameObject oldWelcome = UILayer.dicPanels["Welcome"];
 		Game.Send("change_language", true);
 		LanguagePanelScript panel = Game.Panel<LanguagePanelScript>("LanguagePanel");
@@ -51,8 +41,6 @@ public class MenuTests
 	public void OutPanelConfirmRoutesByTextId()
 	{
 		Game.Boot();
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
-		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
 		var got = Game.Listen("buy_strength", "get_strength", "choose_tujian");
 		foreach (int id in new[] { 1003, 1042, 1250, 1218 })
 		{
@@ -74,7 +62,6 @@ public class MenuTests
 	public void QuitGameCancelClosesAndConfirmQuits()
 	{
 		Game.Boot();
-		Child(Game.Prefab("prefabs/QuitPanel", typeof(QuitPanelScript)), "Panel", typeof(TweenPosition));
 		Game.Send("quit_game", true);
 		QuitPanelScript quit = Game.Panel<QuitPanelScript>("QuitPanel");
 		Assert.True(GameMain.isPause);
@@ -92,7 +79,6 @@ public class MenuTests
 	public void ConnectionBreakRetrySendsTheLastRequestAgain()
 	{
 		Game.Boot();
-		Game.Prefab("prefabs/ConnectionBreakPanel", typeof(ConnectionBreakPanelScript));
 		string baseUrl = HttpResponse.baseUrl, reply = null;
 		HttpResponse.baseUrl = GameServer.FreeUrl();
 		try
@@ -129,9 +115,6 @@ public class MenuTests
 	public void IntroPagesMarkTheNewPlayerAndGoOnToTheMap()
 	{
 		Game.Boot();
-		StorePanelScript store = Game.Prefab("prefabs/StorePanel", typeof(StorePanelScript)).GetComponent<StorePanelScript>();
-		store.stores = store.stores.Take(3).ToArray();
-		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
 		Game.Send("choose_level");
 		Game.Tick(2.1f);
 		StorePanelScript panel = Game.Panel<StorePanelScript>("StorePanel");
@@ -186,50 +169,18 @@ public class MenuTests
 		}
 	}
 
-	// The map's prefab: MainMapScript with the level chooser and its level items.
-	static void PlaceMainMap(int levels)
-	{
-		ChooseLevelsScript cls = Game.Prefab("prefabs/MainMap", typeof(MainMapScript)).GetComponent<MainMapScript>().cls;
-		cls.gameObject.AddComponent<UIPanel>();
-		cls.levelItem.gameObject.AddComponent<UIPanel>();
-		cls.levelItem.gameObject.AddComponent<UIScrollView>();
-		cls.gridItems = new Transform[levels];
-		for (int i = 0; i < levels; i++)
-		{
-			LevelItem li = Child(cls.levelGrid.gameObject, "level" + i, typeof(LevelItem)).GetComponent<LevelItem>();
-			li.fish.AddComponent<UISprite>();
-			li.noFish.AddComponent<UISprite>();
-			li.levelBtn.AddComponent<UISprite>();
-			li.levelBtn.AddComponent<BoxCollider>();
-			li.stars = Child(li.gameObject, "stars", typeof(ChooseLevelStar));
-			cls.gridItems[i] = li.transform;
-		}
-	}
-
-	static void PlaceLevelGamePanel()
-	{
-		UnLockInfo info = Game.Prefab("prefabs/LevelGamePanel", typeof(LevelGamePanelScript)).GetComponent<LevelGamePanelScript>().unLockInfo;
-		info.gameObject.AddComponent<TweenPosition>();
-		foreach (GameObject go in info.locks) go.AddComponent<Animator>();
-		foreach (GameObject go in info.unLockFish) go.AddComponent<UISprite>();
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
-	}
-
 	// Job 4: the map shows stars and fish of the cleared levels; the locked level opens with the 3 fish it needs.
 	[Fact]
 	public void MapShowsClearedLevelsAndLockedLevelOpensWithItsThreeFish()
 	{
 		Game.Boot();
 		PlayerPrefs.SetInt("isNewPlayer", 1);
-		PlaceMainMap(6);
-		PlaceLevelGamePanel();
 		for (int i = 1; i <= 3; i++)
 		{
 			Game.Data.gameLevelsDic[i.ToString()] = new GameLevels { level_no = i, level_state = i == 1 ? 2 : 1, level_evaluation = i };
 			Game.Data.userItemsDic["fish_" + i] = new UserItems { item_style = "fish_" + i, num = 1 };
 		}
 		Game.User.level_lock = true;
-		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
 		Game.Send("choose_level");
 		Game.Tick(2.5f);
 		ChooseLevelsScript cls = Game.Panel<MainMapScript>("MainMap").cls;
@@ -251,6 +202,7 @@ public class MenuTests
 		Assert.False(Game.User.level_lock);
 		Assert.Contains("\"level_lock\":false", PlayerPrefs.GetString("user"));
 		Assert.False(items[3].lockObj.activeSelf);
+		Assert.Equal(LevelArrayJson.levelTujian[4].style, items[3].fish.GetComponent<UISprite>().spriteName);
 		Assert.Single(got);
 		Game.Tick(0.6f);
 		Assert.True(panel.startGameInfo.gameObject.activeSelf);
@@ -263,12 +215,10 @@ public class MenuTests
 	{
 		Game.Boot();
 		PlayerPrefs.SetInt("isNewPlayer", 1);
-		PlaceLevelGamePanel();
 		Game.User.level_lock = true;
 		Game.User.diamonds = 99;
 		GameData.currentGameLevel = 4;
 		var got = Game.Listen("out_panel", "unlock_levelbtn");
-		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
 		Game.Send("choose_level", "notNull");
 		Game.Tick(3.5f);
 		LevelGamePanelScript panel = Game.Panel<LevelGamePanelScript>("LevelGamePanel");

@@ -207,6 +207,7 @@ public class ChooseLevelsScript : MonoBehaviour , IPanel {
 		TujianFish tf = LevelArrayJson.levelTujian[currentLevel];
 		Transform gridItem = gridItems[currentLevel - 1];
 		LevelItem li = gridItem.GetComponent<LevelItem>();
+		li.fish.GetComponent<UISprite>().spriteName = tf.style;
 		li.fish.transform.localScale = new Vector3(0.6f,0.6f,0.6f);
 		li.fish.SetActive(true);
 		li.noFish.SetActive(false);
