@@ -13,17 +13,19 @@ namespace UnityEngine
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, Object> blanks = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        static readonly HashSet<(Component, string)> empty = new HashSet<(Component, string)>(); // fields a file sets to null: not wired
 
         static string Key(string path) { return path.Replace('\\', '/').Trim('/'); }
 
         // A prefab file (Resources/<path>.prefab) is the template as the Unity editor holds it, a line each:
         //   PATH: Type Type ...        the object at PATH holds these components ("/" the root, "a/b" the child b of the child a; made when missing)
         //   PATH off                   the object starts inactive
-        //   PATH.member = VALUE ...    a field or property of one of its components: objects and components by PATH, an array by its values, a text or number as written
+        //   PATH.member = VALUE ...    a field or property of one of its components: objects and components by PATH, an array by its values, a text or number as written,
+        //                              another prefab (a template that the code instantiates) by its Resources path and ".prefab"
         //   PATH after SECONDS: method a clip event: that long after the object becomes active, the method is sent to it
         //   # a comment
         // Then each field of a listed component that the editor wires (public or [SerializeField]) and that is still empty gets
-        // the child of the field's name with that component (an array gets 10 children, the field's name and an index).
+        // the child of the field's name with that component (an array gets 10 children, the field's name and an index), unless set to null.
         static GameObject Build(string file, string name)
         {
             var root = new GameObject(name, false);
@@ -114,6 +116,7 @@ namespace UnityEngine
                     }
                     else value = Value(root, type, text);
                     if (f != null) f.SetValue(c, value); else p.SetValue(c, value);
+                    if (value == null) empty.Add((c, member));
                     return;
                 }
             throw new MissingMemberException(go.name, member);
@@ -123,6 +126,7 @@ namespace UnityEngine
         {
             if (text == "null") return null;
             if (type == typeof(string)) return text;
+            if (text.EndsWith(".prefab")) return Load(text.Substring(0, text.Length - 7), type);
             if (type == typeof(GameObject)) return Find(root, text);
             if (type == typeof(Transform)) return Find(root, text).transform;
             if (typeof(Component).IsAssignableFrom(type)) { var go = Find(root, text); return go.GetComponent(type) ?? go.AddComponent(type); }
@@ -140,7 +144,7 @@ namespace UnityEngine
             for (var t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || empty.Contains((c, f.Name))) continue;
                     if (f.FieldType.IsArray && Wired(f.FieldType.GetElementType()) && f.GetValue(c) == null)
                     {
                         var arr = Array.CreateInstance(f.FieldType.GetElementType(), 10);
@@ -169,7 +173,7 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void Clear() { prefabs.Clear(); blanks.Clear(); }
+        internal static void Clear() { prefabs.Clear(); blanks.Clear(); empty.Clear(); }
 
         public static Object Load(string path) { return Load(path, null); }
         public static Object Load(string path, Type type)

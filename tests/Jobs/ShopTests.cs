@@ -7,33 +7,20 @@ public class ShopTests
 {
 	static Transform[] Children(GameObject go) { return go.transform.Cast<Transform>().ToArray(); }
 
-	// A part of a prefab: an inactive child holding these scripts, their widgets wired.
-	static T Part<T>(GameObject parent, string name, params Type[] more) where T : Component
-	{
-		GameObject go = Game.Prefab("parts/" + name, new[] { typeof(T) }.Concat(more).ToArray());
-		go.transform.parent = parent.transform;
-		go.SetActive(false);
-		return go.GetComponent<T>();
-	}
-
-
-	// Job 15: gift bags by pay type in pages of 6; buying deducts the price and adds the items; too little -> out_panel.
+	// Job 15: gift bags by pay type in pages of 6, a discounted one with its former price; buying deducts the price and adds the items; too little -> out_panel.
 	[Fact]
 	public void GiftBagsArePagedAndBuyingAddsItemsOrSaysTooFewDiamonds()
 	{
 		Game.Boot();
-		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
-		ShopPanelScript shopTemplate = Game.Prefab("prefabs/ShopPanel", typeof(ShopPanelScript)).GetComponent<ShopPanelScript>();
-		shopTemplate.giftBag = Game.Prefab("prefabs/GiftBag", typeof(GiftBagObj));
-		shopTemplate.giftGrid.AddComponent<UIGrid>();
-
 		Game.Send("shop_panel", new object[] { true, 0 });
 		Game.Tick(0.5f);
 		ShopPanelScript shop = Game.Panel<ShopPanelScript>("ShopPanel");
 		GiftBagObj[] page = Children(Children(shop.giftParent).Last().gameObject).Select(t => t.GetComponent<GiftBagObj>()).ToArray();
 		Assert.Equal(new[] { 2, 3, 4, 5, 6, 7 }, page.Select(g => g.giftId));
 		Assert.Equal("40", page[0].price.text);
+		Assert.False(page[0].discountObj.activeSelf);
+		Assert.True(page[1].discountObj.activeSelf);
+		Assert.Equal("75", page[1].discount.text);
 		Assert.False(shop.up.activeSelf);
 		Assert.True(shop.down.activeSelf);
 
@@ -76,12 +63,6 @@ public class ShopTests
 	public void DiamondShopPaysOnlyOnPaymentState()
 	{
 		Game.Boot();
-		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
-		Game.Prefab("prefabs/GetPaymentReward", typeof(GetPaymentRewardScript));
-		BuyStrengthPanelScript template = Game.Prefab("prefabs/BuyStrengthPanel", typeof(BuyStrengthPanelScript)).GetComponent<BuyStrengthPanelScript>();
-		template.wareClone = Game.Prefab("prefabs/Ware", typeof(WareObj));
-		template.wareGrid.AddComponent<UIGrid>();
 
 		Game.Send("buy_strength", true);
 		Game.Tick(0.1f);
@@ -112,11 +93,6 @@ public class ShopTests
 	{
 		Game.Boot();
 		Game.User.user_id = Guid.NewGuid().ToString("N");
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
-		MainMapScript template = Game.Prefab("prefabs/MainMap", typeof(MainMapScript)).GetComponent<MainMapScript>();
-		template.loginReward[0].AddComponent<BoxCollider>();
-		new GameObject("diamond").transform.parent = template.loginReward[0].transform;
-		template.cls.enabled = false; // the level chooser is job 4's
 		Game.Send("main_map", new object[] { true, null });
 		Game.Tick(0.1f);
 		MainMapScript map = Game.Panel<MainMapScript>("MainMap");
@@ -135,11 +111,12 @@ public class ShopTests
 		Assert.False(map.loginReward[0].activeSelf);
 		Assert.True(map.logined[0].activeSelf);
 		Assert.Single(consumed);
+		Assert.Contains("\"diamonds\":130", PlayerPrefs.GetString("user"));
 		Assert.False(UILayer.dicPanels.ContainsKey("ConnectionPanel"));
 		Game.AssertNoException();
 	}
 
-	// Job 13: today's sign-in, filling missed days for 50 diamonds until too few, then the 5-day all-sign reward.
+	// Job 13: today's sign-in, filling missed days for 50 diamonds until too few, then the 5-day all-sign reward; the next start has them.
 	[Fact]
 	public void DailySignInGivesTodayFillsMissedDaysAndAllSignReward()
 	{
@@ -149,24 +126,6 @@ public class ShopTests
 		EncapsulateDailyReward.dailySignRecordDic.Clear();
 		EncapsulateDailyReward.allSignRecordDic.Clear();
 		EncapsulateDailyReward.dailyAllSignDic.Clear();
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
-		GameObject template = Game.Prefab("prefabs/DailySignInPanel", typeof(DailySignInPanelScript));
-		DailySignInPanelScript t = template.GetComponent<DailySignInPanelScript>();
-		t.dailyGrid.AddComponent<UIGrid>();
-		SignItem day = Part<SignItem>(template, "SignItem", typeof(BoxCollider), typeof(ButtonBreath));
-		day.sc.enabled = day.ac.enabled = day.GetComponent<ButtonBreath>().enabled = false;
-		t.dailyRewardCompoment = day.gameObject;
-		t.boardInfo = Enumerable.Range(0, 3).Select(i => Part<RewardViewScript>(template, "Board" + i, typeof(TweenPosition))).Select(b =>
-		{
-			b.info.AddComponent<TweenScale>();
-			b.rewardGrid.AddComponent<GridPositionCtrl>();
-			b.rewardItemObj = Part<RewardItem>(b.gameObject, "RewardItem").gameObject;
-			b.rewardItemObj.GetComponent<RewardItem>().typeIds = new[] { 1, 2, 4, 14 };
-			return b.gameObject;
-		}).ToArray();
-		t.boardInfo[2].GetComponent<RewardViewScript>().rewardDate = null;
-		t.allSignRewardBtns = t.allSignRewardBtns.Take(3).ToArray();
-		for (int i = 0; i < 3; i++) { t.allSignRewardBtns[i].name = i.ToString(); t.allSignRewardBtns[i].gameObject.AddComponent<BoxCollider>(); }
 
 		Game.Server.Clock = () => new DateTime(2026, 4, 30, 12, 0, 0);
 		try
@@ -183,6 +142,7 @@ public class ShopTests
 			Game.Tick(0.2f);
 			Assert.Equal("5", panel.hailuoNum.text);
 			Assert.Equal(1, EncapsulateDailyReward.currentSign.state);
+			Assert.Contains("\"tickets\":5", PlayerPrefs.GetString("user"));
 
 			foreach (string missed in new[] { "29", "27", "25", "23", "21" })
 			{
@@ -202,6 +162,8 @@ public class ShopTests
 			Assert.Equal(I18N.text(1161), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
 			Assert.False(panel.boardInfo[2].activeSelf);
 			Game.AssertNoException();
+			new MainFacade();
+			Assert.Equal(new[] { 94, 5 }, new[] { Game.User.diamonds, Game.User.tickets });
 		}
 		finally { Game.Server.Clock = () => DateTime.Now; }
 	}

@@ -1,66 +1,61 @@
+using System;
 using System.Collections.Generic;
+using System.Net.Http;
 using PureMVC.Interfaces;
 using UnityEngine;
 using Xunit;
 
 public class StrengthTests
 {
-	static StrengthScript OpenStrength()
-	{
-		StrengthScript s = Game.Prefab("prefabs/Strength", typeof(StrengthScript)).GetComponent<StrengthScript>();
-		s.strengthPoint.gameObject.AddComponent<Animator>();
-		s.ridAnimation.AddComponent<TweenPosition>();
-		return UILayer.addPanel("prefabs/Strength").GetComponent<StrengthScript>();
-	}
-
 	static LevelGamePanelScript OpenLevel(int level)
 	{
-		Game.Prefab("prefabs/LevelGamePanel", typeof(LevelGamePanelScript));
 		GameData.currentGameLevel = level;
 		UILayer.addPanel("prefabs/LevelGamePanel");
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
 		Game.Tick(0.5f);
 		return Game.Panel<LevelGamePanelScript>("LevelGamePanel");
 	}
 
-	// Job 5: startGame pays 10 strength and starts the game; the clock refills one point per 180 s up to the ceiling; 100 diamonds fill it.
+	// Job 5: startGame pays 10 strength, the start animation's end starts the game; the clock refills one point per 180 s up to the ceiling; 100 diamonds fill it; the limit goes to the channel, unpaid.
 	[Fact]
 	public void StartGamePaysStrengthClockRefillsAndDiamondsFill()
 	{
 		Game.Boot();
-		StrengthScript strength = OpenStrength();
+		StrengthScript strength = UILayer.addPanel("prefabs/Strength").GetComponent<StrengthScript>();
 		LevelGamePanelScript level = OpenLevel(1);
 		List<INotification> got = Game.Listen("count_down", "game_start");
 
 		Game.Call(level, "startGame");
 		Assert.Equal(90, Game.User.strength);
 		Assert.Equal("90", strength.strengthPoint.text);
+		Game.Tick(1.5f);
+		Assert.Contains(got, n => n.Name == "game_start");
 		Game.Tick(180f);
 		Assert.Equal(91, Game.User.strength);
 		Assert.Contains(got, n => n.Name == "count_down" && (int)((object[])n.Body)[1] == 91);
+		strength = UILayer.addPanel("prefabs/Strength").GetComponent<StrengthScript>();
 		Game.Tick(9 * 180f + 60f);
 		Assert.Equal(100, Game.User.strength);
 		Assert.Equal("100", strength.strengthPoint.text);
 		Assert.False(strength.countDown.activeSelf);
 
 		Game.User.strength = 5;
-		Game.Call(level, "startGame");
+		Game.Call(OpenLevel(1), "startGame");
 		Assert.Equal(5, Game.User.strength);
 		Assert.Equal(I18N.text(1042), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
 
-		Game.Prefab("prefabs/GetStrengthPanel", typeof(GetStrengthPanel));
 		Game.Send("get_strength", true);
-		Game.Call(Game.Panel<GetStrengthPanel>("GetStrengthPanel"), "fullStrength");
+		GetStrengthPanel get = Game.Panel<GetStrengthPanel>("GetStrengthPanel");
+		Game.Call(get, "fullStrength");
 		Assert.Equal(100, Game.User.strength);
 		Assert.Equal(0, Game.User.diamonds);
 		Game.User.strength = 50;
-		Game.Call(Game.Panel<GetStrengthPanel>("GetStrengthPanel"), "fullStrength");
+		Game.Call(get, "fullStrength");
 		Assert.Equal(50, Game.User.strength);
 		Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
-
-		Game.Call(strength, "lightEnd");
+		Game.Call(get, "getLimitStrength");
 		Game.Tick(0.5f);
-		Assert.Contains(got, n => n.Name == "game_start");
+		Assert.Equal("你没钱,一边玩去", Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		Assert.False(Game.User.limit_strength);
 		Game.AssertNoException();
 	}
 
@@ -69,9 +64,6 @@ public class StrengthTests
 	public void RevivePaysDoublingPriceOrSaysTooFewDiamonds()
 	{
 		Game.Boot();
-		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
-		Game.Prefab("prefabs/Revive", typeof(ReviceScript));
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
 		GameData.revive_price = 20;
 		List<INotification> got = Game.Listen("to_revive");
 
@@ -99,7 +91,6 @@ public class StrengthTests
 	public void ReplayPaysTenOrTwentyStrengthOrSaysTooLittle()
 	{
 		Game.Boot();
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
 		List<INotification> got = Game.Listen("game_start");
 
 		GameData.gameModelLimit = false;
@@ -120,15 +111,19 @@ public class StrengthTests
 		Game.AssertNoException();
 	}
 
-	// Job 12: quicklyGame on a level pays 10 strength on the server, opens SweepOver; openBox gets the level's fish into GetFishPanel.
+	// Job 12: quicklyGame on a level pays 10 strength on the server, opens SweepOver; openBox gets the level's fish into
+	// GetFishPanel: it shows one, the backpack keeps the server's count and the next start has it.
 	[Fact]
 	public void SweepPaysStrengthAndOpenBoxShowsTheLevelFish()
 	{
 		Game.Boot();
-		StrengthScript strength = OpenStrength();
+		Game.User.user_id = Guid.NewGuid().ToString("N");
+		string style = LevelArrayJson.levelTujian[1].style;
+		Game.Server.Clock = () => new DateTime(2026, 4, 7); // the 7th's sign-in gave the server this fish once already
+		try { new HttpClient().GetStringAsync(HttpResponse.baseUrl + "userDatas/getDailyReward.html?userId=" + Game.User.user_id).Wait(); }
+		finally { Game.Server.Clock = () => DateTime.Now; }
+		StrengthScript strength = UILayer.addPanel("prefabs/Strength").GetComponent<StrengthScript>();
 		LevelGamePanelScript level = OpenLevel(1);
-		Game.Prefab("prefabs/SweepOver", typeof(SweepOverScript));
-		Game.Prefab("prefabs/GetFishPanel", typeof(GetFishPanelScript));
 
 		Game.Call(level, "quicklyGame");
 		Game.Tick(0.5f);
@@ -138,7 +133,9 @@ public class StrengthTests
 		Game.Tick(3f);
 		Assert.False(UILayer.dicPanels.ContainsKey("SweepOver"));
 		GetFishPanelScript fish = UILayer.dicPanelList["GetFishPanel"][0].GetComponent<GetFishPanelScript>();
-		Assert.Equal(LevelArrayJson.levelTujian[1].style, fish.getReward.fishSprite.spriteName);
+		Assert.Equal(style, fish.getReward.fishSprite.spriteName);
+		Assert.Equal("1", fish.getReward.num.text);
+		Assert.Equal(2, Game.Data.userItemsDic[style].num);
 		Assert.Equal(1, PlayerPrefs.GetInt("fishs1"));
 
 		Game.User.strength = 5;
@@ -147,5 +144,7 @@ public class StrengthTests
 		Assert.Equal(5, Game.User.strength);
 		Assert.Equal(I18N.text(1042), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
 		Game.AssertNoException();
+		new MainFacade();
+		Assert.Equal(2, Game.Data.userItemsDic[style].num);
 	}
 }

@@ -54,11 +54,11 @@ public class GetStrengthPanel : MonoBehaviour
 	{
 		if(I18N.language.Equals("en_US"))
 		{
-			MainFacade.instance.SendNotification("to_payment", "strength_en");
+			MainFacade.instance.SendNotification("to_payment", new PayInfo{product_id = "strength_en"});
 		}
 		else
 		{
-			MainFacade.instance.SendNotification("to_payment", "strength");
+			MainFacade.instance.SendNotification("to_payment", new PayInfo{product_id = "strength"});
 		}
 	}
 

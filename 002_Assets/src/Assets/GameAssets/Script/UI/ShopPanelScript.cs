@@ -197,7 +197,7 @@ public class ShopPanelScript : MonoBehaviour {
                 if (discount < 10)
                 {
                     gbo.discountObj.SetActive(true);
-                    gbo.discount.text = (price / discount * 10).ToString();
+                    gbo.discount.text = (price * 10 / discount).ToString();
                 }
 
                 gbo.title.text = I18N.text("gift_bag_" + giftId);

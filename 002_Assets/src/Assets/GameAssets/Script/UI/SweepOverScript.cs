@@ -36,7 +36,8 @@ public class SweepOverScript : MonoBehaviour
 	{
 		MainFacade.instance.SendNotification("connection_panel",false);
 
-		userItems = EncapsulateUserItems.retrieveUserItems(json);
+		EncapsulateUserItems.retrieveUserItems(json);
+		userItems = LitJson.JsonMapper.ToObject<UserItems>(json);
 		userItems.num = 1;
 		if(userItems.item_type==1){
 			rewardIsTrue = true;

@@ -90,6 +90,7 @@ public class EncapsulateUser
         user.getHoliday = jsonNode["getHoliday"].AsBool;
         user.gold = jsonNode["gold"].AsInt;
         user.tickets = jsonNode["tickets"].AsInt;
+        ((MainData)MainFacade.instance.RetrieveProxy(MainData.NAME)).persistence();
         return user;
     }
 	#endregion

@@ -66,6 +66,7 @@ public class EncapsulateUserItems
                 }
             }
         }
+        ((MainData)MainFacade.instance.RetrieveProxy(MainData.NAME)).persistence();
 
     }
 
@@ -124,6 +125,7 @@ public class EncapsulateUserItems
                 }
             }
         }
+        ((MainData)MainFacade.instance.RetrieveProxy(MainData.NAME)).persistence();
 
     }
 
@@ -186,6 +188,7 @@ public class EncapsulateUserItems
                 propsDic.Add(userItem.item_type, userItem.num);
             }
         }
+        ((MainData)MainFacade.instance.RetrieveProxy(MainData.NAME)).persistence();
         return userItem;
     }
 
