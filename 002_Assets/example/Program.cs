@@ -1,5 +1,5 @@
 // Example host: does the part of Unity's scene and player for the game, on the engine stand-in (stubs/).
-// Usage: dotnet run --project 002_Assets/example -- [notification[:value] | Panel.handler[:value] ...]
+// Usage: dotnet run --project 002_Assets/example -- [notification[:value] | Panel[/child].handler[:value] ...]
 using System;
 using System.IO;
 using System.Linq;
@@ -38,10 +38,12 @@ static class Program
 			if (tap.Length == 1) {
 				MainFacade.instance.SendNotification (parts [0], body);
 			} else {
-				//a tap, as NGUI's buttons send it: the handler on the open panel, with the named child or the value
-				GameObject panel = UILayer.dicPanels [tap [0]];
+				//a tap, as NGUI's buttons send it: the handler on the open panel (or its child at a path), with the named child or the value
+				string[] at = tap [0].Split ('/', 2);
+				GameObject panel = UILayer.dicPanels [at [0]];
+				GameObject target = at.Length > 1 ? panel.transform.Find (at [1]).gameObject : panel;
 				Transform child = body is string ? panel.transform.Find ((string)body) : null;
-				panel.SendMessage (tap [1], child != null ? child.gameObject : body, SendMessageOptions.RequireReceiver);
+				target.SendMessage (tap [1], child != null ? child.gameObject : body, SendMessageOptions.RequireReceiver);
 			}
 			run (4f);
 			User user = ((MainData)MainFacade.instance.RetrieveProxy (MainData.NAME)).user;
@@ -54,7 +56,7 @@ static class Program
 	{
 		for (float t = 0; t < seconds; t += 0.1f) {
 			Engine.Tick (0.1f);
-			string panels = string.Join (", ", UILayer.dicPanels.Keys.Where (k => UILayer.dicPanels [k] != null && UILayer.dicPanels [k].activeSelf));
+			string panels = string.Join (", ", UILayer.dicPanels.Keys.Where (k => UILayer.dicPanels [k] != null && UILayer.dicPanels [k].activeSelf).Concat (UILayer.dicPanelList.Keys));
 			if (panels != shown) {
 				shown = panels;
 				Console.WriteLine ("panels: " + panels);
