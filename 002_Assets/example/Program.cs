@@ -56,7 +56,7 @@ static class Program
 	{
 		for (float t = 0; t < seconds; t += 0.1f) {
 			Engine.Tick (0.1f);
-			string panels = string.Join (", ", UILayer.dicPanels.Keys.Where (k => UILayer.dicPanels [k] != null && UILayer.dicPanels [k].activeSelf));
+			string panels = string.Join (", ", UILayer.dicPanels.Keys.Where (k => UILayer.dicPanels [k] != null && UILayer.dicPanels [k].activeSelf).Concat (UILayer.dicPanelList.Keys));
 			if (panels != shown) {
 				shown = panels;
 				Console.WriteLine ("panels: " + panels);
