@@ -22,6 +22,7 @@ namespace UnityEngine
         //   PATH off                   the object starts inactive
         //   PATH.member = VALUE ...    a field or property of one of its components: objects and components by PATH, an array by its values, a text or number as written,
         //                              another prefab (a template that the code instantiates) by its Resources path and ".prefab"
+        //   PATH.onFinished = PATH.method ARG ...   an NGUI event (a tween's finish): a script's method on the object at PATH, with objects as arguments
         //   PATH after SECONDS: method a clip event: that long after the object becomes active, the method is sent to it
         //   # a comment
         // Then each field of a listed component that the editor wires (public or [SerializeField]) and that is still empty gets
@@ -125,6 +126,7 @@ namespace UnityEngine
         static object Value(GameObject root, Type type, string text)
         {
             if (text == "null") return null;
+            if (type == typeof(List<EventDelegate>)) return new List<EventDelegate> { Call(root, text.Split(' ', StringSplitOptions.RemoveEmptyEntries)) };
             if (type == typeof(string)) return text;
             if (text.EndsWith(".prefab")) return Load(text.Substring(0, text.Length - 7), type);
             if (type == typeof(GameObject)) return Find(root, text);
@@ -137,6 +139,18 @@ namespace UnityEngine
                 return new Vector3(v[0], v[1], v[2]);
             }
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        // An NGUI event: "PATH.method ARG ...", the method of a script on the object at PATH, with objects as its arguments.
+        static EventDelegate Call(GameObject root, string[] words)
+        {
+            int dot = words[0].LastIndexOf('.');
+            var go = Find(root, words[0].Substring(0, dot));
+            var e = new EventDelegate { methodName = words[0].Substring(dot + 1) };
+            foreach (var c in go.components)
+                if (c is MonoBehaviour mb && Engine.FindMessage(mb.GetType(), e.methodName, null) != null) e.target = mb;
+            for (int i = 1; i < words.Length; i++) e.parameters[i - 1].obj = Find(root, words[i]);
+            return e;
         }
 
         static void Wire(Component c, int depth)
