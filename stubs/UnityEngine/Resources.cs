@@ -17,7 +17,7 @@ namespace UnityEngine
         static string Key(string path) { return path.Replace('\\', '/').Trim('/'); }
 
         // A prefab file (Resources/<path>.prefab) is the template as the Unity editor holds it, a line each:
-        //   PATH: Type Type ...        the object at PATH holds these components ("/" the root, "a/b" the child b of the child a; made when missing)
+        //   PATH: Type Type ...        the object at PATH holds these components ("/" the root, "a/b" the child b of the child a; made when missing; a type named twice on the line: two of it)
         //   PATH off                   the object starts inactive
         //   PATH.member = VALUE ...    a field or property of one of its components: objects and components by PATH, an array by its values, a text or number as written
         //   PATH after SECONDS: method a clip event: that long after the object becomes active, the method is sent to it
@@ -46,8 +46,12 @@ namespace UnityEngine
                 else if (line.EndsWith(":") || colon > 0)
                 {
                     var go = Find(root, line.Substring(0, line.IndexOf(':')));
+                    var seen = new List<string>();
                     foreach (var type in line.Substring(line.IndexOf(':') + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
-                        listed.Add(go.GetComponent(TypeOf(type)) ?? go.AddComponent(TypeOf(type)));
+                    {
+                        listed.Add(seen.Contains(type) ? go.AddComponent(TypeOf(type)) : go.GetComponent(TypeOf(type)) ?? go.AddComponent(TypeOf(type)));
+                        seen.Add(type);
+                    }
                 }
                 else throw new FormatException(file + ": " + line);
             }

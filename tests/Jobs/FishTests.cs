@@ -9,8 +9,6 @@ public class FishTests
 	static void BootToMap()
 	{
 		Game.Boot();
-		MainMapScript map = Game.Prefab("prefabs/MainMap", typeof(MainMapScript)).GetComponent<MainMapScript>();
-		map.cls.gameObject.SetActive(false);
 		Game.Send("main_map", new object[] { true, null });
 		Game.Tick(0.1f);
 	}
@@ -20,24 +18,12 @@ public class FishTests
 		Game.Data.userItemsDic[style] = new UserItems { item_type = type, item_style = style, num = num };
 	}
 
-	// A list panel's grid and its cell (a PropCol with a collider), as the prefab holds them.
-	static GameObject PropList(string path, System.Type script)
-	{
-		GameObject prefab = Game.Prefab(path, script);
-		foreach (GameObject btn in prefab.GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).Where(g => g.name.StartsWith("showBtns") || g.name == "chooseBtn"))
-			btn.AddComponent<UIButton>();
-		GameObject cell = Game.Prefab("cells/" + path, typeof(PropCol), typeof(BoxCollider));
-		script.GetField("itemClone").SetValue(prefab.GetComponent(script), cell);
-		((GameObject)script.GetField("grid").GetValue(prefab.GetComponent(script))).AddComponent<UIGrid>();
-		return prefab;
-	}
-
 	static List<PropCol> Cells(string panel)
 	{
 		return UILayer.dicPanels[panel].GetComponentsInChildren<PropCol>(true).Where(p => p.userItem != null).ToList();
 	}
 
-	// Job 16: the backpack lists fish, rubbish and props by tab; tapping opens their info; a reward box gives 1-10 tickets.
+	// Job 16: the backpack lists fish, rubbish and props by tab; tapping opens their info; a reward box gives 1-10 tickets and stays opened after a restart.
 	[Fact]
 	public void BackpackTabsOpenInfoAndRewardBoxGivesTickets()
 	{
@@ -46,12 +32,6 @@ public class FishTests
 		Own(2, "laji_3", 1);
 		Own(100, "shandianqiu", 1);
 		Own(50, "i_i50_c1", 1);
-		PropList("prefabs/ChooseProp", typeof(ChoosePropScript));
-		Game.Prefab("prefabs/TujianInfo", typeof(TujianInfo));
-		Game.Prefab("prefabs/RubbishInfo", typeof(RubbishInfo));
-		Game.Prefab("prefabs/PropInfo", typeof(PropInfoScript));
-		Game.Prefab("prefabs/OpenRewardBox", typeof(OpenRewardBoxScript));
-		Game.Prefab("prefabs/GetFishPanel", typeof(GetFishPanelScript));
 
 		Game.Send("prop_panel", new object[] { true });
 		Game.Tick(0.3f);
@@ -80,23 +60,19 @@ public class FishTests
 		Assert.Equal(0, Game.Data.userItemsDic["i_i50_c1"].num);
 		Assert.False(UILayer.dicPanels.ContainsKey("OpenRewardBox"));
 		Assert.True(UILayer.dicPanelList["GetFishPanel"][0].activeSelf);
+		new MainFacade();
+		Assert.Equal(0, Game.Data.userItemsDic["i_i50_c1"].num);
 		Game.AssertNoException();
 	}
 
-	// Job 17: the fish book shows 25 fish a page with got/new marks; a tap clears "new" and opens the fish's info.
+	// Job 17: the fish book shows 25 fish a page with got/new marks; a tap clears "new" and opens the fish's info; the rubbish tab shows 20 a page.
 	[Fact]
 	public void FishBookPagesMarksAndTapOpensInfo()
 	{
 		BootToMap();
 		Own(1, "fish_2", 1);
 		PlayerPrefs.SetInt("fishtujianfish_2", 1);
-		TujianManage book = Game.Prefab("prefabs/TujianPanel", typeof(TujianPanelScript)).GetComponent<TujianPanelScript>().tujianManage;
-		book.tujianGrid.AddComponent<UIGrid>();
-		book.tujianPerfectGrid.AddComponent<UIGrid>();
-		foreach (GameObject bg in book.perfectBgs) bg.AddComponent<UISprite>();
-		book.tujianItem = Game.Prefab("cells/tujianItem", typeof(ItemFish), typeof(TweenScale), typeof(BoxCollider));
-		book.tujianItem.SetActive(false);
-		Game.Prefab("prefabs/TujianInfo", typeof(TujianInfo));
+		Own(2, "laji_3", 1);
 		List<PureMVC.Interfaces.INotification> clicks = Game.Listen("tujian_click");
 
 		Game.Send("tujian_panel", true);
@@ -121,6 +97,14 @@ public class FishTests
 		Game.Tick(0.3f);
 		Assert.Equal("2", panel.currentPageLabel.text);
 		Assert.Equal(5, UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemFish>().Length);
+
+		Game.Call(panel, "showRubbish");
+		Game.Tick(0.3f);
+		Assert.Empty(UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemFish>());
+		ItemRubbish[] rubbish = UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemRubbish>();
+		Assert.Equal(20, rubbish.Length);
+		Game.Call(panel, "openRubbish", rubbish.Single(r => r.userItems != null).gameObject);
+		Assert.Equal("Plastic Bottle No.3", Game.Panel<RubbishInfo>("RubbishInfo").name.text);
 		Game.AssertNoException();
 	}
 
@@ -132,9 +116,6 @@ public class FishTests
 		Own(1, "fish_1", 1);
 		Own(1, "fish_3", 2);
 		Own(1, "fish_4", 0);
-		Game.Prefab("prefabs/BreedingPanel");
-		PropList("prefabs/ChooseTujian", typeof(ChooseTujianScript));
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
 		List<PureMVC.Interfaces.INotification> chosen = Game.Listen("choose_prop");
 
 		Game.Send("breeding", true);
@@ -163,14 +144,6 @@ public class FishTests
 	{
 		BootToMap();
 		Own(1, "fish_5", 4);
-		Game.Prefab("prefabs/Pearls", typeof(PearlsScript));
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
-		UISprite fishSprite = Game.Prefab("prefabs/CreateCodePanel", typeof(CreateCodePanel)).GetComponent<CreateCodePanel>().fishSprite;
-		fishSprite.gameObject.AddComponent<TweenPosition>();
-		fishSprite.gameObject.AddComponent<TweenScale>();
-		GameObject copied = Game.Prefab("prefabs/GetCodePanel", typeof(GetCodePanelScript)).GetComponent<GetCodePanelScript>().copySuccess;
-		copied.AddComponent<TweenAlpha>();
-		copied.AddComponent<TweenAlpha>();
 		Game.Send("create_code_panel", new object[] { true, 5 });
 		Game.Tick(0.1f);
 		for (int i = 0; i < 4; i++)
@@ -188,9 +161,6 @@ public class FishTests
 		Game.Call(Game.Panel<CreateCodePanel>("CreateCodePanel"), "getCode");
 		Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
 
-		FishCodePanelScript list = Game.Prefab("prefabs/FishesCodePanel", typeof(FishCodePanelScript)).GetComponent<FishCodePanelScript>();
-		list.grid.AddComponent<UIGrid>();
-		list.cloneFish = Game.Prefab("cells/cloneFish", typeof(FishInfo));
 		Game.Send("fishescodes_panel", true);
 		Game.Tick(0.5f);
 		FishCodePanelScript codes = Game.Panel<FishCodePanelScript>("FishesCodePanel");
@@ -202,13 +172,8 @@ public class FishTests
 		codes.copy(last);
 		Assert.Equal(last.fish_code.text, WapsUnitySDK.copiedText);
 
-		InputCodePanelScript input = Game.Prefab("prefabs/InputCodePanel", typeof(InputCodePanelScript)).GetComponent<InputCodePanelScript>();
-		input.bottle.AddComponent<Animator>();
-		input.bottle.AddComponent<BoxCollider>();
-		new GameObject("cork").transform.parent = input.bottle.transform;
-		Game.Prefab("prefabs/GetFishPanel", typeof(GetFishPanelScript));
 		Game.Send("input_code", true);
-		input = Game.Panel<InputCodePanelScript>("InputCodePanel");
+		InputCodePanelScript input = Game.Panel<InputCodePanelScript>("InputCodePanel");
 		input.inputInfo.value = "WRONG";
 		Game.Call(input, "get");
 		Game.Tick(0.1f);

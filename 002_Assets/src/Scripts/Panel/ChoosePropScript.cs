@@ -332,7 +332,7 @@ public class ChoosePropScript : MonoBehaviour, IPanel
                     propCol.num.text = "x" + newNum.ToString();
                     mainData.userItemsDic[propCol.userItem.item_style].num = newNum;
                 }
-                PlayerPrefs.SetString(MainData.NAME, JsonMapper.ToJson(mainData.userItemsDic));
+                PlayerPrefs.SetString("userItems", JsonMapper.ToJson(mainData.userItemsDic));
                 break;
             case "get_fish_by_code":
                 int num = selectPropCol.userItem.num;

@@ -77,6 +77,10 @@ public class TujianPanelScript : MonoBehaviour ,IPanel {
 				fishPages.Add(i,oneFishPageCount);
 			}
 		}
+		rubbishPageCount = LevelArrayJson.rubbishManageDic.Count%oneRubbishPageCount>0?(LevelArrayJson.rubbishManageDic.Count/oneRubbishPageCount + 1):LevelArrayJson.rubbishManageDic.Count/oneRubbishPageCount;
+		for(int i = 1; i <= rubbishPageCount; i++){
+			rubbishPages.Add(i,i==rubbishPageCount&&LevelArrayJson.rubbishManageDic.Count%oneRubbishPageCount!=0?LevelArrayJson.rubbishManageDic.Count%oneRubbishPageCount:oneRubbishPageCount);
+		}
 		setFishPage();
 		MainFacade.instance.SendNotification ("tujian_loaded");
 	}
