@@ -8,7 +8,6 @@ public class ExtraTests
 	{
 		Game.Boot();
 		Game.User.user_id = "extra" + Guid.NewGuid().ToString("N");
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
 	}
 
 	// Job 20: short of diamonds says 1003; a draw pays the price, spins to the drawn prize's slot and adds the prize.
@@ -18,15 +17,6 @@ public class ExtraTests
 		Boot();
 		GameData.turnTableJsonNode = null;
 		GameData.turnTableIndexs.Clear();
-		GameObject prefab = Game.Prefab("prefabs/TurnTable", typeof(TurnTableScript));
-		TurnTableScript template = prefab.GetComponent<TurnTableScript>();
-		for (int i = 0; i < 8; i++)
-		{
-			template.tableRewardsTran[i] = new GameObject("slot" + i);
-			template.tableRewardsTran[i].transform.SetParent(prefab.transform, false);
-			template.tableRewardsTran[i].transform.localRotation = Quaternion.Euler(0, 0, i * 45);
-		}
-		template.tableItem = Game.Prefab("prefabs/TableItem", typeof(TableRewards));
 		Game.User.diamonds = 5;
 		var sent = Game.Listen("consume", "out_panel");
 
@@ -65,9 +55,6 @@ public class ExtraTests
 	public void RankListShowsPlayerAndChangeNameSavesNickname()
 	{
 		Boot();
-		Game.Prefab("prefabs/RankList", typeof(RankListScript));
-		UIInput field = Game.Prefab("prefabs/InputNicknamePanel", typeof(InputNicknamePanelScript)).GetComponent<InputNicknamePanelScript>().inputName;
-		field.label = field.gameObject.AddComponent<UILabel>();
 		Game.User.scores = 1234;
 
 		Game.Send("rank_list", true);
@@ -95,25 +82,18 @@ public class ExtraTests
 		Game.AssertNoException();
 	}
 
-	// Job 22: the notice panel shows the NoticeModel's notice; closing it marks today's auto sign-in.
+	// Job 22: the notice panel shows the shipped notice (json/notice); closing it marks today's auto sign-in.
 	[Fact]
 	public void NoticePanelShowsNoticeAndCloseMarksToday()
 	{
 		Boot();
-		Game.Prefab("prefabs/NoticePanel", typeof(NoticePanelScript));
-		NoticeModel model = (NoticeModel)MainFacade.instance.RetrieveProxy(NoticeModel.NoticeModel_PROXY);
-		model.title = "New fish";
-		model.text = "Ten new fish\nto catch";
-		model.button = "Go";
-		model.link = "http://example.com/";
-
 		Game.Send("notice_panel", true);
 		Game.Tick(0.1f);
 		NoticePanelScript notice = Game.Panel<NoticePanelScript>("NoticePanel");
-		Assert.Equal("New fish", notice.title.text);
-		Assert.Equal("Ten new fish\nto catch", notice.text.text);
-		Assert.Equal("Go", notice.buttonText.text);
-		Assert.Equal("http://example.com/", notice.link);
+		Assert.Equal("Welcome aboard", notice.title.text);
+		Assert.Equal("Six levels of stars and fish are open.\nSign in every day for diamonds, tickets and fish.", notice.text.text);
+		Assert.Equal("Play", notice.buttonText.text);
+		Assert.Equal("https://example.com/fish-and-bubbles", notice.link);
 
 		string today = DateTime.Now.ToString("yyyyMMdd");
 		Assert.Equal(0, PlayerPrefs.GetInt(today));
@@ -124,24 +104,17 @@ public class ExtraTests
 		Game.AssertNoException();
 	}
 
-	// Job 23: unlocking a bubble costs 100 diamonds (1003 when short); choosing it sets its skill flags and "playBubble".
+	// Job 23: a run opens the bubble choice; unlocking bubble 2 (the shield) costs 100 diamonds (1003 when short); choosing it sets its skill flags and "playBubble".
 	[Fact]
 	public void ChooseBubbleUnlocksForDiamondsAndPicksBubble()
 	{
 		Boot();
-		GameObject prefab = Game.Prefab("prefabs/ChooseBubble", typeof(ChooseBubble), typeof(TweenPosition));
-		ChooseBubble template = prefab.GetComponent<ChooseBubble>();
-		foreach (GameObject b in template.bubbles) { b.AddComponent<BoxCollider>(); b.AddComponent<BubbleSkills>(); }
-		template.bubbles[2].GetComponent<BubbleSkills>().skillType = BubbleSkills.bubbleType.clear;
-		template.bubbleRound.gameObject.AddComponent<UIPanel>();
-		GameObject lockButton = new GameObject("lock");
-		lockButton.transform.SetParent(template.infoPanel.transform, false);
-		template.infoPanel.gameObject.AddComponent<BubbleIsLock>().button = lockButton;
-		GameData.isPassiveSkill = BuffData.isLucky = false;
+		GameData.gameModelLimit = true;
 		var sent = Game.Listen("out_panel", "consume", "choose_bubble");
 
-		ChooseBubble chooser = ((GameObject)UnityEngine.Object.Instantiate(prefab, GameMain._uiRoot)).GetComponent<ChooseBubble>();
-		Game.Tick(2f);
+		Game.Send("game_start");
+		Game.Tick(3f);
+		ChooseBubble chooser = Game.Panel<GamePlayScript>("GamePlay").bubblesParent.GetComponent<ChooseBubble>();
 		Assert.True(chooser.infoPanel.gameObject.activeSelf);
 		Assert.Equal("100", chooser.bubblePrice.text);
 		Assert.Equal(I18N.text(ViewConstants.bubbleNameLabels[2]), chooser.bubbleTitle.text);
@@ -158,7 +131,8 @@ public class ExtraTests
 
 		Game.Call(chooser, "chooseBubble", chooser.goButton.gameObject);
 		Assert.Equal(2, PlayerPrefs.GetInt("playBubble"));
-		Assert.True(GameData.isPassiveSkill && BuffData.isLucky);
+		Assert.True(GameData.isPassiveSkill && GameData.isDoubleHp);
+		Assert.Equal(2, BuffData.HP);
 		Assert.Equal(new[] { "out_panel", "consume", "choose_bubble" }, sent.ConvertAll(n => n.Name));
 		Assert.Same(chooser.bubbles[2], sent[2].Body);
 		Assert.False(chooser.goButton.gameObject.activeSelf);

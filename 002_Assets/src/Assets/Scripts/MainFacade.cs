@@ -31,7 +31,7 @@ public class MainFacade : Facade
 		EncapsulateUserItems.userItemsDic = mainData.userItemsDic;
 		RegisterProxy (mainData);
 		RegisterProxy (new ScoreData ());
-		RegisterProxy (new NoticeModel ());
+		RegisterProxy (ParseNoticeModel.parse (Resources.Load ("json/notice").ToString ()));
 
 		RegisterCommand ("game_init", typeof(InitCommand));
 		RegisterCommand ("change_language", typeof(LanguagePanelCommand));
