@@ -1,6 +1,7 @@
 // Example host: does the part of Unity's scene and player for the game, on the engine stand-in (stubs/).
-// Usage: dotnet run --project 002_Assets/example -- [notification[:value] | Panel.handler[:value] ...]
+// Usage: dotnet run --project 002_Assets/example -- [notification[:value] | Panel[/child].handler[:value] ...]
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -17,10 +18,11 @@ static class Program
 		Screen.width = StageConstant.STANDARD_WIDTH;
 		Screen.height = StageConstant.STANDARD_HEIGHT;
 
-		//the scene: the UI root with its camera, and the game's start
+		//the scene as NGUI makes it: the UI root scaled to 2 / screen height, its camera showing one unit up; the game's start
 		GameObject camera = new GameObject ("Camera");
 		camera.transform.parent = new GameObject ("UI Root").transform;
-		camera.AddComponent<Camera> ();
+		camera.transform.parent.localScale = Vector3.one * (2f / Screen.height);
+		camera.AddComponent<Camera> ().orthographicSize = 1;
 		camera.tag = "MainCamera";
 		new GameObject ("GameMain").AddComponent<GameMain> ();
 		run (2f);
@@ -38,21 +40,47 @@ static class Program
 			if (tap.Length == 1) {
 				MainFacade.instance.SendNotification (parts [0], body);
 			} else {
-				//a tap, as NGUI's buttons send it: the handler on the open panel, with the named child or the value
-				GameObject panel = UILayer.dicPanels [tap [0]];
+				//a tap, as NGUI's buttons send it: the handler on the open panel (or on its child Panel/path), with the named child or the value
+				string[] at = tap [0].Split ('/', 2);
+				GameObject panel = UILayer.dicPanels [at [0]];
+				GameObject target = at.Length > 1 ? panel.transform.Find (at [1]).gameObject : panel;
 				Transform child = body is string ? panel.transform.Find ((string)body) : null;
-				panel.SendMessage (tap [1], child != null ? child.gameObject : body, SendMessageOptions.RequireReceiver);
+				target.SendMessage (tap [1], child != null ? child.gameObject : body, SendMessageOptions.RequireReceiver);
 			}
 			run (4f);
 			User user = ((MainData)MainFacade.instance.RetrieveProxy (MainData.NAME)).user;
-			Console.WriteLine ("diamonds " + user.diamonds + ", strength " + user.strength + ", tickets " + user.tickets);
+			//in a run: the endless score, or the level's stars eaten
+			InGameStatisScript statis = UILayer.dicPanels.ContainsKey ("InGameStatis") ? UILayer.dicPanels ["InGameStatis"].GetComponent<InGameStatisScript> () : null;
+			string play = statis == null ? "" : GameData.gameModelLimit ? ", score " + statis.score.text : ", stars " + statis.conditionLabel.text;
+			Console.WriteLine ("diamonds " + user.diamonds + ", strength " + user.strength + ", tickets " + user.tickets + play);
 		}
 		File.Delete (PlayerPrefs.path);
+	}
+
+	static readonly HashSet<Collider> touching = new HashSet<Collider> ();
+
+	//the run's trigger, as the engine's physics would send it: the chosen bubble meets each item that comes within 64 px of it
+	static void meet ()
+	{
+		GameObject run;
+		if (!UILayer.dicPanels.TryGetValue ("GamePlay", out run) || run == null || !UILayer.dicPanels.ContainsKey ("InGameStatis"))
+			return;
+		BubbleCtrl bubble = run.GetComponentInChildren<BubbleCtrl> ();
+		Vector3 at = GameMain.currentCamera.WorldToScreenPoint (bubble.transform.position);
+		foreach (ItemView item in run.GetComponentsInChildren<ItemView> ()) {
+			Collider c = item.GetComponent<Collider> ();
+			bool near = c.enabled && Vector3.Distance (GameMain.currentCamera.WorldToScreenPoint (item.transform.position), at) < 64;
+			if (near && touching.Add (c))
+				bubble.gameObject.SendMessage ("OnTriggerEnter", c, SendMessageOptions.RequireReceiver);
+			else if (!near)
+				touching.Remove (c);
+		}
 	}
 
 	static void run (float seconds)
 	{
 		for (float t = 0; t < seconds; t += 0.1f) {
+			meet ();
 			Engine.Tick (0.1f);
 			string panels = string.Join (", ", UILayer.dicPanels.Keys.Where (k => UILayer.dicPanels [k] != null && UILayer.dicPanels [k].activeSelf));
 			if (panels != shown) {

@@ -55,7 +55,8 @@ namespace UnityEngine
     {
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        float Half { get { return Screen.height / 2f; } }   // half the screen height (world units = pixels)
+        public float orthographicSize { get; set; } = 5f;   // world units from the view's centre to its top
+        float Half { get { return orthographicSize; } }
 
         public static Camera main
         {

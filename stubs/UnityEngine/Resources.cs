@@ -13,6 +13,7 @@ namespace UnityEngine
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, Object> blanks = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        static readonly HashSet<(Component, string)> empty = new HashSet<(Component, string)>(); // fields a file sets to null: not wired
 
         static string Key(string path) { return path.Replace('\\', '/').Trim('/'); }
 
@@ -23,7 +24,7 @@ namespace UnityEngine
         //   PATH after SECONDS: method a clip event: that long after the object becomes active, the method is sent to it
         //   # a comment
         // Then each field of a listed component that the editor wires (public or [SerializeField]) and that is still empty gets
-        // the child of the field's name with that component (an array gets 10 children, the field's name and an index).
+        // the child of the field's name with that component (an array gets 10 children, the field's name and an index), unless set to null.
         static GameObject Build(string file, string name)
         {
             var root = new GameObject(name, false);
@@ -114,6 +115,7 @@ namespace UnityEngine
                     }
                     else value = Value(root, type, text);
                     if (f != null) f.SetValue(c, value); else p.SetValue(c, value);
+                    if (value == null) empty.Add((c, member));
                     return;
                 }
             throw new MissingMemberException(go.name, member);
@@ -140,7 +142,7 @@ namespace UnityEngine
             for (var t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || empty.Contains((c, f.Name))) continue;
                     if (f.FieldType.IsArray && Wired(f.FieldType.GetElementType()) && f.GetValue(c) == null)
                     {
                         var arr = Array.CreateInstance(f.FieldType.GetElementType(), 10);
@@ -169,7 +171,7 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void Clear() { prefabs.Clear(); blanks.Clear(); }
+        internal static void Clear() { prefabs.Clear(); blanks.Clear(); empty.Clear(); }
 
         public static Object Load(string path) { return Load(path, null); }
         public static Object Load(string path, Type type)

@@ -19,7 +19,7 @@ public static class Game
 	public static User User { get { return Data.user; } }
 	public static string Log { get { return log.ToString(); } }
 
-	// A fresh game: new PlayerPrefs file, new facade, the scene's UI root and GameMain, one second of clock.
+	// A fresh game: new PlayerPrefs file, new facade, the scene (a 720x1280 screen, NGUI's UI root and camera) and GameMain, one second of clock.
 	public static void Boot()
 	{
 		if (server == null)
@@ -34,9 +34,12 @@ public static class Game
 		UILayer.dicPanelList.Clear();
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "fish-test-" + Guid.NewGuid().ToString("N") + ".json");
 		new MainFacade();
+		Screen.width = StageConstant.STANDARD_WIDTH;
+		Screen.height = StageConstant.STANDARD_HEIGHT;
 		GameObject camera = new GameObject("Camera");
 		camera.transform.parent = new GameObject("UI Root").transform;
-		camera.AddComponent<Camera>();
+		camera.transform.parent.localScale = Vector3.one * (2f / Screen.height);
+		camera.AddComponent<Camera>().orthographicSize = 1;
 		new GameObject("GameMain").AddComponent<GameMain>();
 		Tick(1f);
 	}

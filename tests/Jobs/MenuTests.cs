@@ -153,10 +153,6 @@ public class MenuTests
 	public void GuideAndTeachingGameMarkTheNewPlayerAndGoOnToTheMap()
 	{
 		Game.Boot();
-		NewPlayerScript guide = Game.Prefab("prefabs/NewPlayer", typeof(NewPlayerScript)).GetComponent<NewPlayerScript>();
-		guide.info = guide.info.Take(2).ToArray();
-		Game.Prefab("prefabs/GamePlay", typeof(NewplayerTeach));
-		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
 		GameData.isNewPlayer = true;
 		NewPlayerScript pages = UILayer.addPanel("prefabs/NewPlayer").GetComponent<NewPlayerScript>();
 		Assert.Equal(3, pages.pagectrl.pageCount);

@@ -1,3 +1,4 @@
+// Job tests of the run (a level, the endless run, pause, revive, lightning) on the game's own prefab files and clock.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,69 +7,16 @@ using Xunit;
 
 public class PlayTests
 {
-	// A wired part of a prefab (placed like a prefab, then put under its parent).
-	static GameObject Part(GameObject parent, string name, params Type[] scripts)
-	{
-		GameObject go = Game.Prefab("parts/" + Guid.NewGuid().ToString("N"), scripts);
-		go.name = name;
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	// The GamePlay prefab (item templates, the bubble choice with one bubble) and the panels of a run.
-	static void PlaceGamePlay()
-	{
-		GamePlayScript gp = Game.Prefab("prefabs/GamePlay", typeof(GamePlayScript)).GetComponent<GamePlayScript>();
-		Part(gp.boss1, "Effect");
-		Part(gp.boss2, "Effect");
-		for (int i = 0; i < 7; i++)
-		{
-			gp.fishTemp[i] = Part(gp.gameObject, "fishTemp" + i, typeof(ItemCtrl));
-			gp.fishTemp[i].SetActive(false);
-			gp.fishTemp[i].AddComponent<TweenPosition>();
-			gp.fishTemp[i].GetComponent<ItemCtrl>().item = Part(gp.fishTemp[i], "item", typeof(ItemView), typeof(SphereCollider)).transform;
-			gp.fishTemp[i].GetComponent<ItemCtrl>().effect.SetActive(false);
-		}
-		gp.initBg = Part(gp.gameObject, "initBg", typeof(CatPump));
-		ChooseBubble choose = Part(gp.bubbleView.gameObject, "Bubbles", typeof(ChooseBubble), typeof(TweenPosition)).GetComponent<ChooseBubble>();
-		gp.bubblesParent = choose.transform;
-		choose.bubbleRound.gameObject.AddComponent<UIPanel>();
-		GameObject holder = Part(choose.gameObject, "holder2");
-		holder.AddComponent<BubbleAnimation>();
-		BubbleCtrl ctrl = Part(holder, "bubble", typeof(BubbleCtrl), typeof(SphereCollider), typeof(BubbleSkills)).GetComponent<BubbleCtrl>();
-		ctrl.bubbleView.gameObject.AddComponent<BubbleAnimation>();
-		ctrl.comboCompoment = Part(ctrl.gameObject, "combo", typeof(ComboView));
-		ctrl.comboCompoment.SetActive(false);
-		ctrl.comboCompoment.GetComponent<ComboView>().flyStars.AddComponent<TweenPosition>();
-		foreach (GameObject face in ctrl.faceScript.normalFaces.Concat(ctrl.faceScript.winkFaces)) face.AddComponent<UISpriteAnimation>();
-		choose.bubbles[2] = ctrl.gameObject;
-
-		InGameUIScript ui = Game.Prefab("prefabs/InGameUI", typeof(InGameUIScript)).GetComponent<InGameUIScript>();
-		ui.skillButton.AddComponent<UIButton>();
-		ui.skillButton.AddComponent<TweenPosition>();
-		ui.setButton2.AddComponent<TweenPosition>();
-		Game.Prefab("prefabs/LoadingPanel", typeof(LoadingLabelAni));
-		Game.Prefab("prefabs/InGameStatis", typeof(InGameStatisScript)).GetComponent<InGameStatisScript>().fiyShellClone.AddComponent<TweenPosition>();
-		Game.Prefab("prefabs/PassLevel", typeof(PassLevelScript));
-		StrengthScript strength = Game.Prefab("prefabs/Strength", typeof(StrengthScript)).GetComponent<StrengthScript>();
-		strength.strengthPoint.gameObject.AddComponent<Animator>();
-		strength.ridAnimation.AddComponent<TweenPosition>();
-		Game.Prefab("prefabs/RankList", typeof(RankListScript));
-		Game.Prefab("prefabs/Settlement", typeof(SettlementScript));
-	}
-
-	// Boots, places the run's prefabs, starts a run by start() and picks the bubble; returns the run's GamePlay.
+	// Boots, starts a run by start() and taps the bubble choice's go button; returns the run's GamePlay.
 	static GamePlayScript StartRun(Action start)
 	{
 		Game.Boot();
-		PlaceGamePlay();
 		GameData.isNewPlayer = false;
 		start();
 		Game.Tick(3f);
 		GamePlayScript gp = Game.Panel<GamePlayScript>("GamePlay");
 		ChooseBubble choose = gp.bubblesParent.GetComponent<ChooseBubble>();
 		Game.Call(choose, "chooseBubble", choose.goButton.gameObject);
-		Game.Tick(1f);
 		return gp;
 	}
 
@@ -77,15 +25,37 @@ public class PlayTests
 		return StartRun(() => { GameData.gameModelLimit = false; GameData.currentGameLevel = level; Game.Send("game_start"); });
 	}
 
-	// The bubble meets an item (the engine's trigger).
-	static void Hit(GamePlayScript gp, ItemView item)
+	static float Y(Component c) { return GameMain.currentCamera.WorldToScreenPoint(c.transform.position).y; }
+
+	// The clock runs until a group (or box) of this name, not one of those given, comes (within 8 s); returns its items, lowest first.
+	static ItemView[] Group(GamePlayScript gp, string name, params Transform[] not)
 	{
-		Game.Call(gp.GetComponentInChildren<BubbleCtrl>(), "OnTriggerEnter", item.GetComponent<Collider>());
+		Transform group = null;
+		for (float t = 0; group == null; t += 0.1f)
+		{
+			Assert.True(t < 8, name + " did not come");
+			Game.Tick(0.1f);
+			group = gp.fishParentTran.transform.Cast<Transform>().FirstOrDefault(g => g.name == name && g.gameObject.activeSelf && !not.Contains(g));
+		}
+		Game.Tick(0.1f);
+		return group.GetComponentsInChildren<ItemView>().OrderBy(Y).ToArray();
 	}
 
-	// Job 6: a level: GameStartCommand builds it, the bubble eats its stars and shell, PassLevel rewards.
+	// The clock runs until the item scrolls down to the bubble (within 5 s), then the bubble meets it (the engine's trigger).
+	static void Meet(GamePlayScript gp, ItemView item)
+	{
+		BubbleCtrl bubble = gp.GetComponentInChildren<BubbleCtrl>();
+		for (float t = 0; Y(item) > Y(bubble); t += 0.1f)
+		{
+			Assert.True(t < 5, item.name + " did not come down to the bubble");
+			Game.Tick(0.1f);
+		}
+		Game.Call(bubble, "OnTriggerEnter", item.GetComponent<Collider>());
+	}
+
+	// Job 6: a level scrolls by itself at the game's speed; the bubble eats its stars and shell as they come, PassLevel rewards.
 	[Fact]
-	public void LevelRunEatsStarsScoresAndPassesWithReward()
+	public void LevelScrollsEatsStarsScoresAndPassesWithReward()
 	{
 		GamePlayScript gp = StartLevel(1);
 		var sent = Game.Listen("score_add", "complete_level", "game_over_level");
@@ -96,16 +66,22 @@ public class PlayTests
 		var expected = new List<int>();
 		for (int g = 1; g <= 3; g++)
 		{
-			Game.Send("item_stage_change", true);
-			Game.Tick(0.1f);
-			foreach (ItemView item in gp.fishParentTran.transform.Find("Level" + g).GetComponentsInChildren<ItemView>().Where(i => i.itemType != "k"))
+			ItemView[] items = Group(gp, "Level" + g);
+			if (g == 1)
+			{
+				Game.Tick(0.5f); // the speed-up ends
+				float y = Y(items[0]);
+				Game.Tick(1f);
+				Assert.InRange(y - Y(items[0]), 383, 385); // 0.6 world units a second, 2 units being the 1280 px screen
+			}
+			foreach (ItemView item in items.Where(i => i.itemType != "k"))
 			{
 				if (item.itemType == "r")
 				{
 					expected.Add(20 * (combo = item.style.spriteName == last ? combo + 1 : 1));
 					last = item.style.spriteName;
 				}
-				Hit(gp, item);
+				Meet(gp, item);
 			}
 		}
 		Assert.Equal(expected, sent.Where(n => n.Name == "score_add").Select(n => (int)n.Body));
@@ -126,23 +102,52 @@ public class PlayTests
 		Game.AssertNoException();
 	}
 
-	// Job 6: a jellyfish takes the bubble's last HP: the revive panel is asked for.
+	// Job 6: a jellyfish takes the bubble's last HP: the run stops and asks for revive; leaving by the back key saves no level.
 	[Fact]
-	public void JellyfishTakesLastHpAndAsksRevive()
+	public void JellyfishTakesLastHpAsksReviveAndDeathSavesNoLevel()
 	{
 		GamePlayScript gp = StartLevel(1);
 		var sent = Game.Listen("revice_panel");
-		Game.Send("item_stage_change", true);
-		Game.Send("item_stage_change", true);
-		Game.Tick(0.1f);
-		Hit(gp, gp.fishParentTran.transform.Find("Level2").GetComponentsInChildren<ItemView>().Single(i => i.itemType == "k"));
+		Group(gp, "Level1");
+		Meet(gp, Group(gp, "Level2").Single(i => i.itemType == "k"));
 		Assert.Equal(0, BuffData.HP);
-		Assert.Single(sent);
+		Assert.True((bool)Assert.Single(sent).Body);
 		Assert.True(UILayer.dicPanels.ContainsKey("NoClick"));
+		Assert.Equal(0f, CameraData._targetCameraSpeed);
+		Game.Tick(2.5f);
+		Engine.PressKey(KeyCode.Escape);
+		Game.Tick(1.5f);
+		Assert.True(UILayer.dicPanels.ContainsKey("PassLevel"));
+		Assert.False(Game.Data.gameLevelsDic.ContainsKey("1"));
+		Assert.Equal("", PlayerPrefs.GetString("level1"));
 		Game.AssertNoException();
 	}
 
-	// Job 7: endless: the rank list's start costs 20 strength; limit groups, a reward box at 3000 points; game_over settles best and tickets, submits the score.
+	// Job 9: after a death past half the stars, to_revive true (the revive panel's) lets the run go on; the level, passed, is saved.
+	[Fact]
+	public void ReviveLetsTheRunGoOnAndThePassedLevelIsSaved()
+	{
+		GamePlayScript gp = StartLevel(1);
+		foreach (ItemView star in Group(gp, "Level1")) Meet(gp, star);
+		ItemView[] second = Group(gp, "Level2");
+		Meet(gp, second[0]); // the 6th star of 11
+		Meet(gp, second.Single(i => i.itemType == "k"));
+		Assert.Equal(0, BuffData.HP);
+		Game.Tick(2.5f);
+		Game.Send("to_revive", true);
+		Assert.Equal(1, BuffData.HP);
+		foreach (ItemView item in Group(gp, "Level3")) Meet(gp, item);
+		Assert.Equal(1, GameData.evaluation);
+		Game.Tick(1.5f);
+		GameLevels saved = EncapsulateGameLevels.getValue(1);
+		Assert.Equal(1, saved.level_evaluation);
+		Assert.Equal(1, saved.level_state);
+		Assert.Equal(1, Game.Data.gameLevelsDic["1"].level_evaluation);
+		Game.AssertNoException();
+	}
+
+	// Job 7: endless: the rank list's start costs 20 strength and starts the run; groups come by themselves, a reward box at 3000
+	// points; game_over settles best and tickets, submits the score.
 	[Fact]
 	public void EndlessRunCostsStrengthGivesBoxAndSettlesBestTicketsAndScore()
 	{
@@ -153,17 +158,15 @@ public class PlayTests
 			Game.Send("rank_list", true);
 			strength = Game.User.strength;
 			Game.Call(Game.Panel<RankListScript>("RankList"), "start");
-			Game.Call(Game.Panel<StrengthScript>("Strength"), "lightEnd");
 		});
 		Assert.Equal(strength - 20, Game.User.strength);
 		Assert.True(GameData.gameModelLimit);
-		Game.Send("item_stage_change", true);
-		Game.Tick(0.1f);
-		foreach (ItemView star in gp.fishParentTran.transform.Find("Level-limit").GetComponentsInChildren<ItemView>().Where(i => i.itemType == "r"))
-			Hit(gp, star);
+		ItemView[] first = Group(gp, "Level-limit");
+		foreach (ItemView star in first.Where(i => i.itemType == "r"))
+			Meet(gp, star);
+		Group(gp, "Level-limit", first[0].transform.parent.parent);
 		Game.Send("score_add", 3000);
-		Game.Tick(0.1f);
-		Hit(gp, gp.fishParentTran.transform.Find("woodReward").GetComponentInChildren<ItemView>());
+		Meet(gp, Group(gp, "woodReward").Single());
 		Assert.Equal(1, Game.Data.userItemsDic["i_i50_c1"].num);
 		int scores = InGameStatisScript.currentScore;
 		Assert.True(scores >= 3040);
@@ -186,20 +189,21 @@ public class PlayTests
 		Game.AssertNoException();
 	}
 
-	// Job 8: the pause button opens SetPanel and stops the fingers; game_pause false resumes through to_revive false.
+	// Job 8: the pause button opens SetPanel and stops the scroll and the fingers; game_pause false resumes through to_revive false.
 	[Fact]
 	public void PauseOpensSetPanelAndResumeGoesOn()
 	{
 		GamePlayScript gp = StartLevel(1);
-		Part(Game.Prefab("prefabs/SetPanel"), "board", typeof(TweenPosition));
-		UILayer.removePanel("SetPanel");
-		UILayer.addPanelSyn("prefabs/SetPanel").SetActive(false);
+		ItemView star = Group(gp, "Level1")[0];
 		var sent = Game.Listen("to_revive");
 		Game.Panel<InGameUIScript>("InGameUI").setButton2.SendMessage("OnClick");
 		Assert.True(UILayer.dicPanels["SetPanel"].activeSelf);
 		Assert.True(GameMain.isPause);
 		Game.Call(gp.bubbleView, "OnDrag", new DragGesture { DeltaMove = new Vector2(-1000, 0) });
 		Assert.Equal(0f, gp.bubbleView.transform.localPosition.x);
+		float y = Y(star);
+		Game.Tick(1f);
+		Assert.Equal(y, Y(star));
 
 		Game.Send("game_pause", false);
 		Assert.False((bool)sent.Single().Body);
@@ -208,18 +212,17 @@ public class PlayTests
 		Assert.False(UILayer.dicPanels.ContainsKey("NoClick"));
 		Assert.False(GameMain.isPause);
 		Assert.True(GameMain.isFinger && GameMain.isUseReturnBtn);
+		Assert.True(Y(star) < y);
 		Game.AssertNoException();
 	}
 
-	// Job 10: the lightning skill uses a backpack shandianqiu, then 5 diamonds (price doubles), then says too few diamonds; use_skill clears the items.
+	// Job 10: the lightning skill uses a backpack shandianqiu, then 5 diamonds (price doubles), then says too few diamonds; use_skill clears the items in view.
 	[Fact]
 	public void LightningUsesBackpackThenDiamondsAndClearsItems()
 	{
 		GamePlayScript gp = StartLevel(1);
-		Game.Send("item_stage_change", true);
-		Game.Tick(0.1f);
-		gp.fishParentTran.transform.Find("Level1").localPosition = new Vector3(-360, 0, 0); // scrolled into view
-		Game.Prefab("prefabs/OutPanel", typeof(OutPanelScript));
+		Group(gp, "Level1");
+		Game.Tick(0.5f); // scrolled into view
 		Game.Data.userItemsDic["shandianqiu"] = new UserItems { item_style = "shandianqiu", num = 1 };
 		Game.User.diamonds = 12;
 		var sent = Game.Listen("use_skill", "out_panel");

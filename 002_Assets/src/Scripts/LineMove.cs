@@ -1,4 +1,5 @@
-// Moves its object back and forth along the line start -> end at speedInPixel pixels per second (local position).
+// Moves its object back and forth along the line start -> end at speedInPixel pixels per second: each frame by its own change
+// of local position, on top of other moves of the same object (a group's scroll).
 using UnityEngine;
 
 public class LineMove : MonoBehaviour {
@@ -8,14 +9,13 @@ public class LineMove : MonoBehaviour {
 	public float speedInPixel;
 
 	private float moved;// 从start沿线走过的距离
+	private Vector2 last;// 上一帧离start的位移
 
 	void Update () {
 		if(GameMain.isPause)
 		{
 			return;
 		}
-		float dx = end.x - start.x;
-		float dy = end.y - start.y;
 		float length = (end - start).magnitude;
 		if(length <= 0)
 		{
@@ -33,7 +33,8 @@ public class LineMove : MonoBehaviour {
 		{
 			t = period - t;
 		}
-		Vector3 pos = transform.localPosition;
-		transform.localPosition = new Vector3(start.x + dx * t / length, start.y + dy * t / length, pos.z);
+		Vector2 at = (end - start) * (t / length);
+		transform.localPosition += (Vector3)(at - last);
+		last = at;
 	}
 }

@@ -33,6 +33,7 @@ public class NewPlayerScript : MonoBehaviour
 			currentPage = 0;
 			UILayer.removePanel("NewPlayer");
 			PlayerPrefs.SetInt("isNewPlayer", 1);
+			GameData.gameModelLimit = true;
 			MainFacade.instance.SendNotification("game_start");
 		}
 	}

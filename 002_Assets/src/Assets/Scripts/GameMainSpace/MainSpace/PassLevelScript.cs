@@ -216,14 +216,11 @@ public class PassLevelScript : MonoBehaviour,IPanel {
             }
             statistic.rewardCtrl.gameObject.SetActive(true);
         }
-		string levelKey = GameData.currentGameLevel.ToString ();
-		GameLevels gameLevels = mainData.gameLevelsDic.ContainsKey (levelKey) ? mainData.gameLevelsDic [levelKey] : new GameLevels ();
-		gameLevels.level_no = GameData.currentGameLevel;
-		gameLevels.level_evaluation = Mathf.Max (gameLevels.level_evaluation, GameData.evaluation);
-		gameLevels.level_state = rewardIsTrue ? 2 : Mathf.Max (gameLevels.level_state, 1);
-		mainData.gameLevelsDic [levelKey] = gameLevels;
-		PlayerPrefs.SetString ("level" + levelKey, LitJson.JsonMapper.ToJson (gameLevels));
-		mainData.persistence ();
+		if (GameData.isSuccessLevel != 0) {
+			EncapsulateGameLevels.createGameLevels (new GameLevels { level_no = GameData.currentGameLevel, level_evaluation = GameData.evaluation, level_state = rewardIsTrue ? 2 : 1 });
+			mainData.gameLevelsDic [GameData.currentGameLevel.ToString ()] = EncapsulateGameLevels.getValue (GameData.currentGameLevel);
+			mainData.persistence ();
+		}
 		statistic.gameObject.SetActive (true);
 		GameMain.isUseReturnBtn = true;
 	}

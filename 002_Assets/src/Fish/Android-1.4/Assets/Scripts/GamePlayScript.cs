@@ -1065,6 +1065,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
                 if ((bool)notification.Body)
                 {
                     BuffData.HP = 1;
+                    GameData.isSuccessLevel = GameData.cacheSuccessLevel;
                     CameraData.init();
                 }
                 break;
