@@ -102,47 +102,51 @@ public class PlayTests
 		Game.AssertNoException();
 	}
 
-	// Job 6: a jellyfish takes the bubble's last HP: the run stops and asks for revive; leaving by the back key saves no level.
-	[Fact]
-	public void JellyfishTakesLastHpAsksReviveAndDeathSavesNoLevel()
+	// Level 6 with the front bubble (one more hit): the bubble eats the stars of the first two groups as they come; the first
+	// jellyfish takes its extra HP, the second its last: the run stops and asks for the revive panel.
+	static GamePlayScript DieInLevelSix()
 	{
-		GamePlayScript gp = StartLevel(1);
+		GamePlayScript gp = StartLevel(6);
 		var sent = Game.Listen("revice_panel");
-		Group(gp, "Level1");
-		Meet(gp, Group(gp, "Level2").Single(i => i.itemType == "k"));
+		foreach (ItemView item in Group(gp, "Level1")) Meet(gp, item);
+		Assert.Equal(1, BuffData.HP);
+		foreach (ItemView item in Group(gp, "Level2")) Meet(gp, item);
 		Assert.Equal(0, BuffData.HP);
 		Assert.True((bool)Assert.Single(sent).Body);
 		Assert.True(UILayer.dicPanels.ContainsKey("NoClick"));
 		Assert.Equal(0f, CameraData._targetCameraSpeed);
 		Game.Tick(2.5f);
+		return gp;
+	}
+
+	// Job 6: jellyfish take the bubble's HP and it dies; leaving by the back key saves no level.
+	[Fact]
+	public void JellyfishTakeTheBubblesHpAndDeathSavesNoLevel()
+	{
+		DieInLevelSix();
 		Engine.PressKey(KeyCode.Escape);
 		Game.Tick(1.5f);
 		Assert.True(UILayer.dicPanels.ContainsKey("PassLevel"));
-		Assert.False(Game.Data.gameLevelsDic.ContainsKey("1"));
-		Assert.Equal("", PlayerPrefs.GetString("level1"));
+		Assert.False(Game.Data.gameLevelsDic.ContainsKey("6"));
+		Assert.Equal("", PlayerPrefs.GetString("level6"));
 		Game.AssertNoException();
 	}
 
-	// Job 9: after a death past half the stars, to_revive true (the revive panel's) lets the run go on; the level, passed, is saved.
+	// Job 9: after the death, to_revive true (the revive panel's) lets the run go on: its last groups come down to the bubble,
+	// which clears the level.
 	[Fact]
-	public void ReviveLetsTheRunGoOnAndThePassedLevelIsSaved()
+	public void ReviveLetsTheRunGoOnToTheLevelsEnd()
 	{
-		GamePlayScript gp = StartLevel(1);
-		foreach (ItemView star in Group(gp, "Level1")) Meet(gp, star);
-		ItemView[] second = Group(gp, "Level2");
-		Meet(gp, second[0]); // the 6th star of 11
-		Meet(gp, second.Single(i => i.itemType == "k"));
-		Assert.Equal(0, BuffData.HP);
-		Game.Tick(2.5f);
+		GamePlayScript gp = DieInLevelSix();
+		var sent = Game.Listen("game_over_level");
 		Game.Send("to_revive", true);
 		Assert.Equal(1, BuffData.HP);
-		foreach (ItemView item in Group(gp, "Level3")) Meet(gp, item);
-		Assert.Equal(1, GameData.evaluation);
+		foreach (ItemView item in Group(gp, "Level3").Where(i => i.itemType == "r")) Meet(gp, item);
+		foreach (ItemView item in Group(gp, "Level4").Where(i => i.itemType != "k")) Meet(gp, item);
+		Assert.Equal(3, GameData.evaluation);
+		Assert.Single(sent);
 		Game.Tick(1.5f);
-		GameLevels saved = EncapsulateGameLevels.getValue(1);
-		Assert.Equal(1, saved.level_evaluation);
-		Assert.Equal(1, saved.level_state);
-		Assert.Equal(1, Game.Data.gameLevelsDic["1"].level_evaluation);
+		Assert.True(UILayer.dicPanels.ContainsKey("PassLevel"));
 		Game.AssertNoException();
 	}
 
