@@ -65,7 +65,7 @@ static class Program
 		GameObject run;
 		if (!UILayer.dicPanels.TryGetValue ("GamePlay", out run) || run == null || !UILayer.dicPanels.ContainsKey ("InGameStatis"))
 			return;
-		BubbleCtrl bubble = run.GetComponentInChildren<BubbleCtrl> ();
+		BubbleCtrl bubble = run.GetComponent<GamePlayScript> ().pauseGo.bubble.GetComponent<BubbleCtrl> ();
 		Vector3 at = GameMain.currentCamera.WorldToScreenPoint (bubble.transform.position);
 		foreach (ItemView item in run.GetComponentsInChildren<ItemView> ()) {
 			Collider c = item.GetComponent<Collider> ();

@@ -44,7 +44,7 @@ public class PlayTests
 	// The clock runs until the item scrolls down to the bubble (within 5 s), then the bubble meets it (the engine's trigger).
 	static void Meet(GamePlayScript gp, ItemView item)
 	{
-		BubbleCtrl bubble = gp.GetComponentInChildren<BubbleCtrl>();
+		BubbleCtrl bubble = gp.pauseGo.bubble.GetComponent<BubbleCtrl>(); // the chosen one
 		for (float t = 0; Y(item) > Y(bubble); t += 0.1f)
 		{
 			Assert.True(t < 5, item.name + " did not come down to the bubble");
@@ -177,7 +177,7 @@ public class PlayTests
 		Assert.Equal(scores.ToString(), Game.Panel<InGameStatisScript>("InGameStatis").score.text);
 
 		int tickets = Game.User.tickets;
-		Game.Send("game_over", gp.GetComponentInChildren<BubbleCtrl>().gameOver());
+		Game.Send("game_over", gp.pauseGo.bubble.GetComponent<BubbleCtrl>().gameOver());
 		Game.Tick(1.5f);
 		SettlementScript settlement = Game.Panel<SettlementScript>("Settlement");
 		Assert.Equal("NEW BEST", settlement.bestLabel.text);
