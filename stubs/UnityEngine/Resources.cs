@@ -13,7 +13,6 @@ namespace UnityEngine
         public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, Object> blanks = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
-        static readonly HashSet<(Component, string)> empty = new HashSet<(Component, string)>(); // fields a file sets to null: not wired
 
         static string Key(string path) { return path.Replace('\\', '/').Trim('/'); }
 
@@ -33,6 +32,7 @@ namespace UnityEngine
             var listed = new List<Component>();
             var off = new List<GameObject>();
             var sets = new List<string[]>();
+            var empty = new HashSet<(Component, string)>(); // fields the file sets to null: not wired
             foreach (var raw in File.ReadAllLines(file))
             {
                 var line = raw.Trim();
@@ -61,20 +61,11 @@ namespace UnityEngine
             foreach (var set in sets)
             {
                 int dot = set[0].LastIndexOf('.');
-                Set(root, Find(root, set[0].Substring(0, dot)), set[0].Substring(dot + 1), set[1]);
+                Set(root, Find(root, set[0].Substring(0, dot)), set[0].Substring(dot + 1), set[1], empty);
             }
-            foreach (var c in listed) Wire(c, 2);
+            foreach (var c in listed) Wire(c, 2, empty);
             foreach (var go in off) go.SetActive(false);
             return root;
-        }
-
-        // TEMPORARY, until the tests load the project's prefab files: places a template with these components.
-        public static GameObject PutPrefab(string path, params Type[] components)
-        {
-            var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false);
-            foreach (var type in components) Wire(go.AddComponent(type), 2);
-            prefabs[Key(path)] = go;
-            return go;
         }
 
         static T[] Append<T>(T[] array, T item) { var a = new T[array.Length + 1]; array.CopyTo(a, 0); a[array.Length] = item; return a; }
@@ -101,7 +92,7 @@ namespace UnityEngine
             throw new TypeLoadException("prefab component " + name);
         }
 
-        static void Set(GameObject root, GameObject go, string member, string text)
+        static void Set(GameObject root, GameObject go, string member, string text, HashSet<(Component, string)> empty)
         {
             const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             foreach (var c in go.components)
@@ -157,7 +148,7 @@ namespace UnityEngine
             return e;
         }
 
-        static void Wire(Component c, int depth)
+        static void Wire(Component c, int depth, HashSet<(Component, string)> empty)
         {
             for (var t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -166,11 +157,11 @@ namespace UnityEngine
                     if (f.FieldType.IsArray && Wired(f.FieldType.GetElementType()) && f.GetValue(c) == null)
                     {
                         var arr = Array.CreateInstance(f.FieldType.GetElementType(), 10);
-                        for (int i = 0; i < arr.Length; i++) arr.SetValue(Child(c.gameObject, f.Name + i, f.FieldType.GetElementType(), depth), i);
+                        for (int i = 0; i < arr.Length; i++) arr.SetValue(Child(c.gameObject, f.Name + i, f.FieldType.GetElementType(), depth, empty), i);
                         f.SetValue(c, arr);
                     }
                     else if (Wired(f.FieldType) && (f.GetValue(c) as Object) == null)
-                        f.SetValue(c, Child(c.gameObject, f.Name, f.FieldType, depth));
+                        f.SetValue(c, Child(c.gameObject, f.Name, f.FieldType, depth, empty));
                 }
         }
 
@@ -179,7 +170,7 @@ namespace UnityEngine
             return type == typeof(GameObject) || (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract);
         }
 
-        static Object Child(GameObject parent, string name, Type type, int depth)
+        static Object Child(GameObject parent, string name, Type type, int depth, HashSet<(Component, string)> empty)
         {
             var go = Find(parent, name);
             if (type == typeof(GameObject)) return go;
@@ -187,20 +178,20 @@ namespace UnityEngine
             var c = go.GetComponent(type);
             if (c != null) return c;
             c = go.AddComponent(type);
-            if (depth > 0 && type.Assembly != typeof(Object).Assembly) Wire(c, depth - 1);
+            if (depth > 0 && type.Assembly != typeof(Object).Assembly) Wire(c, depth - 1, empty);
             return c;
         }
 
-        internal static void Clear() { prefabs.Clear(); blanks.Clear(); empty.Clear(); }
+        internal static void Clear() { prefabs.Clear(); blanks.Clear(); }
 
         public static Object Load(string path) { return Load(path, null); }
         public static Object Load(string path, Type type)
         {
             var key = Key(path);
             var file = FindFile(key);
-            if (prefabs.TryGetValue(key, out var g) || (file != null && file.EndsWith(".prefab")))
+            if (file != null && file.EndsWith(".prefab"))
             {
-                if (g == null) prefabs[key] = g = Build(file, key.Substring(key.LastIndexOf('/') + 1));
+                if (!prefabs.TryGetValue(key, out var g)) prefabs[key] = g = Build(file, key.Substring(key.LastIndexOf('/') + 1));
                 if (type == null || type.IsInstanceOfType(g)) return g;
                 return typeof(Component).IsAssignableFrom(type) ? g.GetComponent(type) : null;
             }

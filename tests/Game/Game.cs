@@ -51,8 +51,6 @@ public static class Game
 		MainFacade.instance.SendNotification(name, body, type);
 	}
 
-	// Places a prefab holding these scripts, their widgets wired as children.
-	public static GameObject Prefab(string path, params Type[] scripts) { return Resources.PutPrefab(path, scripts); }
 
 	public static T Panel<T>(string name) where T : Component
 	{
