@@ -1,7 +1,7 @@
 // Stand-in for assorted UnityEngine types: attributes, Application, Screen, Input, Camera, audio/animation/particles, colliders, assets, layers, physics and Android JNI.
 using System;
-using System.Collections.Generic;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -56,7 +56,6 @@ namespace UnityEngine
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public float orthographicSize { get; set; } = 5f;   // world units from the view's centre to its top
-        float Half { get { return orthographicSize; } }
 
         public static Camera main
         {
@@ -78,11 +77,11 @@ namespace UnityEngine
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
             var l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-            return new Vector3(0.5f + l.x / (2f * Half * aspect), 0.5f + l.y / (2f * Half), l.z);
+            return new Vector3(0.5f + l.x / (2f * orthographicSize * aspect), 0.5f + l.y / (2f * orthographicSize), l.z);
         }
         public Vector3 ViewportToWorldPoint(Vector3 v)
         {
-            var l = new Vector3((v.x - 0.5f) * 2f * Half * aspect, (v.y - 0.5f) * 2f * Half, v.z);
+            var l = new Vector3((v.x - 0.5f) * 2f * orthographicSize * aspect, (v.y - 0.5f) * 2f * orthographicSize, v.z);
             return transform.position + transform.rotation * l;
         }
         public Vector3 WorldToScreenPoint(Vector3 p) { var v = WorldToViewportPoint(p); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }

@@ -51,7 +51,6 @@ public static class Game
 		MainFacade.instance.SendNotification(name, body, type);
 	}
 
-
 	public static T Panel<T>(string name) where T : Component
 	{
 		Assert.True(UILayer.dicPanels.ContainsKey(name), name + " is not open");
