@@ -43,8 +43,8 @@ static class Program
 				//a tap, as NGUI's buttons send it: the handler on the open panel (or on its child Panel/path), with the named child or the value
 				string[] at = tap [0].Split ('/', 2);
 				GameObject panel = UILayer.dicPanels [at [0]];
-				GameObject target = at.Length > 1 ? panel.transform.Find (at [1]).gameObject : panel;
-				Transform child = body is string ? panel.transform.Find ((string)body) : null;
+				GameObject target = at.Length > 1 ? find (panel.transform, at [1]).gameObject : panel;
+				Transform child = body is string ? find (panel.transform, (string)body) : null;
 				target.SendMessage (tap [1], child != null ? child.gameObject : body, SendMessageOptions.RequireReceiver);
 			}
 			run (4f);
@@ -55,6 +55,17 @@ static class Program
 			Console.WriteLine ("diamonds " + user.diamonds + ", strength " + user.strength + ", tickets " + user.tickets + play);
 		}
 		File.Delete (PlayerPrefs.path);
+	}
+
+	//the object at a path under a panel, as the player sees it: of children of one name, the shown one (a list's page, not its hidden template)
+	static Transform find (Transform t, string path)
+	{
+		foreach (string name in path.Split ('/')) {
+			if (t == null)
+				return null;
+			t = t.Cast<Transform> ().FirstOrDefault (c => c.name == name && c.gameObject.activeSelf) ?? t.Find (name);
+		}
+		return t;
 	}
 
 	static readonly HashSet<Collider> touching = new HashSet<Collider> ();

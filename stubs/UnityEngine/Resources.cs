@@ -21,7 +21,7 @@ namespace UnityEngine
         //   PATH off                   the object starts inactive
         //   PATH.member = VALUE ...    a field or property of one of its components: objects and components by PATH, an array by its values, a text or number as written,
         //                              another prefab (a template that the code instantiates) by its Resources path and ".prefab"
-        //   PATH.onFinished = PATH.method ARG ...   an NGUI event (a tween's finish): a script's method on the object at PATH, with objects as arguments
+        //   PATH.onFinished = PATH.method ARG ...   an NGUI event (a tween's finish): a script's method on the object at PATH, with objects as arguments (a button's onClick too)
         //   PATH after SECONDS: method a clip event: that long after the object becomes active, the method is sent to it
         //   # a comment
         // Then each field of a listed component that the editor wires (public or [SerializeField]) and that is still empty gets
@@ -136,7 +136,8 @@ namespace UnityEngine
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        // An NGUI event: "PATH.method ARG ...", the method of a script on the object at PATH, with objects as its arguments.
+        // An NGUI event: "PATH.method ARG ...", the method of a script on the object at PATH, with objects (or their components
+        // of the parameters' types) as its arguments.
         static EventDelegate Call(GameObject root, string[] words)
         {
             int dot = words[0].LastIndexOf('.');
@@ -144,7 +145,9 @@ namespace UnityEngine
             var e = new EventDelegate { methodName = words[0].Substring(dot + 1) };
             foreach (var c in go.components)
                 if (c is MonoBehaviour mb && Engine.FindMessage(mb.GetType(), e.methodName, null) != null) e.target = mb;
-            for (int i = 1; i < words.Length; i++) e.parameters[i - 1].obj = Find(root, words[i]);
+            var ps = e.target.GetType().GetMethod(e.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetParameters();
+            for (int i = 1; i < words.Length; i++)
+                e.parameters[i - 1].obj = ps[i - 1].ParameterType == typeof(GameObject) ? Find(root, words[i]) : Find(root, words[i]).GetComponent(ps[i - 1].ParameterType);
             return e;
         }
 

@@ -38,22 +38,22 @@ public class FishTests
 		ChoosePropScript backpack = Game.Panel<ChoosePropScript>("ChooseProp");
 		PropCol fish = Cells("ChooseProp").Single();
 		Assert.Equal("x2", fish.num.text);
-		Game.Call(backpack, "clickProp", fish);
+		fish.gameObject.SendMessage("OnClick");
 		Assert.Equal("Clownfish", Game.Panel<TujianInfo>("TujianInfo").fishName.text);
 
 		Game.Call(backpack, "rubbishTag", new GameObject());
 		Game.Tick(0.3f);
-		Game.Call(backpack, "clickProp", Cells("ChooseProp").Single());
+		Cells("ChooseProp").Single().gameObject.SendMessage("OnClick");
 		Assert.Equal("Plastic Bottle No.3", Game.Panel<RubbishInfo>("RubbishInfo").name.text);
 
 		Game.Call(backpack, "propTag", new GameObject());
 		Game.Tick(0.3f);
 		List<PropCol> props = Cells("ChooseProp");
 		Assert.Equal(2, props.Count);
-		Game.Call(backpack, "clickProp", props.First(p => p.userItem.item_style == "shandianqiu"));
+		props.First(p => p.userItem.item_style == "shandianqiu").gameObject.SendMessage("OnClick");
 		Assert.Equal("Lightning Ball", Game.Panel<PropInfoScript>("PropInfo").propc.name.text);
 
-		Game.Call(backpack, "clickProp", props.First(p => p.userItem.item_type == 50));
+		props.First(p => p.userItem.item_type == 50).gameObject.SendMessage("OnClick");
 		Game.Call(Game.Panel<OpenRewardBoxScript>("OpenRewardBox"), "openBox");
 		Game.Tick(1.2f);
 		Assert.InRange(Game.User.tickets, 1, 10);
@@ -86,7 +86,7 @@ public class FishTests
 		Assert.Equal("2", got.NoFish.text);
 		Assert.True(got.isNew.activeSelf);
 
-		Game.Call(panel, "openTujian", got.gameObject);
+		got.gameObject.SendMessage("OnClick");
 		Game.Tick(0.3f);
 		Assert.Single(clicks);
 		Assert.False(got.isNew.activeSelf);
@@ -125,7 +125,7 @@ public class FishTests
 		ChooseTujianScript chooser = Game.Panel<ChooseTujianScript>("ChooseTujian");
 		List<PropCol> males = Cells("ChooseTujian");
 		Assert.Equal(new[] { "fish_1", "fish_3" }, males.Select(c => c.userItem.item_style).OrderBy(x => x));
-		chooser.clickProp(males.First(c => c.userItem.item_style == "fish_3"));
+		males.First(c => c.userItem.item_style == "fish_3").gameObject.SendMessage("OnClick");
 		Assert.True(chooser.chooseBtn.isEnabled);
 		Game.Call(chooser, "choose");
 		Assert.Equal("fish_3", ((UserItems)chosen.Single().Body).item_style);
@@ -169,7 +169,7 @@ public class FishTests
 		Game.Tick(0.3f);
 		FishInfo last = UILayer.dicPanels["FishesCodePanel"].GetComponentsInChildren<FishInfo>().Single();
 		Assert.Equal("No.5", last.fishId.text);
-		codes.copy(last);
+		last.gameObject.SendMessage("OnClick");
 		Assert.Equal(last.fish_code.text, WapsUnitySDK.copiedText);
 
 		Game.Send("input_code", true);
