@@ -33,7 +33,7 @@ public class FishTests
 		Own(100, "shandianqiu", 1);
 		Own(50, "i_i50_c1", 1);
 
-		Game.Send("prop_panel", new object[] { true });
+		UILayer.dicPanels["MainButtons"].SendMessage("package");
 		Game.Tick(0.3f);
 		ChoosePropScript backpack = Game.Panel<ChoosePropScript>("ChooseProp");
 		PropCol fish = Cells("ChooseProp").Single();
