@@ -103,7 +103,7 @@ public class FishTests
 		Assert.Empty(UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemFish>());
 		ItemRubbish[] rubbish = UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemRubbish>();
 		Assert.Equal(20, rubbish.Length);
-		Game.Call(panel, "openRubbish", rubbish.Single(r => r.userItems != null).gameObject);
+		rubbish.Single(r => r.userItems != null).gameObject.SendMessage("OnClick");
 		Assert.Equal("Plastic Bottle No.3", Game.Panel<RubbishInfo>("RubbishInfo").name.text);
 		Game.AssertNoException();
 	}
