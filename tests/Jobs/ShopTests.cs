@@ -143,6 +143,9 @@ public class ShopTests
 			Assert.Equal("5", panel.hailuoNum.text);
 			Assert.Equal(1, EncapsulateDailyReward.currentSign.state);
 			Assert.Contains("\"tickets\":5", PlayerPrefs.GetString("user"));
+			Game.Tick(1f); // the reward's tween ends: its board closes, today's day turns green
+			Assert.False(panel.boardInfo[0].activeSelf);
+			Assert.True(panel.dailyGrid.transform.Find("30").GetComponent<SignItem>().title.gameObject.activeSelf);
 
 			foreach (string missed in new[] { "29", "27", "25", "23", "21" })
 			{
