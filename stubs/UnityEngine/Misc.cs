@@ -1,6 +1,5 @@
 // Stand-in for assorted UnityEngine types: attributes, Application, Screen, Input, Camera, audio/animation/particles, colliders, assets, layers, physics and Android JNI.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
@@ -107,19 +106,6 @@ namespace UnityEngine
     public sealed class Animator : Behaviour
     {
         public void Play(string stateName) { }
-    }
-    // Unity's legacy Animation: its clip plays when the object becomes active and sends the clip's events (a function
-    // name at a time) to the object's scripts. A prefab file names the events (Resources).
-    public sealed class Animation : MonoBehaviour
-    {
-        public float[] times = new float[0];
-        public string[] functions = new string[0];
-        void OnEnable() { for (int i = 0; i < times.Length; i++) StartCoroutine(Send(times[i], functions[i])); }
-        IEnumerator Send(float time, string function)
-        {
-            yield return new WaitForSeconds(time);
-            gameObject.SendMessage(function);
-        }
     }
     public sealed class ParticleSystem : Component
     {

@@ -22,7 +22,6 @@ namespace UnityEngine
         //   PATH.member = VALUE ...    a field or property of one of its components: objects and components by PATH, an array by its values, a text or number as written,
         //                              another prefab (a template that the code instantiates) by its Resources path and ".prefab"
         //   PATH.onFinished = PATH.method ARG ...   an NGUI event (a tween's finish): a script's method on the object at PATH, with objects as arguments (a button's onClick too)
-        //   PATH after SECONDS: method a clip event: that long after the object becomes active, the method is sent to it
         //   # a comment
         // Then each field of a listed component that the editor wires (public or [SerializeField]) and that is still empty gets
         // the child of the field's name with that component (an array gets 10 children, the field's name and an index), unless set to null.
@@ -37,15 +36,9 @@ namespace UnityEngine
             {
                 var line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                int eq = line.IndexOf(" = "), colon = line.IndexOf(": "), after = line.IndexOf(" after ");
+                int eq = line.IndexOf(" = "), colon = line.IndexOf(": ");
                 if (eq > 0) sets.Add(new[] { line.Substring(0, eq), line.Substring(eq + 3).Trim() });
                 else if (line.EndsWith(" off")) off.Add(Find(root, line.Substring(0, line.Length - 4)));
-                else if (after > 0 && colon > after)
-                {
-                    var clip = Find(root, line.Substring(0, after)).GetComponent<Animation>() ?? Find(root, line.Substring(0, after)).AddComponent<Animation>();
-                    clip.times = Append(clip.times, float.Parse(line.Substring(after + 7, colon - after - 7), CultureInfo.InvariantCulture));
-                    clip.functions = Append(clip.functions, line.Substring(colon + 2).Trim());
-                }
                 else if (line.EndsWith(":") || colon > 0)
                 {
                     var go = Find(root, line.Substring(0, line.IndexOf(':')));
@@ -67,8 +60,6 @@ namespace UnityEngine
             foreach (var go in off) go.SetActive(false);
             return root;
         }
-
-        static T[] Append<T>(T[] array, T item) { var a = new T[array.Length + 1]; array.CopyTo(a, 0); a[array.Length] = item; return a; }
 
         // The object at a path under the root, made when missing.
         static GameObject Find(GameObject root, string path)
