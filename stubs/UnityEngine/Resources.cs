@@ -134,9 +134,9 @@ namespace UnityEngine
             int dot = words[0].LastIndexOf('.');
             var go = Find(root, words[0].Substring(0, dot));
             var e = new EventDelegate { methodName = words[0].Substring(dot + 1) };
+            ParameterInfo[] ps = null;
             foreach (var c in go.components)
-                if (c is MonoBehaviour mb && Engine.FindMessage(mb.GetType(), e.methodName, null) != null) e.target = mb;
-            var ps = e.target.GetType().GetMethod(e.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetParameters();
+                if (c is MonoBehaviour mb && Engine.FindMessage(mb.GetType(), e.methodName, null) is MethodInfo mi) { e.target = mb; ps = mi.GetParameters(); }
             for (int i = 1; i < words.Length; i++)
                 e.parameters[i - 1].obj = ps[i - 1].ParameterType == typeof(GameObject) ? Find(root, words[i]) : Find(root, words[i]).GetComponent(ps[i - 1].ParameterType);
             return e;
