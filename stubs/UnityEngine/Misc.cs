@@ -144,7 +144,10 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
     }
-    public sealed class BoxCollider : Collider { }
+    public sealed class BoxCollider : Collider
+    {
+        public Vector3 size { get; set; } = Vector3.one;
+    }
     public sealed class SphereCollider : Collider
     {
         public float radius { get; set; } = 0.5f;
