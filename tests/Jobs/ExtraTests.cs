@@ -104,9 +104,10 @@ public class ExtraTests
 		Game.AssertNoException();
 	}
 
-	// Job 23: a run opens the bubble choice; unlocking bubble 2 (the shield) costs 100 diamonds (1003 when short); choosing it sets its skill flags and "playBubble".
+	// Job 23: a run opens the bubble choice; three turns of the round (45° each) bring bubble 5 (double score) to its front, which
+	// picks it; unlocking it costs 100 diamonds (1003 when short); choosing it sets its skill flags and "playBubble".
 	[Fact]
-	public void ChooseBubbleUnlocksForDiamondsAndPicksBubble()
+	public void TurningTheRoundUnlocksAndPicksABubble()
 	{
 		Boot();
 		GameData.gameModelLimit = true;
@@ -115,9 +116,17 @@ public class ExtraTests
 		Game.Send("game_start");
 		Game.Tick(3f);
 		ChooseBubble chooser = Game.Panel<GamePlayScript>("GamePlay").bubblesParent.GetComponent<ChooseBubble>();
+		RoundCtrl front = chooser.GetComponentInChildren<RoundCtrl>();
+		Assert.Equal(I18N.text(ViewConstants.bubbleNameLabels[2]), chooser.bubbleTitle.text);
+		Game.Call(chooser, "OnDrag", new DragGesture { DeltaMove = new Vector2(-2025, 0) });
+		Vector3 at = GameMain.currentCamera.WorldToScreenPoint(front.transform.position);
+		Assert.InRange(Vector3.Distance(GameMain.currentCamera.WorldToScreenPoint(chooser.bubbles[5].transform.position), at), 0, 6);
+		Game.Call(front, "OnTriggerEnter", chooser.bubbles[5].GetComponent<Collider>());
+		Game.Tick(0.6f);
+		Assert.Equal(5, chooser.currentBubble);
 		Assert.True(chooser.infoPanel.gameObject.activeSelf);
 		Assert.Equal("100", chooser.bubblePrice.text);
-		Assert.Equal(I18N.text(ViewConstants.bubbleNameLabels[2]), chooser.bubbleTitle.text);
+		Assert.Equal(I18N.text(ViewConstants.bubbleNameLabels[5]), chooser.bubbleTitle.text);
 
 		Game.User.diamonds = 40;
 		Game.Call(chooser, "unLock");
@@ -126,15 +135,14 @@ public class ExtraTests
 		Game.Call(chooser, "unLock");
 		Game.Tick(0.2f);
 		Assert.Equal(0, Game.User.diamonds);
-		Assert.Equal("1", PlayerPrefs.GetString("isLockBubble2"));
+		Assert.Equal("1", PlayerPrefs.GetString("isLockBubble5"));
 		Assert.False(chooser.infoPanel.GetComponent<BubbleIsLock>().button.activeSelf);
 
 		Game.Call(chooser, "chooseBubble", chooser.goButton.gameObject);
-		Assert.Equal(2, PlayerPrefs.GetInt("playBubble"));
-		Assert.True(GameData.isPassiveSkill && GameData.isDoubleHp);
-		Assert.Equal(2, BuffData.HP);
+		Assert.Equal(5, PlayerPrefs.GetInt("playBubble"));
+		Assert.True(GameData.isPassiveSkill && BuffData.isDoubleScore);
 		Assert.Equal(new[] { "out_panel", "consume", "choose_bubble" }, sent.ConvertAll(n => n.Name));
-		Assert.Same(chooser.bubbles[2], sent[2].Body);
+		Assert.Same(chooser.bubbles[5], sent[2].Body);
 		Assert.False(chooser.goButton.gameObject.activeSelf);
 		Game.AssertNoException();
 	}

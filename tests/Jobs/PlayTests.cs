@@ -102,6 +102,35 @@ public class PlayTests
 		Game.AssertNoException();
 	}
 
+	// Job 6: what scrolls into the bottom collider is gone; the level's end mark reaching it ends the level, which with too few
+	// stars eaten saves nothing, and nothing more comes.
+	[Fact]
+	public void LevelEndsWhenItsMarkReachesTheBottomAndTooFewStarsSaveNothing()
+	{
+		GamePlayScript gp = StartLevel(1);
+		var sent = Game.Listen("complete_level", "game_over_level");
+		BotColliderCtrl bottom = gp.GetComponentInChildren<BotColliderCtrl>();
+		ItemView star = Group(gp, "Level1")[0];
+		Game.Call(bottom, "OnTriggerEnter", star.GetComponent<Collider>());
+		Game.Tick(0.1f);
+		Assert.True(star == null);
+		Transform mark = null;
+		for (float t = 0; mark == null || Y(mark) > 0; t += 0.1f)
+		{
+			Assert.True(t < 20, "the end mark did not reach the bottom");
+			Game.Tick(0.1f);
+			mark = gp.fishParentTran.transform.Find("completeLevel");
+		}
+		Assert.Empty(sent);
+		Game.Call(bottom, "OnTriggerEnter", mark.GetComponent<Collider>());
+		Assert.Equal(new[] { "complete_level", "game_over_level" }, sent.Select(n => n.Name).OrderBy(n => n));
+		Game.Tick(15f);
+		Assert.True(UILayer.dicPanels.ContainsKey("PassLevel"));
+		Assert.Equal(0, GameData.evaluation);
+		Assert.False(Game.Data.gameLevelsDic.ContainsKey("1"));
+		Game.AssertNoException();
+	}
+
 	// Level 6 with the front bubble (one more hit): the bubble eats the stars of the first two groups as they come; the first
 	// jellyfish takes its extra HP, the second its last: the run stops and asks for the revive panel.
 	static GamePlayScript DieInLevelSix()
