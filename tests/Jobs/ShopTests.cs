@@ -7,7 +7,8 @@ public class ShopTests
 {
 	static Transform[] Children(GameObject go) { return go.transform.Cast<Transform>().ToArray(); }
 
-	// Job 15: gift bags by pay type in pages of 6, a discounted one with its former price; buying deducts the price and adds the items; too little -> out_panel.
+	// Job 15: gift bags by pay type in pages of 6, a discounted one with its former price; buying deducts the price and adds the items,
+	// then another bag can be chosen and bought; too little -> out_panel.
 	[Fact]
 	public void GiftBagsArePagedAndBuyingAddsItemsOrSaysTooFewDiamonds()
 	{
@@ -26,6 +27,7 @@ public class ShopTests
 
 		Game.Data.userItemsDic.Clear();
 		shop.selectWare(page[0].gameObject);
+		Game.Tick(1f); // the buy panel slides in: then another bag can be chosen
 		Game.Call(shop, "buy");
 		Assert.Equal(60, Game.User.diamonds);
 		Assert.Equal(2, Game.Data.userItemsDic["shandianqiu"].num);
@@ -34,12 +36,17 @@ public class ShopTests
 		Assert.Contains("\"diamonds\":60", PlayerPrefs.GetString("user"));
 		Assert.Equal("60", Game.Panel<PearlsScript>("Pearls").pearlsNum.text);
 
-		Game.User.diamonds = 30;
+		shop.closeSelectWare();
+		shop.selectWare(page[1].gameObject);
+		Game.Tick(1f);
 		Game.Call(shop, "buy");
-		Assert.Equal(30, Game.User.diamonds);
+		Assert.Equal(0, Game.User.diamonds);
+		Assert.Equal(1, Game.Data.userItemsDic["fish_3"].num);
+		Assert.Equal(2, Game.Data.userItemsDic["shandianqiu"].num);
+		Game.Call(shop, "buy");
+		Assert.Equal(0, Game.User.diamonds);
 		Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
 		shop.closeSelectWare();
-		shop.showBuyPanelEnd();
 
 		shop.downPage();
 		Game.Tick(0.5f);
