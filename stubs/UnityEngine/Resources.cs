@@ -127,8 +127,8 @@ namespace UnityEngine
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        // An NGUI event: "PATH.method ARG ...", the method of a script on the object at PATH, with objects (or their components
-        // of the parameters' types) as its arguments.
+        // An NGUI event: "PATH.method ARG ...", the method (of as many parameters as ARGs) of a script on the object at PATH, with
+        // objects (or their components of the parameters' types) as its arguments.
         static EventDelegate Call(GameObject root, string[] words)
         {
             int dot = words[0].LastIndexOf('.');
@@ -136,7 +136,8 @@ namespace UnityEngine
             var e = new EventDelegate { methodName = words[0].Substring(dot + 1) };
             ParameterInfo[] ps = null;
             foreach (var c in go.components)
-                if (c is MonoBehaviour mb && Engine.FindMessage(mb.GetType(), e.methodName, null) is MethodInfo mi) { e.target = mb; ps = mi.GetParameters(); }
+                if (c is MonoBehaviour mb && Array.Find(mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic),
+                    m => m.Name == e.methodName && m.GetParameters().Length == words.Length - 1) is MethodInfo mi) { e.target = mb; ps = mi.GetParameters(); }
             for (int i = 1; i < words.Length; i++)
                 e.parameters[i - 1].obj = ps[i - 1].ParameterType == typeof(GameObject) ? Find(root, words[i]) : Find(root, words[i]).GetComponent(ps[i - 1].ParameterType);
             return e;

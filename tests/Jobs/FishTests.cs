@@ -138,7 +138,8 @@ public class FishTests
 		Game.AssertNoException();
 	}
 
-	// Job 19: a code costs 10 diamonds and a fish, is shown and copied, listed 3 a page, and redeemed for the fish; a bad code is refused.
+	// Job 19: a code costs 10 diamonds and a fish, is shown and copied, listed 3 a page, and redeemed for the fish, whose panel closes
+	// through its photo; a bad code is refused.
 	[Fact]
 	public void FishCodeCreatedListedCopiedAndRedeemed()
 	{
@@ -183,7 +184,13 @@ public class FishTests
 		Game.Tick(0.1f);
 		Game.Call(input, "openBottle", input.bottle);
 		Assert.Equal(1, Game.Data.userItemsDic["fish_5"].num);
-		Assert.Equal("fish_5", UILayer.dicPanelList["GetFishPanel"][0].GetComponent<GetFishPanelScript>().getReward.fishSprite.spriteName);
+		GetFishPanelScript got = UILayer.dicPanelList["GetFishPanel"][0].GetComponent<GetFishPanelScript>();
+		Assert.Equal("fish_5", got.getReward.fishSprite.spriteName);
+		Assert.False(got.closeBtn.activeSelf);
+		got.getReward.fishSprite.gameObject.SendMessage("OnClick"); // its photo: the shutter, the flash, the album, then the panel closes
+		Game.Tick(5f);
+		Assert.False(UILayer.dicPanelList.ContainsKey("GetFishPanel"));
+		Assert.False(UILayer.dicPanels.ContainsKey("InputCodePanel"));
 		Game.AssertNoException();
 	}
 }
