@@ -40,9 +40,10 @@ static class Program
 			if (tap.Length == 1) {
 				MainFacade.instance.SendNotification (parts [0], body);
 			} else {
-				//a tap, as NGUI's buttons send it: the handler on the open panel (or on its child Panel/path), with the named child or the value
+				//a tap, as NGUI's buttons send it: the handler on the open panel (or on its child Panel/path), with the named child or the value;
+				//of panels shown one after the other (UILayer.addPanels), the one shown
 				string[] at = tap [0].Split ('/', 2);
-				GameObject panel = UILayer.dicPanels [at [0]];
+				GameObject panel = UILayer.dicPanels.ContainsKey (at [0]) ? UILayer.dicPanels [at [0]] : UILayer.dicPanelList [at [0]] [0];
 				GameObject target = at.Length > 1 ? find (panel.transform, at [1]).gameObject : panel;
 				Transform child = body is string ? find (panel.transform, (string)body) : null;
 				target.SendMessage (tap [1], child != null ? child.gameObject : body, SendMessageOptions.RequireReceiver);
