@@ -53,12 +53,13 @@ public class PlayTests
 		Game.Call(bubble, "OnTriggerEnter", item.GetComponent<Collider>());
 	}
 
-	// Job 6: a level scrolls by itself at the game's speed; the bubble eats its stars and shell as they come, PassLevel rewards.
+	// Job 6: a level scrolls by itself at the game's speed; the bubble eats its stars and shell as they come; PassLevel shows the
+	// evaluation's stars and rewards.
 	[Fact]
 	public void LevelScrollsEatsStarsScoresAndPassesWithReward()
 	{
 		GamePlayScript gp = StartLevel(1);
-		var sent = Game.Listen("score_add", "complete_level", "game_over_level");
+		var sent = Game.Listen("score_add", "complete_level", "game_over_level", "show_reward_shell");
 		Game.Call(gp.bubbleView, "OnDrag", new DragGesture { DeltaMove = new Vector2(-1000, 0) });
 		Assert.Equal(-240f, gp.bubbleView.transform.localPosition.x);
 		int combo = 0;
@@ -90,6 +91,11 @@ public class PlayTests
 		Assert.Contains(sent, n => n.Name == "game_over_level");
 		Game.Tick(1.5f);
 		PassLevelScript pass = Game.Panel<PassLevelScript>("PassLevel");
+		Assert.DoesNotContain(pass.completeCtrl.stars, s => s.activeSelf);
+		Game.Tick(8f); // the rainbow, the three stars one by one, the all-clear; then the bottle's full box flies off
+		Assert.All(pass.completeCtrl.stars, s => Assert.True(s.activeSelf));
+		Assert.True(pass.statistic.rewardCtrl.allClear.activeSelf);
+		Assert.Contains(sent, n => n.Name == "show_reward_shell");
 		UnityEngine.Random.InitState(1);
 		Game.Call(pass, "openBox");
 		Game.Tick(2f);
