@@ -199,7 +199,7 @@ public class GameServer : IDisposable
         {
             ["user_id"] = p.id, ["login_id"] = p.id, ["pwd"] = "", ["nickname"] = "", ["limit_strength"] = false,
             ["strength_ceiling"] = 100, ["strength"] = p.strength, ["strength_time"] = now.ToString("yyyy-MM-dd HH:mm:ss"),
-            ["rank"] = p.rank, ["scores"] = p.best, ["diamonds"] = p.diamonds, ["current_level"] = p.currentLevel, ["level_lock"] = false,
+            ["rank"] = p.rank, ["scores"] = p.best, ["diamonds"] = p.diamonds, ["current_level"] = p.currentLevel, ["level_lock"] = true, // the game decides which level it locks
             ["bubbles"] = "4", ["item_cols"] = 4, ["buyRevive"] = false, ["revive_time"] = "", ["revice_num"] = 0,
             ["update_time"] = now.ToString("yyyy-MM-dd HH:mm:ss"), ["pic"] = "", ["sign_date"] = p.signDate ?? "",
             ["sign_in_times"] = p.signs.Count, ["sign_days"] = SignDaysInRow(p), ["un_sign_days"] = UnsignedDays(p),

@@ -46,6 +46,15 @@ public static class Game
 
 	public static void Tick(float seconds) { Engine.Tick(seconds); }
 
+	// The map and its login reward: the game takes the user that the server answers (level_lock among it).
+	public static void LogIn()
+	{
+		Send("main_map", new object[] { true, null });
+		Tick(0.1f);
+		Panel<MainMapScript>("MainMap").getLoginReward();
+		Tick(0.5f);
+	}
+
 	public static void Send(string name, object body = null, string type = null)
 	{
 		MainFacade.instance.SendNotification(name, body, type);

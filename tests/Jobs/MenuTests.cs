@@ -176,7 +176,7 @@ public class MenuTests
 			Game.Data.gameLevelsDic[i.ToString()] = new GameLevels { level_no = i, level_state = i == 1 ? 2 : 1, level_evaluation = i };
 			Game.Data.userItemsDic["fish_" + i] = new UserItems { item_style = "fish_" + i, num = 1 };
 		}
-		Game.User.level_lock = true;
+		Game.LogIn();
 		Game.Send("choose_level");
 		Game.Tick(2.5f);
 		ChooseLevelsScript cls = Game.Panel<MainMapScript>("MainMap").cls;
@@ -211,7 +211,7 @@ public class MenuTests
 	{
 		Game.Boot();
 		PlayerPrefs.SetInt("isNewPlayer", 1);
-		Game.User.level_lock = true;
+		Game.LogIn();
 		Game.User.diamonds = 99;
 		GameData.currentGameLevel = 4;
 		var got = Game.Listen("out_panel", "unlock_levelbtn");
