@@ -96,10 +96,12 @@ static class Program
 	//the object at a path under a panel, as the player sees it: of children of one name, the shown one (a list's page, not its hidden template)
 	static Transform find (Transform t, string path)
 	{
-		foreach (string name in path.Split ('/')) {
+		foreach (string part in path.Split ('/')) {
 			if (t == null)
 				return null;
-			t = t.Cast<Transform> ().FirstOrDefault (c => c.name == name && c.gameObject.activeSelf) ?? t.Find (name);
+			//name[n]: the n-th (from 0) of the shown children of that name
+			string[] name = part.TrimEnd (']').Split ('[');
+			t = t.Cast<Transform> ().Where (c => c.name == name [0] && c.gameObject.activeSelf).ElementAtOrDefault (name.Length > 1 ? int.Parse (name [1]) : 0) ?? t.Find (name [0]);
 		}
 		return t;
 	}
