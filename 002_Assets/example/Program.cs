@@ -64,6 +64,8 @@ static class Program
 			Transform choice = UILayer.dicPanels.ContainsKey ("GamePlay") ? UILayer.dicPanels ["GamePlay"].GetComponent<GamePlayScript> ().bubblesParent : null;
 			string play = statis != null ? ", bubble " + I18N.text (ViewConstants.bubbleNameLabels [PlayerPrefs.GetInt ("playBubble")]) : choice != null && choice.GetComponent<ChooseBubble> ().bubbleTitle.text != "" ? ", front " + choice.GetComponent<ChooseBubble> ().bubbleTitle.text : "";
 			play += statis == null ? "" : GameData.gameModelLimit ? ", score " + statis.score.text + ", best " + user.scores : ", stars " + statis.conditionLabel.text;
+			//at a level's end: its evaluation's stars that PassLevel shows
+			play += UILayer.dicPanels.ContainsKey ("PassLevel") ? ", evaluation stars " + UILayer.dicPanels ["PassLevel"].GetComponent<PassLevelScript> ().completeCtrl.stars.Count (star => star.activeSelf) : "";
 			//the levels cleared (the map's current level is the next one), and the backpack when it changes
 			string levels = string.Join (", ", data.gameLevelsDic.Values.Select (l => l.level_no + " (" + l.level_evaluation + " stars)"));
 			Console.WriteLine ((user.nickname == "" ? "" : user.nickname + ": ") + "diamonds " + user.diamonds + ", strength " + user.strength + ", tickets " + user.tickets + play + (levels == "" ? "" : ", cleared " + levels));
