@@ -3,6 +3,7 @@
 //        drag:Panel[/child]:dx,dy | type:Panel[/child][:text] ...], each step ending in @seconds or not
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -44,7 +45,7 @@ static class Program
 				string[] at = parts [1].Split (':', 2);
 				GameObject target = find (at [0]);
 				if (parts [0] == "drag") {
-					float[] move = Array.ConvertAll (at [1].Split (','), float.Parse);
+					float[] move = Array.ConvertAll (at [1].Split (','), v => float.Parse (v, CultureInfo.InvariantCulture));
 					target.SendMessage ("OnDrag", new DragGesture { DeltaMove = new Vector2 (move [0], move [1]) }, SendMessageOptions.RequireReceiver);
 				} else {
 					target.GetComponent<UIInput> ().value = at.Length > 1 ? at [1] : WapsUnitySDK.copiedText;
@@ -56,7 +57,7 @@ static class Program
 				GameObject target = find (tap [0]);
 				target.SendMessage (tap [1], parts.Length > 1 ? value (find (tap [0].Split ('/') [0]).transform, parts [1]) : null, SendMessageOptions.RequireReceiver);
 			}
-			run (timed.Length > 1 ? float.Parse (timed [1]) : 4f);
+			run (timed.Length > 1 ? float.Parse (timed [1], CultureInfo.InvariantCulture) : 4f);
 			MainData data = (MainData)MainFacade.instance.RetrieveProxy (MainData.NAME);
 			User user = data.user;
 			//in a run: the bubble at the round's front while it is chosen, then the chosen bubble and the endless score or the level's stars eaten
