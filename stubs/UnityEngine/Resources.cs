@@ -136,8 +136,9 @@ namespace UnityEngine
             var e = new EventDelegate { methodName = words[0].Substring(dot + 1) };
             ParameterInfo[] ps = null;
             foreach (var c in go.components)
-                if (c is MonoBehaviour mb && Array.Find(mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic),
-                    m => m.Name == e.methodName && m.GetParameters().Length == words.Length - 1) is MethodInfo mi) { e.target = mb; ps = mi.GetParameters(); }
+                for (var t = c is MonoBehaviour ? c.GetType() : null; t != null; t = t.BaseType)
+                    if (Array.Find(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly),
+                        m => m.Name == e.methodName && m.GetParameters().Length == words.Length - 1) is MethodInfo mi) { e.target = (MonoBehaviour)c; ps = mi.GetParameters(); break; }
             for (int i = 1; i < words.Length; i++)
                 e.parameters[i - 1].obj = ps[i - 1].ParameterType == typeof(GameObject) ? Find(root, words[i]) : Find(root, words[i]).GetComponent(ps[i - 1].ParameterType);
             return e;
