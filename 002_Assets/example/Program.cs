@@ -53,9 +53,13 @@ static class Program
 			} else if (tap.Length == 1) {
 				MainFacade.instance.SendNotification (parts [0], parts.Length > 1 ? value (null, parts [1]) : null);
 			} else {
-				//a tap, as NGUI's buttons send it: the handler on the open panel (or on its child Panel/path), with the named child or the value
+				//a tap, as NGUI's buttons send it: the handler on the open panel (or on its child Panel/path), with the named child or the value;
+				//as on a phone, nothing when the tapped object (the named child, else the path's) has colliders and none of them on
 				GameObject target = find (tap [0]);
-				target.SendMessage (tap [1], parts.Length > 1 ? value (find (tap [0].Split ('/') [0]).transform, parts [1]) : null, SendMessageOptions.RequireReceiver);
+				object given = parts.Length > 1 ? value (find (tap [0].Split ('/') [0]).transform, parts [1]) : null;
+				Collider[] colliders = ((given as GameObject) ?? target).GetComponents<Collider> ();
+				if (colliders.Length == 0 || colliders.Any (c => c.enabled))
+					target.SendMessage (tap [1], given, SendMessageOptions.RequireReceiver);
 			}
 			run (timed.Length > 1 ? float.Parse (timed [1], CultureInfo.InvariantCulture) : 4f);
 			MainData data = (MainData)MainFacade.instance.RetrieveProxy (MainData.NAME);
