@@ -144,6 +144,7 @@ public class ShopTests
 			Assert.True(panel.boardInfo[0].activeSelf);
 			Assert.True(panel.dailyGrid.transform.Find("29").GetComponent<SignItem>().fill.activeSelf);
 			Assert.Equal(I18N.text(1228), panel.allSignRewardBtns[0].info.text);
+			Assert.False(panel.allSignRewardBtns[0].GetComponent<BoxCollider>().enabled); // not earned: the button takes no tap
 
 			Game.Call(panel, "getSignReward", (GameObject)null);
 			Game.Tick(0.2f);
@@ -164,6 +165,7 @@ public class ShopTests
 				EncapsulateDailyReward.dailySignRecordDic.Where(d => d.Value.state == 1).Select(d => d.Key).OrderBy(d => d));
 			Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
 			Assert.Equal(I18N.text(1229), panel.allSignRewardBtns[0].info.text);
+			Assert.True(panel.allSignRewardBtns[0].GetComponent<BoxCollider>().enabled);
 
 			Game.Call(panel, "toAllSignReward", panel.allSignRewardBtns[0].gameObject);
 			Game.Call(panel, "getAllSignReward");
