@@ -92,10 +92,12 @@ public class PlayTests
 		Game.Tick(1.5f);
 		PassLevelScript pass = Game.Panel<PassLevelScript>("PassLevel");
 		Assert.DoesNotContain(pass.completeCtrl.stars, s => s.activeSelf);
+		Assert.False(pass.bottle1.activeSelf); // the box comes once the bottle brings it
 		Game.Tick(8f); // the rainbow, the three stars one by one, the all-clear; then the bottle's full box flies off
 		Assert.All(pass.completeCtrl.stars, s => Assert.True(s.activeSelf));
 		Assert.True(pass.statistic.rewardCtrl.allClear.activeSelf);
 		Assert.Contains(sent, n => n.Name == "show_reward_shell");
+		Assert.True(pass.bottle1.activeSelf);
 		UnityEngine.Random.InitState(1);
 		Game.Call(pass, "openBox");
 		Game.Tick(2f);
@@ -134,6 +136,7 @@ public class PlayTests
 		Assert.True(UILayer.dicPanels.ContainsKey("PassLevel"));
 		Assert.Equal(0, GameData.evaluation);
 		Assert.False(Game.Data.gameLevelsDic.ContainsKey("1"));
+		Assert.False(Game.Panel<PassLevelScript>("PassLevel").bottle1.activeSelf); // no box to open
 		Game.AssertNoException();
 	}
 
