@@ -258,17 +258,21 @@ public class PlayTests
 		Game.AssertNoException();
 	}
 
-	// Job 10: the lightning skill uses a backpack shandianqiu, then 5 diamonds (price doubles), then says too few diamonds; use_skill clears the items in view.
+	// Job 10: the lightning skill uses the backpack's shandianqiu (the button shows how many are left), then 5 diamonds (price doubles), then says too few diamonds; use_skill clears the items in view.
 	[Fact]
 	public void LightningUsesBackpackThenDiamondsAndClearsItems()
 	{
 		GamePlayScript gp = StartLevel(1);
 		Group(gp, "Level1");
 		Game.Tick(0.5f); // scrolled into view
-		Game.Data.userItemsDic["shandianqiu"] = new UserItems { item_style = "shandianqiu", num = 1 };
+		Game.Data.userItemsDic["shandianqiu"] = new UserItems { item_style = "shandianqiu", num = 2 };
 		Game.User.diamonds = 12;
 		var sent = Game.Listen("use_skill", "out_panel");
 		InGameUIScript ui = Game.Panel<InGameUIScript>("InGameUI");
+		ui.skillButton.SendMessage("OnClick");
+		Assert.Equal("1", ui.skillNumLabel.text); // the balls left, not the price
+		Assert.True(ui.skillNumObj.activeSelf && !ui.diamondsObj.activeSelf);
+		Game.Tick(0.6f);
 		ui.skillButton.SendMessage("OnClick");
 		Assert.Equal(0, Game.Data.userItemsDic["shandianqiu"].num);
 		Assert.All(gp.fishParentTran.transform.Find("Level1").GetComponentsInChildren<ItemCtrl>(), i => Assert.True(i.effect.activeSelf && !i.item.gameObject.activeSelf));
@@ -277,7 +281,7 @@ public class PlayTests
 		Assert.Equal(7, Game.User.diamonds);
 		Assert.Equal("10", ui.diamondsLabel.text);
 		Game.Call(ui, "useSkill", ui.skillButton);
-		Assert.Equal(new[] { "use_skill", "use_skill", "out_panel" }, sent.Select(n => n.Name));
+		Assert.Equal(new[] { "use_skill", "use_skill", "use_skill", "out_panel" }, sent.Select(n => n.Name));
 		Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
 		Assert.Equal(7, Game.User.diamonds);
 		Game.AssertNoException();

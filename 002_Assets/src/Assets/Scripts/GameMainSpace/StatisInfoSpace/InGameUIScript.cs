@@ -94,10 +94,10 @@ public class InGameUIScript : MonoBehaviour,IPanel {
 	/// </summary>
 	void setSkillState()
 	{
-		if(EncapsulateUserItems.propsDic.ContainsKey(5) && EncapsulateUserItems.propsDic[5] > 0)
+		if(mainData.userItemsDic.ContainsKey("shandianqiu") && mainData.userItemsDic["shandianqiu"].num > 0)
 		{
 			skillNumObj.SetActive(true);
-			skillNumLabel.text = EncapsulateUserItems.propsDic[5].ToString();
+			skillNumLabel.text = mainData.userItemsDic["shandianqiu"].num.ToString();
 			diamondsObj.SetActive(false);
 			Invoke("fingerRestore", 0.5f);
 		}
