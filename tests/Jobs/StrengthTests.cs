@@ -112,7 +112,7 @@ public class StrengthTests
 	}
 
 	// Job 12: quicklyGame on a level pays 10 strength on the server, opens SweepOver; openBox gets the level's fish into
-	// GetFishPanel: it shows one, the backpack keeps the server's count and the next start has it.
+	// GetFishPanel and gives the back key back: it shows one, the backpack keeps the server's count and the next start has it.
 	[Fact]
 	public void SweepPaysStrengthAndOpenBoxShowsTheLevelFish()
 	{
@@ -132,6 +132,7 @@ public class StrengthTests
 		Game.Panel<SweepOverScript>("SweepOver").openBox();
 		Game.Tick(3f);
 		Assert.False(UILayer.dicPanels.ContainsKey("SweepOver"));
+		Assert.True(GameMain.isUseReturnBtn); // the back key, off since the strength was paid, works again
 		GetFishPanelScript fish = UILayer.dicPanelList["GetFishPanel"][0].GetComponent<GetFishPanelScript>();
 		Assert.Equal(style, fish.getReward.fishSprite.spriteName);
 		Assert.Equal("1", fish.getReward.num.text);

@@ -78,6 +78,7 @@ public class SweepOverScript : MonoBehaviour
 	
 	void bottle2End()
 	{	
+		GameMain.isUseReturnBtn = true;
 		MainFacade.instance.SendNotification("get_fish_panel",new object[]{true, userItems},"run");
 		MainFacade.instance.SendNotification("sweep_over_panel", false);
 	}
