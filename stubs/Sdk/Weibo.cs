@@ -1,4 +1,5 @@
-// Stand-in for the Weibo share component: keeps what it was asked to share, posts nothing.
+// Stand-in for the Weibo share component: keeps what it was asked to share, posts nothing; the share then ends as the
+// return to the game does (loading_game false: the loading that the game put up goes).
 using UnityEngine;
 
 public class Weibo : MonoBehaviour
@@ -13,5 +14,6 @@ public class Weibo : MonoBehaviour
     {
         lastShareText = text;
         lastShareImage = image;
+        PureMVC.Patterns.Facade.Instance.SendNotification("loading_game", false);
     }
 }

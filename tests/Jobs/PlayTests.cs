@@ -222,8 +222,9 @@ public class PlayTests
 		Assert.Equal(scores, Game.User.scores);
 		Assert.Equal(tickets + scores / 10, Game.User.tickets);
 		Game.Call(settlement, "share", settlement.gameObject);
-		Game.Tick(2.5f);
+		Game.Tick(4f);
 		Assert.Contains(scores.ToString(), GameMain.weibo.GetComponent<Weibo>().lastShareText);
+		Assert.False(UILayer.dicPanels.ContainsKey("LoadingPanel")); // the share's loading goes once it returns
 		Game.Call(settlement, "tijiao");
 		Game.Tick(0.5f);
 		Assert.Contains("comitScores.html?userId=" + Game.User.user_id + "&scores=" + scores, (string)HttpResponse.lastRequest[0]);
