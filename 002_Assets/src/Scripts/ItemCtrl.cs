@@ -55,7 +55,7 @@ public class ItemCtrl : MonoBehaviour {
 		WWW www = new WWW(imgUrl);
 		yield return www; 
 		if (www.error != null)
-			Debug.LogError(www.text);
+			Debug.LogError(www.error);
 		else {
 			UITexture faceTexture = item.Find("Face").GetComponent<UITexture>();
 			faceTexture.mainTexture = www.texture;

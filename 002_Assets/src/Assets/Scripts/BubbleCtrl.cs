@@ -329,7 +329,7 @@ public class BubbleCtrl : MonoBehaviour
 			CameraData.midSpeed = 0.2f;
 			bas.time = 3;
 			
-			lerpScore = currentSocres/(int)(totalTime * 100);
+			lerpScore = currentSocres/Mathf.Max(1, (int)(totalTime * 100));
 			Debug.Log("lerpScore: " + lerpScore);
 			InvokeRepeating("lowScores", 0 , 0.01f);
 			Invoke("rushStateRestore",totalTime);
@@ -392,7 +392,7 @@ public class BubbleCtrl : MonoBehaviour
 			if(face != null && itemView.itemType.Equals("r")){
 				face.spriteName = itemView.itemType +"_trapped";
 			}
-			face.MakePixelPerfect ();
+			if(face != null) face.MakePixelPerfect ();
 
 			GameObject rotationParent = itemView.transform.parent.gameObject;
 			itemView.transform.parent = transform.parent;

@@ -25,6 +25,7 @@ public class BubbleView : MonoBehaviour,IPanel
     void Awake()
     {
         tweenFollow = followItem.GetComponent<TweenPosition>();
+        sWidth = Screen.width / 10f;
         BuffData.currentBuff = "normal";
         bubble = transform.GetChild(0).gameObject;
         list.Add("game_over_level");
@@ -45,7 +46,7 @@ public class BubbleView : MonoBehaviour,IPanel
 		{
 		}
 
-    float sWidth = Screen.width / 10f;
+    float sWidth;
 
     bool stepOneEnd = true;
     void OnDrag(DragGesture gesture)

@@ -43,6 +43,7 @@ public class InputNicknamePanelScript : MonoBehaviour
 		user.nickname = inputName.value;
 
 		PlayerPrefs.SetString("user", JsonMapper.ToJson(user));
+		MainFacade.instance.SendNotification("use_strength", 20);
 	}
 
 	void callBack(string json)

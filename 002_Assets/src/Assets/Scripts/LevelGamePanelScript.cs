@@ -42,7 +42,7 @@ public class LevelGamePanelScript : MonoBehaviour , IPanel
 		{
 			
 			
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < 3 && i < fish_arr.Length; i++)
 			{
 					this.unLockInfo.selectLocks[i].name = fish_arr[i];
 					this.unLockInfo.locks[i].name = LevelArrayJson.allTujian[int.Parse(fish_arr[i])].style;

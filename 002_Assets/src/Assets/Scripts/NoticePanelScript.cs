@@ -15,6 +15,10 @@ public class NoticePanelScript : MonoBehaviour
 
 	void Awake()
 	{
+		for (int i = 0; i < imgs.Length; i++) 
+		{
+			imgs[i].SetActive(false);
+		}
 		if(I18N.language.Equals("zh_CN"))
 		{
 			imgs[0].SetActive(true);
@@ -22,10 +26,6 @@ public class NoticePanelScript : MonoBehaviour
 		else
 		{
 			imgs[1].SetActive(true);
-		}
-		for (int i = 0; i < imgs.Length; i++) 
-		{
-			imgs[i].SetActive(false);
 		}
 		
 		text.enabled = true;

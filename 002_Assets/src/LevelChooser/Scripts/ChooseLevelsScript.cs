@@ -168,7 +168,7 @@ public class ChooseLevelsScript : MonoBehaviour , IPanel {
 	void delayToShowLevel(){
 		MainFacade.instance.SendNotification("loading_game", false);
 
-		Transform currentGrid = gridItems[currentLevel - 1];
+		Transform currentGrid = gridItems[(currentLevel > 0 ? currentLevel : gridItems.Length) - 1];
 		Vector3 screenPos = GameMain.currentCamera.WorldToScreenPoint(currentGrid.position);
 		float dy = screenPos.y / (Screen.height / 2f);
 		if(screenPos.y > Screen.height / 2f){
@@ -211,7 +211,9 @@ public class ChooseLevelsScript : MonoBehaviour , IPanel {
 		li.fish.transform.localScale = new Vector3(0.6f,0.6f,0.6f);
 		li.fish.SetActive(true);
 		li.noFish.SetActive(false);
-		li.lockObj.SetActive(false);
+		if(li.lockObj != null){
+			li.lockObj.SetActive(false);
+		}
 		li.levelBtn.transform.localScale = Vector3.one;
 		li.levelBtn.GetComponent<UISprite>().color = new Color(1,1,1,1);
 	}

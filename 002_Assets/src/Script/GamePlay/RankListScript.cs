@@ -40,6 +40,9 @@ public class RankListScript : MonoBehaviour {
 
 	//scores sort util
 	public int scoresList(UserFriend player1,UserFriend player2) {  
+		if (player1.scores == player2.scores) {
+			return 0;
+		}
 		if (player1.scores <= player2.scores) {
 			return 1;
 		}
@@ -79,8 +82,9 @@ public class RankListScript : MonoBehaviour {
 		List<UserFriend> lstlist = EncapsulateUser.getFriendUser(rankJson["users"]);
 		lstlist.Sort (this.scoresList);
 		string name;
+		this.toRank (lstlist,currentType);
 		
-		if (iScore > 100) {
+		if (iScore > 99) {
 			name = "99+";
 		}else{
 			name = iScore.ToString();
@@ -98,9 +102,6 @@ public class RankListScript : MonoBehaviour {
 		
 
 		
-		this.toRank (lstlist,currentType);
-
-		
 		this.mineList();
 		}
 	}
@@ -109,7 +110,7 @@ public class RankListScript : MonoBehaviour {
 		
 		switch (currentType) {
 				case rankType.score:
-						if (iScore > 100) {
+						if (iScore > 99) {
 							mineInfo.rank.text = "99+";
 						}else{
 							mineInfo.rank.text = iScore.ToString();

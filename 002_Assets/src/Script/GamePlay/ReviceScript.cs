@@ -83,6 +83,7 @@ public class ReviceScript : MonoBehaviour,IPanel {
 		int diamonds = user.diamonds;
 		if (diamonds < GameData.revive_price) {
 			MainFacade.instance.SendNotification("out_panel",I18N.text(1003));
+			return;
 		}else{
 			if (Application.platform != RuntimePlatform.WindowsEditor && Application.platform != RuntimePlatform.OSXEditor) {
 				TDGAItem.OnPurchase("复活",1,GameData.revive_price);	

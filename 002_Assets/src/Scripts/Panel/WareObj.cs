@@ -31,7 +31,7 @@ public class WareObj : MonoBehaviour
         payInfo.buyDiamonds = int.Parse(wareInfo.text);
         string price = warePrice.text;
         price = getNumberFormat(price);
-        payInfo.price = (float)Convert.ToDouble(price);
+        payInfo.price = (float)Convert.ToDouble(price, System.Globalization.CultureInfo.InvariantCulture);
         MainFacade.instance.SendNotification("connection_panel", true);
         MainFacade.instance.SendNotification(("to_payment"), payInfo);
     }

@@ -33,6 +33,7 @@ public class BubbleAnimation : MonoBehaviour {
 	}
     
     void Update () {
+        tweenDiveIntoWater();
         if (unMove)
         {
             _offsetXPhase += Time.deltaTime * 30;
@@ -87,7 +88,7 @@ public class BubbleAnimation : MonoBehaviour {
     {
         maxScale += (1 - maxScale) * Time.deltaTime * 0.5f;
         minScale += (0.95f - minScale) * Time.deltaTime * 0.5f;
-        midFrame += (6 - minScale) * Time.deltaTime * 0.5f;
+        midFrame += (6 - midFrame) * Time.deltaTime * 0.5f;
     }
 
     public void setShakeIntensely() {

@@ -71,6 +71,7 @@ public class CameraSnake : MonoBehaviour
             eventShake(false);
             BeforePos = this.transform.position;
             DurationTime = durationTime;
+            ShakeTime = durationTime;
         }
     }
 }

@@ -5,6 +5,6 @@ public class RippleEnd : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
         usa = GetComponent<UISpriteAnimation>();
-        Destroy(gameObject, usa.framesPerSecond / 30f);
+        Destroy(gameObject, 30f / usa.framesPerSecond);
 	}
 }

@@ -18,7 +18,7 @@ public class GetPaymentRewardCommand : SimpleCommand
 	
 	private void callBack(GameObject getPaymentReward){
 		GetPaymentRewardScript script = getPaymentReward.GetComponent<GetPaymentRewardScript>();
-		if(obj_arr.Length>2){
+		if(obj_arr.Length>3){
 			script.setRewardInfo(obj_arr[1].ToString(),obj_arr[2].ToString(),obj_arr[3].ToString());
 		}else{
 			script.setRewardInfo(obj_arr[1].ToString());

@@ -187,6 +187,11 @@ public class DailySignInPanelScript : MonoBehaviour
 	void callbackToSign(string json)
 	{
 		MainFacade.instance.SendNotification("connection_panel", false);
+		if(json.Equals("error"))
+		{
+			MainFacade.instance.SendNotification("connection_break");
+			return;
+		}
 
 		JSONNode node = JSON.Parse(json);
 
@@ -256,6 +261,11 @@ public class DailySignInPanelScript : MonoBehaviour
 	void callbackFillSign(string json)
 	{
 		MainFacade.instance.SendNotification("connection_panel", false);
+		if(json.Equals("error"))
+		{
+			MainFacade.instance.SendNotification("connection_break");
+			return;
+		}
 		JSONNode node = JSON.Parse(json);
 
 		user = EncapsulateUser.encapsulation(node);
@@ -319,6 +329,11 @@ public class DailySignInPanelScript : MonoBehaviour
 	void callbackAllSignReward(string json)
 	{
 		MainFacade.instance.SendNotification("connection_panel", false);
+		if(json.Equals("error"))
+		{
+			MainFacade.instance.SendNotification("connection_break");
+			return;
+		}
 		JSONNode node = JSON.Parse(json);
 
 		AllSignRecord allSignRecord = EncapsulateDailyReward.retrieveAllSignRecord(node["allSignRecord"]);

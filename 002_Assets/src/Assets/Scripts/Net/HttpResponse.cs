@@ -18,7 +18,13 @@ public class HttpResponse : MonoBehaviour
 
 	public static void sendByJava (string path, OnResponse callBack, params object[] args)
 	{
-		retry (callBack, baseUrl + path + "?" + string.Join ("&", args));
+		string[] pairs = new string[args.Length];
+		for (int i = 0; i < args.Length; i++) {
+			string arg = args [i].ToString ();
+			int index = arg.IndexOf ('=');
+			pairs [i] = arg.Substring (0, index + 1) + Uri.EscapeDataString (arg.Substring (index + 1));
+		}
+		retry (callBack, baseUrl + path + "?" + string.Join ("&", pairs));
 	}
 
 	public static void retry (OnResponse callBack, string url)
@@ -35,7 +41,7 @@ public class HttpResponse : MonoBehaviour
 		foreach (string arg in strs[1].Split('&')) {
 			int index = arg.IndexOf ('=');
 			if (index > 0) {
-				form.AddField (arg.Substring (0, index), arg.Substring (index + 1));
+				form.AddField (arg.Substring (0, index), Uri.UnescapeDataString (arg.Substring (index + 1)));
 			}
 		}
 		WWW www = new WWW (strs [0], form);

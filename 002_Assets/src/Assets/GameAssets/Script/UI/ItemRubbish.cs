@@ -17,8 +17,8 @@ public class ItemRubbish : MonoBehaviour {
 	void Start() {
 		if(userItems != null) {
 			rubbish.gameObject.SetActive(true);
-			rubbish.MakePixelPerfect();
 			rubbish.spriteName = userItems.item_style;
+			rubbish.MakePixelPerfect();
 			num.text = userItems.num.ToString();
 			if(userItems.num == 0){
 				num_sprite.spriteName = "u_tujian_geshu_0";

@@ -147,6 +147,7 @@ public class ShopPanelScript : MonoBehaviour {
         {
             Destroy(currentGrid);
         }
+        CancelInvoke("getItems");
         Invoke("getItems", 0.2f);
     }
     /// <summary>
@@ -225,7 +226,7 @@ public class ShopPanelScript : MonoBehaviour {
                     {
                         int lanHuiIndex = LevelArrayJson.tujianFishId[item.item_style];
                         TujianFish tujianFish = LevelArrayJson.allTujian[lanHuiIndex];
-                        gbo.giftInfo.text += I18N.text(tujianFish.style + "_name") == null ? "N/A" : I18N.text(tujianFish.style + "_name") + num + "、";
+                        gbo.giftInfo.text += (I18N.text(tujianFish.style + "_name") == null ? "N/A" : I18N.text(tujianFish.style + "_name")) + num + "、";
                     }
                     else if (itemType == 2)
                     {
@@ -343,7 +344,7 @@ public class ShopPanelScript : MonoBehaviour {
                 mainData.userItemsDic.Add(userItems.item_style, userItems);
             }
 
-            if (userItems.item_type == 1)
+            if (userItems.item_type == 1 && userItems.num == item.num)
             {
                 PlayerPrefs.SetInt("tujian", PlayerPrefs.GetInt("tujian") + 1);
                 PlayerPrefs.SetInt("fishtujian" + userItems.item_style, 1);

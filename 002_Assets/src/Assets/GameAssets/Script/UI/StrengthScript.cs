@@ -154,6 +154,7 @@ public class StrengthScript : MonoBehaviour,IPanel {
 				break;
 			}
 			
+			strengthType = 0;
 			if(point > 10){
 				strengthType = 1;
 			}

@@ -777,7 +777,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
                 getLevel = level + 3;
             }
         }
-        else if(num == 5)
+        else if(num >= 5)
         {
             //20%
             if(ran<20)
@@ -811,7 +811,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
             getLevel = 5;
         }
 
-        starCreate(level);
+        starCreate(getLevel);
     }
 
     private void frightenItem()
@@ -855,6 +855,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
         list.Add("complete_level");
         list.Add("refresh_rewardbox");
         list.Add("to_revive");
+        list.Add("game_pause");
         MediatorCreate m = new MediatorCreate(this);//必须在Awake中执行
     }
 
@@ -889,7 +890,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
 		{
 			starCreate();
 			CatPump cp = initBg.GetComponent<CatPump>();
-			if(GameData.currentGameLevel <= 72)
+			if(GameData.currentGameLevel <= 24)
 			{
 				cp.seaBg.SetActive(true);
 				GameData.currentBg = -1;
@@ -932,7 +933,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
             case "boss_coming":
                 num = (int)notification.Body;
                 //星星下落速度越来越快
-                boss2Shoot = boss2Shoot <= boss2MaxShootSpeed ? boss2MaxShootSpeed : boss2Shoot - InGameStatisScript.moveDistance * 0.001f;
+                boss2Shoot = Mathf.Max(boss2MaxShootSpeed, boss2Shoot - InGameStatisScript.moveDistance * 0.001f);
                 Debug.Log("why??");
                 frightenItem();
                 if (num == 1)

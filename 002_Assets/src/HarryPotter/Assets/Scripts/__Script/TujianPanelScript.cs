@@ -145,7 +145,10 @@ public class TujianPanelScript : MonoBehaviour ,IPanel {
 	}
 	
 	private void pageBtnState(){
-		if(currentPage == 1) {
+		if(fishPageCount == 1) {
+			passEffect.SetActive(false);
+			passEffectBack.SetActive(false);
+		} else if(currentPage == 1) {
 			passEffect.SetActive(true);
 			passEffectBack.SetActive(false);
 		} else if(currentPage == fishPageCount) {
@@ -282,7 +285,7 @@ public class TujianPanelScript : MonoBehaviour ,IPanel {
 		pageCount = fishPageCount;
 		currentPage = 1;
 		currentPageLabel.text = currentPage.ToString();
-        unLockFish.text = dicMyFishes.Count.ToString();
+        unLockFish.text = new List<UserItems>(dicMyFishes.Values).FindAll(u => u.item_type == 1).Count.ToString();
 		rubbishBtn.isEnabled = true;
 		fishBtn.isEnabled = false;
 		fishBtn.tweenTarget.GetComponent<UISprite>().depth = 1;
@@ -342,7 +345,11 @@ public class TujianPanelScript : MonoBehaviour ,IPanel {
 	public void upTujian(){
 		if(currentPage-1>0){
 			currentPage--;
-			setFishPage();
+			if(rubbishBtn.isEnabled) {
+				setFishPage();
+			} else {
+				setRubbishPage();
+			}
 			NGUITools.PlaySound(Resources.Load("sounds/book",typeof(AudioClip)) as AudioClip).volume = GameMain.soundVol;
 		} 
 	}
@@ -350,7 +357,11 @@ public class TujianPanelScript : MonoBehaviour ,IPanel {
 	public void downTujian(){
 		if(currentPage+1<=pageCount){
 			currentPage++;
-			setFishPage();
+			if(rubbishBtn.isEnabled) {
+				setFishPage();
+			} else {
+				setRubbishPage();
+			}
 			NGUITools.PlaySound(Resources.Load("sounds/book",typeof(AudioClip)) as AudioClip).volume = GameMain.soundVol;
 		}
 	}

@@ -147,10 +147,14 @@ public class TurnTableScript : MonoBehaviour {
         closeBtn.SetActive(false);
         JSONNode jsonNodes = JSON.Parse(json);
         if (jsonNodes["error"] != null && jsonNodes["error"].Value.Equals("1001")) {
+            startBtn.isEnabled = true;
+            closeBtn.SetActive(true);
             MainFacade.instance.SendNotification("out_panel", I18N.text(1003));
             return;
         }
         if (jsonNodes["error"] != null && jsonNodes["error"].Value.Equals("1008")) {
+            startBtn.isEnabled = true;
+            closeBtn.SetActive(true);
             MainFacade.instance.SendNotification("out_panel", I18N.text(1236));
             return;
         }

@@ -88,6 +88,7 @@ public class WaveBackground : MonoBehaviour, IPanel {
 		{	
 			bigFish.GetComponent<SingleBg>().enabled = true;
 			iTween.MoveBy(bigFish, iTween.Hash("x", -10, "easetype", iTween.EaseType.linear,"time", 50));
+			bigFishAppearLength = -1;
 		}
 		if (!GameData.isNewPlayer)
 		{
@@ -168,7 +169,7 @@ public class WaveBackground : MonoBehaviour, IPanel {
 			
 			addWave.transform.GetChild(UnityEngine.Random.Range(0, 3)).gameObject.SetActive(true);
 			int tempRotaY = UnityEngine.Random.Range(0, 3);
-			addWave.transform.localRotation = new Quaternion(0, 180 * tempRotaY, 0, 0);
+			addWave.transform.localRotation = Quaternion.Euler(0, 180 * tempRotaY, 0);
 			if(seaBg != null){
 				seaBg.GetComponent<SingleBg>().enabled = true;
 			}
@@ -193,7 +194,9 @@ public class WaveBackground : MonoBehaviour, IPanel {
 		
 		for(int i = 0; i < removeStar; i++)
 		{
-			Destroy(addWave.transform.GetChild(UnityEngine.Random.Range(0, addWave.transform.childCount)).gameObject);
+			Transform star = addWave.transform.GetChild(UnityEngine.Random.Range(0, addWave.transform.childCount));
+			star.parent = null;
+			Destroy(star.gameObject);
 		}
 		
 		if(addWave.transform.childCount > 0)

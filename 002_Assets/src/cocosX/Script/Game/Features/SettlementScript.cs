@@ -165,7 +165,7 @@ public class SettlementScript : MonoBehaviour, IPanel
 
         MainFacade.instance.SendNotification("connection_panel", true);
 
-        HttpResponse.sendByJava("userDatas/comitScores.html", new HttpResponse.OnResponse(subInfo), "userId=" + user.user_id, "scores=" + scoreStatis.scores);
+        HttpResponse.sendByJava("userDatas/comitScores.html", new HttpResponse.OnResponse(subInfo), "userId=" + user.user_id, "scores=" + scoreStatis.scores, "nickname=" + name);
     }
     private void subInfo(string json)
     {

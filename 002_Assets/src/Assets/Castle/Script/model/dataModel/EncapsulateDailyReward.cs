@@ -35,7 +35,7 @@ public class EncapsulateDailyReward {
         for (int i = 0; i < jsonArray.Count;i++)
         {
             DailySignRecord dailySignRecord = retrieveDailySignRecord(jsonArray[i]);
-            dailySignRecordDic.Add(dailySignRecord.sign_date, dailySignRecord);
+            dailySignRecordDic[dailySignRecord.sign_date] = dailySignRecord;
         }
     }
     public static DailySignRecord retrieveDailySignRecord(JSONNode jsonNode)
@@ -52,7 +52,7 @@ public class EncapsulateDailyReward {
         for (int i = 0; i < jsonArray.Count;i++)
         {
             AllSignRecord allSignRecord = retrieveAllSignRecord(jsonArray[i]);
-            allSignRecordDic.Add(allSignRecord.rewardLevel, allSignRecord);
+            allSignRecordDic[allSignRecord.rewardLevel] = allSignRecord;
         }
     }
     public static AllSignRecord retrieveAllSignRecord(JSONNode jsonNode)
@@ -77,7 +77,7 @@ public class EncapsulateDailyReward {
             dailyAllSign.rewardNum=jsonArray[i]["rewardNum"].Value;
             dailyAllSign.typeId=jsonArray[i]["typeId"].Value;
             int rewardLevel=jsonArray[i]["rewardLevel"].AsInt;
-            dailyAllSignDic.Add(rewardLevel, dailyAllSign);
+            dailyAllSignDic[rewardLevel] = dailyAllSign;
         }
     }
     public static DailyAllSign retrieveDailyAllSign(JSONNode jsonNode)

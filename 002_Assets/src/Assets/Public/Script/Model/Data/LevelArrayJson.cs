@@ -60,7 +60,7 @@ public class LevelArrayJson {
 			//预防重复id
 			if(fishsDic.ContainsKey(groupID))
 			{
-				break;
+				continue;
 			}
 			
 			int starsNum = 0;

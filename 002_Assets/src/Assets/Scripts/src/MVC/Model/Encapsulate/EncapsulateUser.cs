@@ -102,8 +102,8 @@ public class EncapsulateUser
         sb.Append("\"" + "user_id" + "\"" + ":" + "\"" + user.user_id + "\"" + ",");
         sb.Append("\"" + "login_id" + "\"" + ":" + "\"" + user.login_id + "\"" + ",");
         sb.Append("\"" + "pwd" + "\"" + ":" + "\"" + user.pwd + "\"" + ",");
-        sb.Append("\"" + "nickname" + "\"" + ":" + "\"" + user.nickname + "\"" + ",");
-        sb.Append("\"" + "limit_strength" + "\"" + ":" + user.limit_strength + ",");
+        sb.Append("\"" + "nickname" + "\"" + ":" + LitJson.JsonMapper.ToJson(user.nickname) + ",");
+        sb.Append("\"" + "limit_strength" + "\"" + ":" + user.limit_strength.ToString().ToLower() + ",");
         sb.Append("\"" + "strength" + "\"" + ":" + "\"" + user.strength + "\"" + ",");
         sb.Append("\"" + "strength_ceiling" + "\"" + ":" + "\"" + user.strength_ceiling + "\"" + ",");
         sb.Append("\"" + "strength_time" + "\"" + ":" + "\"" + user.strength_time + "\"" + ",");
@@ -114,7 +114,7 @@ public class EncapsulateUser
         sb.Append("\"" + "level_lock" + "\"" + ":" + "\"" + user.level_lock + "\"" + ",");
         sb.Append("\"" + "bubbles" + "\"" + ":" + "\"" + user.bubbles + "\"" + ",");
         sb.Append("\"" + "item_cols" + "\"" + ":" + "\"" + user.item_cols + "\"" + ",");
-        sb.Append("\"" + "buyRevive" + "\"" + ":" + user.buyRevive + ",");
+        sb.Append("\"" + "buyRevive" + "\"" + ":" + user.buyRevive.ToString().ToLower() + ",");
         sb.Append("\"" + "revive_time" + "\"" + ":" + "\"" + user.revive_time + "\"" + ",");
         sb.Append("\"" + "revice_num" + "\"" + ":" + "\"" + user.revice_num + "\"" + ",");
         sb.Append("\"" + "update_time" + "\"" + ":" + "\"" + user.update_time + "\"" + ",");
@@ -183,8 +183,8 @@ public class EncapsulateUser
             foreach (char c in chars)
             {
                 string s = string.Empty;
-                s += "\\u" + ((int)c).ToString("x");
-                if (s.Length <= 4)
+                s += "\\u" + ((int)c).ToString("x4");
+                if (c < 0x100)
                 {
                     s = c.ToString();
                 }

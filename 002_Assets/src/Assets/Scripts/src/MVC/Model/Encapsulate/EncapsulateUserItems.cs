@@ -166,7 +166,8 @@ public class EncapsulateUserItems
             else
             {
                 userItemsDic.Add(userItem.item_style, userItem);
-                if(userItem.item_type==PropTypes.fish)
+                if(userItem.item_type==PropTypes.fish
+                   && PlayerPrefs.GetInt("fishtujian"+userItem.item_style)==0)
                 {
                     //增加新鱼到图鉴
                     //增加水族馆记录数量

@@ -33,7 +33,7 @@ public class User
 	public int tickets;
 
 	public User(){
-		string id = (int.Parse(DateTime.Now.ToString("yymmdd")) + int.Parse(DateTime.Now.ToString("hhmmss"))).ToString() + (DateTime.Now.Millisecond / 1000).ToString();
+		string id = DateTime.Now.ToString("yyMMddHHmmssfff");
 		user_id = id;
 		nickname = string.Empty;
 		strength_ceiling = 100;
