@@ -47,6 +47,15 @@ public class ExtraTests
 		int gain = Game.User.diamonds - 30 + Game.User.tickets;
 		int slot = Mathf.RoundToInt((360 - table.rt.transform.localEulerAngles.z) / 45) % 8;
 		Assert.Equal(gain, table.tableRewardsTran[slot].GetComponentInChildren<TableRewards>().userItem.num);
+
+		Game.User.user_id = "extra" + Guid.NewGuid().ToString("N"); // the server has spent this player's diamonds: it refuses the draw
+		HttpResponse.sendByJava("userDatas/updateDiamonds.html", json => { }, "userId=" + Game.User.user_id, "diamonds=100");
+		Game.Tick(0.2f);
+		Game.Call(table, "startDraw");
+		Game.Tick(0.2f);
+		Assert.Equal(I18N.text(1003), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		Assert.True(table.startBtn.isEnabled);
+		Assert.True(table.closeBtn.activeSelf);
 		Game.AssertNoException();
 	}
 
@@ -55,6 +64,7 @@ public class ExtraTests
 	public void RankListShowsPlayerAndChangeNameSavesNickname()
 	{
 		Boot();
+		UILayer.addPanel("prefabs/Strength");
 		Game.User.scores = 1234;
 
 		Game.Send("rank_list", true);
@@ -69,10 +79,11 @@ public class ExtraTests
 		InputNicknamePanelScript input = Game.Panel<InputNicknamePanelScript>("InputNicknamePanel");
 		Assert.Equal(I18N.text(1258), input.inputName.label.text);
 		input.inputName.value = "Nemo";
+		int strength = Game.User.strength;
 		input.changeName();
-		input.close();
-		Game.Call(rank, "close");
-		Game.Tick(0.1f);
+		Game.Tick(3f);
+		Assert.Equal(strength - 20, Game.User.strength); // the change starts the endless run
+		Assert.True(UILayer.dicPanels.ContainsKey("GamePlay"));
 		Assert.False(UILayer.dicPanels.ContainsKey("InputNicknamePanel"));
 		Assert.Contains("\"nickname\":\"Nemo\"", PlayerPrefs.GetString("user"));
 
@@ -94,6 +105,7 @@ public class ExtraTests
 		Assert.Equal("Six levels of stars and fish are open.\nSign in every day for diamonds, tickets and fish.", notice.text.text);
 		Assert.Equal("Play", notice.buttonText.text);
 		Assert.Equal("https://example.com/fish-and-bubbles", notice.link);
+		Assert.Equal(new[] { false, true }, new[] { notice.imgs[0].activeSelf, notice.imgs[1].activeSelf }); // the English image
 
 		string today = DateTime.Now.ToString("yyyyMMdd");
 		Assert.Equal(0, PlayerPrefs.GetInt(today));

@@ -105,6 +105,9 @@ public class FishTests
 		Assert.Equal(20, rubbish.Length);
 		rubbish.Single(r => r.userItems != null).gameObject.SendMessage("OnClick");
 		Assert.Equal("Plastic Bottle No.3", Game.Panel<RubbishInfo>("RubbishInfo").name.text);
+		panel.downTujian(); // a swipe on the rubbish tab turns the rubbish page
+		Game.Tick(0.3f);
+		Assert.Equal(21, UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemRubbish>().Min(r => r.rubbishId));
 		Game.AssertNoException();
 	}
 

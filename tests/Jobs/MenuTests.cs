@@ -205,6 +205,21 @@ public class MenuTests
 		Game.AssertNoException();
 	}
 
+	// Job 4: with every level cleared, the map opens on the last one.
+	[Fact]
+	public void MapOpensWithEveryLevelCleared()
+	{
+		Game.Boot();
+		PlayerPrefs.SetInt("isNewPlayer", 1);
+		for (int i = 1; i <= 6; i++)
+			Game.Data.gameLevelsDic[i.ToString()] = new GameLevels { level_no = i, level_state = 2, level_evaluation = 3 };
+		Game.LogIn();
+		Game.Send("choose_level");
+		Game.Tick(2.5f);
+		Assert.True(Game.Panel<MainMapScript>("MainMap").cls.gridItems.All(t => t.GetComponent<LevelItem>().stars.activeSelf));
+		Game.AssertNoException();
+	}
+
 	// Job 4: without the 3 fish, a locked level opens for 100 diamonds, or says there are too few.
 	[Fact]
 	public void LockedLevelOpensForHundredDiamondsOrSaysTooFew()

@@ -55,7 +55,9 @@ public class ShopTests
 		Assert.True(shop.up.activeSelf);
 
 		shop.clickShellTag();
+		shop.clickShellTag(); // a double tap builds one page
 		Game.Tick(0.5f);
+		Assert.Equal(6, shop.giftParent.GetComponentsInChildren<GiftBagObj>().Length);
 		GameObject tickets = Children(shop.giftParent).Last().gameObject;
 		Assert.Equal(new[] { 9, 10, 11, 12, 13, 14 }, Children(tickets).Select(t => t.GetComponent<GiftBagObj>().giftId));
 		Assert.Equal("tickets", Game.Panel<PearlsScript>("Pearls").tagSprite.spriteName);
@@ -145,6 +147,24 @@ public class ShopTests
 			Assert.True(panel.dailyGrid.transform.Find("29").GetComponent<SignItem>().fill.activeSelf);
 			Assert.Equal(I18N.text(1228), panel.allSignRewardBtns[0].info.text);
 			Assert.False(panel.allSignRewardBtns[0].GetComponent<BoxCollider>().enabled); // not earned: the button takes no tap
+
+			var breaks = Game.Listen("connection_break"); // with the server down each request opens the break panel and changes nothing
+			string url = HttpResponse.baseUrl;
+			HttpResponse.baseUrl = GameServer.FreeUrl();
+			try
+			{
+				Game.Call(panel, "getSignReward", (GameObject)null);
+				Game.Tick(0.2f);
+				Game.Call(panel, "toFillSign", panel.dailyGrid.transform.Find("29").gameObject);
+				Game.Call(panel, "fillIn");
+				Game.Tick(0.2f);
+				Game.Call(panel, "getAllSignReward");
+				Game.Tick(0.2f);
+			}
+			finally { HttpResponse.baseUrl = url; }
+			Assert.Equal(3, breaks.Count);
+			Assert.Equal(new[] { 100, 0 }, new[] { Game.User.diamonds, Game.User.tickets });
+			Game.AssertNoException();
 
 			Game.Call(panel, "getSignReward", (GameObject)null);
 			Game.Tick(0.2f);

@@ -65,7 +65,7 @@ public class BuyStrengthPanelScript : MonoBehaviour , IPanel
             }
             else
             {
-                w.warePrice.text = ware.price.ToString();
+                w.warePrice.text = ware.price.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             int wareGive = ware.give_num;
             if (wareGive == 0)
