@@ -111,6 +111,24 @@ public class FishTests
 		Game.AssertNoException();
 	}
 
+	// Job 17: a rubbish card opened and closed before any fish card leaves the book open.
+	[Fact]
+	public void FishBookClosesRubbishInfoBeforeAnyFishCard()
+	{
+		BootToMap();
+		Own(2, "laji_3", 1);
+		Game.Send("tujian_panel", true);
+		Game.Tick(0.3f);
+		Game.Call(Game.Panel<TujianPanelScript>("TujianPanel"), "showRubbish");
+		Game.Tick(0.3f);
+		UILayer.dicPanels["TujianPanel"].GetComponentsInChildren<ItemRubbish>().Single(r => r.userItems != null).gameObject.SendMessage("OnClick");
+		Game.Call(Game.Panel<RubbishInfo>("RubbishInfo"), "close");
+		Game.Tick(0.3f);
+		Assert.False(UILayer.dicPanels.ContainsKey("RubbishInfo"));
+		Assert.True(UILayer.dicPanels.ContainsKey("TujianPanel"));
+		Game.AssertNoException();
+	}
+
 	// Job 18: breeding opens its panel; choosing a parent lists the owned fish of that sex and sends the chosen one, or says there is none.
 	[Fact]
 	public void BreedingChoosesParentOfSexOrSaysNone()

@@ -313,8 +313,10 @@ public class TujianPanelScript : MonoBehaviour ,IPanel {
 				}
 			}
 			isOpenInfo=false;
-			selectItem.GetComponent<TweenPosition>().PlayReverse();
-			selectItem.GetComponent<TweenScale>().PlayReverse();
+			if(selectItem!=null){
+				selectItem.GetComponent<TweenPosition>().PlayReverse();
+				selectItem.GetComponent<TweenScale>().PlayReverse();
+			}
 			break;
 		case "refresh_tujian":
 			if(fishBtn.isEnabled==false){
