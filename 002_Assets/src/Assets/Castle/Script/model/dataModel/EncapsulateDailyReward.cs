@@ -17,6 +17,7 @@ public class EncapsulateDailyReward {
     public static void encapulateDailyReward(JSONNode jsonNode)
     {
         JSONArray jsonArray = jsonNode["dailyReward"].AsArray;
+        dailyRewardList.Clear();
         for (int i = 0; i < jsonArray.Count; i++)
         {
             DailyReward dailyReward=new DailyReward();
