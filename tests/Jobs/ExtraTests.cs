@@ -19,6 +19,13 @@ public class ExtraTests
 		GameData.turnTableIndexs.Clear();
 		Game.User.diamonds = 5;
 		var sent = Game.Listen("consume", "out_panel");
+		string url = HttpResponse.baseUrl;
+		HttpResponse.baseUrl = GameServer.FreeUrl(); // with the server down the table asks again
+		try { Game.Send("turn_table", true); Game.Tick(0.5f); }
+		finally { HttpResponse.baseUrl = url; }
+		Assert.True(UILayer.dicPanels.ContainsKey("ConnectionBreakPanel"));
+		Game.Send("turn_table", false);
+		Game.Tick(0.1f);
 
 		Game.Send("turn_table", true);
 		Game.Tick(0.5f);
@@ -47,6 +54,12 @@ public class ExtraTests
 		int gain = Game.User.diamonds - 30 + Game.User.tickets;
 		int slot = Mathf.RoundToInt((360 - table.rt.transform.localEulerAngles.z) / 45) % 8;
 		Assert.Equal(gain, table.tableRewardsTran[slot].GetComponentInChildren<TableRewards>().userItem.num);
+		table.close();
+		Game.Tick(0.1f);
+		Game.Send("turn_table", true);
+		Game.Tick(0.5f);
+		table = Game.Panel<TurnTableScript>("TurnTable");
+		Assert.Equal("30", table.priceCount.text); // reopened, the table shows the draw's new price
 
 		Game.User.user_id = "extra" + Guid.NewGuid().ToString("N"); // the server has spent this player's diamonds: it refuses the draw
 		HttpResponse.sendByJava("userDatas/updateDiamonds.html", json => { }, "userId=" + Game.User.user_id, "diamonds=100");

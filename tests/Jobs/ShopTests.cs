@@ -54,9 +54,12 @@ public class ShopTests
 		Assert.Equal(new[] { 8 }, Children(grid).Select(t => t.GetComponent<GiftBagObj>().giftId));
 		Assert.True(shop.up.activeSelf);
 
+		shop.selectWare(Children(grid)[0].gameObject); // a page or tab change closes the chosen bag's panel
+		Game.Tick(1f);
 		shop.clickShellTag();
 		shop.clickShellTag(); // a double tap builds one page
 		Game.Tick(0.5f);
+		Assert.False(shop.buyPanelObj.gameObject.activeSelf);
 		Assert.Equal(6, shop.giftParent.GetComponentsInChildren<GiftBagObj>().Length);
 		GameObject tickets = Children(shop.giftParent).Last().gameObject;
 		Assert.Equal(new[] { 9, 10, 11, 12, 13, 14 }, Children(tickets).Select(t => t.GetComponent<GiftBagObj>().giftId));

@@ -144,6 +144,14 @@ public class StrengthTests
 		Game.Tick(0.5f);
 		Assert.Equal(5, Game.User.strength);
 		Assert.Equal(I18N.text(1042), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
+		Game.User.strength = 90;
+		string url = HttpResponse.baseUrl;
+		HttpResponse.baseUrl = GameServer.FreeUrl(); // with the server down nothing is paid or opened
+		try { Game.Call(level, "quicklyGame"); Game.Tick(0.5f); }
+		finally { HttpResponse.baseUrl = url; }
+		Assert.True(UILayer.dicPanels.ContainsKey("ConnectionBreakPanel"));
+		Assert.Equal(90, Game.User.strength);
+		Assert.False(UILayer.dicPanels.ContainsKey("SweepOver"));
 		Game.AssertNoException();
 		new MainFacade();
 		Assert.Equal(2, Game.Data.userItemsDic[style].num);

@@ -116,6 +116,16 @@ public class LevelGamePanelScript : MonoBehaviour , IPanel
 	
 	private void callBackStrength(string json)
 	{
+		if(json.Equals("error"))
+		{
+			MainFacade.instance.SendNotification("connection_break");
+			return;
+		}
+		if(SimpleJSON.JSON.Parse(json)["error"] != null)
+		{
+			MainFacade.instance.SendNotification("out_panel", I18N.text(1042));
+			return;
+		}
 		MainFacade.instance.SendNotification("show_strength");
 		MainFacade.instance.SendNotification("sweep_over_panel", true);
 	}

@@ -143,6 +143,10 @@ public class ShopPanelScript : MonoBehaviour {
     /// </summary>
     private void delayShow()
     {
+        if (selectGiftBag != null)
+        {
+            closeSelectWare();
+        }
         if (currentGrid != null)
         {
             Destroy(currentGrid);

@@ -41,6 +41,10 @@ public class TurnTableScript : MonoBehaviour {
     }
 
     private void callBackTableInfo(string json) {
+        if (json.Equals("error")) {
+            MainFacade.instance.SendNotification("connection_break");
+            return;
+        }
         JSONNode jsonNodes = JSON.Parse(json);
         GameData.turnTableJsonNode = jsonNodes;
         combinTurnTable(jsonNodes);
@@ -166,6 +170,7 @@ public class TurnTableScript : MonoBehaviour {
         }
         price = jsonNodes["price"].AsInt;
         priceType = jsonNodes["priceType"].AsInt;
+        GameData.turnTableJsonNode = null;
         showCurrency();
 
         EditorDebug.Log("number:" + userItem.num);
