@@ -46,6 +46,15 @@ public static class Game
 
 	public static void Tick(float seconds) { Engine.Tick(seconds); }
 
+	// Runs these steps with the game server unreachable (a free port), then points the game at it again.
+	public static void ServerDown(Action steps)
+	{
+		string url = HttpResponse.baseUrl;
+		HttpResponse.baseUrl = GameServer.FreeUrl();
+		try { steps(); }
+		finally { HttpResponse.baseUrl = url; }
+	}
+
 	// The map and its login reward: the game takes the user that the server answers (level_lock among it).
 	public static void LogIn()
 	{

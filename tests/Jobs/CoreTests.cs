@@ -37,10 +37,7 @@ public class CoreTests
 		Game.Tick(0.1f);
 		Assert.Contains("\"strength\"", replies[0]);
 
-		string url = HttpResponse.baseUrl;
-		HttpResponse.baseUrl = "http://127.0.0.1:9/";
-		HttpResponse.sendByJava("userDatas/checkStrength.html", replies.Add, "userId=1");
-		HttpResponse.baseUrl = url;
+		Game.ServerDown(() => HttpResponse.sendByJava("userDatas/checkStrength.html", replies.Add, "userId=1"));
 		Game.Tick(0.1f);
 		Assert.Equal("error", replies[1]);
 	}

@@ -19,10 +19,7 @@ public class ExtraTests
 		GameData.turnTableIndexs.Clear();
 		Game.User.diamonds = 5;
 		var sent = Game.Listen("consume", "out_panel");
-		string url = HttpResponse.baseUrl;
-		HttpResponse.baseUrl = GameServer.FreeUrl(); // with the server down the table asks again
-		try { Game.Send("turn_table", true); Game.Tick(0.5f); }
-		finally { HttpResponse.baseUrl = url; }
+		Game.ServerDown(() => { Game.Send("turn_table", true); Game.Tick(0.5f); }); // with the server down the table opens the break panel
 		Assert.True(UILayer.dicPanels.ContainsKey("ConnectionBreakPanel"));
 		Game.Send("turn_table", false);
 		Game.Tick(0.1f);

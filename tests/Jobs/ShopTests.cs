@@ -110,10 +110,7 @@ public class ShopTests
 		MainMapScript map = Game.Panel<MainMapScript>("MainMap");
 		var consumed = Game.Listen("consume");
 
-		string url = HttpResponse.baseUrl;
-		HttpResponse.baseUrl = "http://127.0.0.1:1/";
-		try { map.getLoginReward(); Game.Tick(0.5f); }
-		finally { HttpResponse.baseUrl = url; }
+		Game.ServerDown(() => { map.getLoginReward(); Game.Tick(0.5f); });
 		Assert.True(map.loginReward[0].GetComponent<BoxCollider>().enabled);
 		Assert.False(UILayer.dicPanels.ContainsKey("OutPanel"));
 
@@ -152,9 +149,7 @@ public class ShopTests
 			Assert.False(panel.allSignRewardBtns[0].GetComponent<BoxCollider>().enabled); // not earned: the button takes no tap
 
 			var breaks = Game.Listen("connection_break"); // with the server down each request opens the break panel and changes nothing
-			string url = HttpResponse.baseUrl;
-			HttpResponse.baseUrl = GameServer.FreeUrl();
-			try
+			Game.ServerDown(() =>
 			{
 				Game.Call(panel, "getSignReward", (GameObject)null);
 				Game.Tick(0.2f);
@@ -163,8 +158,7 @@ public class ShopTests
 				Game.Tick(0.2f);
 				Game.Call(panel, "getAllSignReward");
 				Game.Tick(0.2f);
-			}
-			finally { HttpResponse.baseUrl = url; }
+			});
 			Assert.Equal(3, breaks.Count);
 			Assert.Equal(new[] { 100, 0 }, new[] { Game.User.diamonds, Game.User.tickets });
 			Game.AssertNoException();

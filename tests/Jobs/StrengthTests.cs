@@ -145,10 +145,7 @@ public class StrengthTests
 		Assert.Equal(5, Game.User.strength);
 		Assert.Equal(I18N.text(1042), Game.Panel<OutPanelScript>("OutPanel").infoLabel.text);
 		Game.User.strength = 90;
-		string url = HttpResponse.baseUrl;
-		HttpResponse.baseUrl = GameServer.FreeUrl(); // with the server down nothing is paid or opened
-		try { Game.Call(level, "quicklyGame"); Game.Tick(0.5f); }
-		finally { HttpResponse.baseUrl = url; }
+		Game.ServerDown(() => { Game.Call(level, "quicklyGame"); Game.Tick(0.5f); }); // with the server down nothing is paid or opened
 		Assert.True(UILayer.dicPanels.ContainsKey("ConnectionBreakPanel"));
 		Assert.Equal(90, Game.User.strength);
 		Assert.False(UILayer.dicPanels.ContainsKey("SweepOver"));
