@@ -30,8 +30,8 @@ public class OutPanelScript : MonoBehaviour {
 		}
 		
 		if(infoLabel.text.Equals(I18N.text(1250))){
-			object[] aa = {false};
-			MainFacade.instance.SendNotification("choose_tujian", aa);
+			object[] parameters = {false};
+			MainFacade.instance.SendNotification("choose_tujian", parameters);
 			
 		}
 		

@@ -33,7 +33,7 @@ public class RankListScript : MonoBehaviour {
 	
 	public GameObject oneTimes;
 	
-	private int iScore;
+	private int mineRank;
 	private int iLength;
 
 	private User playerMine;
@@ -81,21 +81,21 @@ public class RankListScript : MonoBehaviour {
 		
 		List<UserFriend> lstlist = EncapsulateUser.getFriendUser(rankJson["users"]);
 		lstlist.Sort (this.scoresList);
-		string name;
+		string rankText;
 		this.toRank (lstlist,currentType);
 		
-		if (iScore > 99) {
-			name = "99+";
+		if (mineRank > 99) {
+			rankText = "99+";
 		}else{
-			name = iScore.ToString();
+			rankText = mineRank.ToString();
 		}
 		
 		
-		PlayerPrefs.SetString("rank", name);
-		GameMain.tileRank = name;
+		PlayerPrefs.SetString("rank", rankText);
+		GameMain.tileRank = rankText;
 		
 		Weibo weiboCall = GameMain.weibo.GetComponent<Weibo>();
-		weiboCall.setTileRank(name);
+		weiboCall.setTileRank(rankText);
 		
 		
 		string I18Nname = EncapsulateUser.Unicode2Chinese(PlayerPrefs.GetString ("name"));
@@ -110,10 +110,10 @@ public class RankListScript : MonoBehaviour {
 		
 		switch (currentType) {
 				case rankType.score:
-						if (iScore > 99) {
+						if (mineRank > 99) {
 							mineInfo.rank.text = "99+";
 						}else{
-							mineInfo.rank.text = iScore.ToString();
+							mineInfo.rank.text = mineRank.ToString();
 						}
 						
 						
@@ -165,7 +165,7 @@ public class RankListScript : MonoBehaviour {
 			if (list[i].nickname.Equals (string.Empty)) {
 				playerinfo.playerName.text = I18N.text(1258);
 			}else if (list[i].user_id.Equals(user.user_id)) {
-				iScore = i+1;
+				mineRank = i+1;
 				playerinfo.playerName.text = user.nickname;
 			}else{
 				

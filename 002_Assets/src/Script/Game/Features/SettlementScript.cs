@@ -31,7 +31,7 @@ public class SettlementScript : MonoBehaviour, IPanel
     // Use this for initialization
     void Awake()
     {
-        best = (AudioClip)Resources.Load("sounds/best", typeof(AudioClip)) as AudioClip;
+        best = Resources.Load("sounds/best", typeof(AudioClip)) as AudioClip;
     }
 
 
