@@ -28,8 +28,8 @@ public class LoadingPanelCommand : SimpleCommand
 	}
 	
 	private void movePanel(){
-		GameObject master = UILayer.dicPanels["LoadingPanel"];
-		LoadingLabelAni script = master.GetComponent<LoadingLabelAni>();
+		GameObject loadingPanel = UILayer.dicPanels["LoadingPanel"];
+		LoadingLabelAni script = loadingPanel.GetComponent<LoadingLabelAni>();
 		script.reverse();
 		DelayInvoke.call (new Invokee (removePanel), 1.0f, "1");
 	}

@@ -16,8 +16,7 @@ public class NoticePanelCommand : SimpleCommand
 	}
 	
 	private void autoSignIn(){
-		System.DateTime dateTime = System.DateTime.Now;
-		string now = dateTime.ToString("yyyyMMdd") ;
+		string now = System.DateTime.Now.ToString("yyyyMMdd") ;
 		if(PlayerPrefs.GetInt(now) == 0){
 			PlayerPrefs.SetInt(now,1);
 		}

@@ -18,8 +18,7 @@ public class OutPanelCommand : SimpleCommand
 	
 	private void callBack(GameObject outPanel){
 		OutPanelScript script = outPanel.GetComponent<OutPanelScript>();
-		UILabel label = script.infoLabel;
-		label.text = info;
+		script.infoLabel.text = info;
 		outPanel.SetActive(true);
 	}
 }

@@ -293,7 +293,7 @@ public class DailySignInPanelScript : MonoBehaviour
 		string fishId = LevelArrayJson.allTujian[int.Parse(currentDailyReward.rewardStyle)].style;
 
 		UserItems useritem = new UserItems();
-		useritem.item_type = 1;
+		useritem.item_type = UserItemType.FISH;
 		useritem.item_style = fishId;
 		useritem.id = 0;
 		useritem.user_id = user.user_id;

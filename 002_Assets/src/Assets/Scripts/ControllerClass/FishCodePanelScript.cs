@@ -92,8 +92,7 @@ public class FishCodePanelScript : MonoBehaviour
 			fishItem.fish_face.gameObject.AddComponent<TujianAtlasCtrl>();
 			fishItem.fish_face.MakePixelPerfect();
 			
-			string tempSex = fish.sex;
-			if(tempSex.Equals("m"))
+			if(fish.sex.Equals("m"))
 			{
 				fishItem.fish_sex.spriteName = "sex_m";
 			}

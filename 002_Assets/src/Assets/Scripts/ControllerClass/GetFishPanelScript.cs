@@ -20,7 +20,7 @@ public class GetFishPanelScript : MonoBehaviour
 	{
 		getReward.num.text = userItem.num.ToString();
 		
-		if(userItem.item_type == 1)
+		if(userItem.item_type == UserItemType.FISH)
 		{
 			duijiao_ac = Resources.Load("sounds/duijiao", typeof(AudioClip)) as AudioClip;
 			camera_ac = Resources.Load("sounds/camera", typeof(AudioClip)) as AudioClip;
@@ -54,7 +54,7 @@ public class GetFishPanelScript : MonoBehaviour
 				MainFacade.instance.SendNotification("unlock_levelbtn");
 			}
 		}
-		else if(userItem.item_type == 2)
+		else if(userItem.item_type == UserItemType.RUBBISH)
 		{
 			getReward.rubbishSprite.spriteName = userItem.item_style;
 			getReward.rubbishSprite.MakePixelPerfect();

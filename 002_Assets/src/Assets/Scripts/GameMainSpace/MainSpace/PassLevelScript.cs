@@ -105,7 +105,7 @@ public class PassLevelScript : MonoBehaviour,IPanel {
 				userItems = new UserItems();
 				userItems.item_level = itemLevel;
 				userItems.item_style = fish.style;
-				userItems.item_type = 1;
+				userItems.item_type = UserItemType.FISH;
 				userItems.num = 1;
 				userItems.user_id = user.user_id;
 				mainData.userItemsDic.Add(fish.style, userItems);
@@ -120,14 +120,14 @@ public class PassLevelScript : MonoBehaviour,IPanel {
 			}else{
 				userItems = new UserItems();
 				userItems.item_style = rubbish.style;
-				userItems.item_type = 2;
+				userItems.item_type = UserItemType.RUBBISH;
 				userItems.num = 1;
 				userItems.user_id = user.user_id;
 				mainData.userItemsDic.Add(rubbish.style,userItems);
 			}
 		}
 		
-		if(userItems.item_type == 1){
+		if(userItems.item_type == UserItemType.FISH){
 			rewardIsTrue = true;
 		}else{
 			rewardIsTrue = false;
@@ -252,8 +252,7 @@ public class PassLevelScript : MonoBehaviour,IPanel {
 	
 	public void receiveNotice(INotification notification)
 	{
-		string comandName = notification.Name;
-		switch(comandName)
+		switch(notification.Name)
 		{
 		case "skip_openbox":
 			GameData.isSuccessLevel = 1;//设置成为未通过关卡的编号

@@ -79,8 +79,7 @@ public class InGameStatisScript : MonoBehaviour,IPanel {
 
 	public void receiveNotice(INotification notification)
 	{
-		string comandName = notification.Name;
-		switch(comandName)
+		switch(notification.Name)
 		{
 		case "boss1_up":
 			bool isMiss = (bool)notification.Body;

@@ -14,8 +14,7 @@ public class PassLevelCtrl : MonoBehaviour {
 	void Update () {
 		if(run)
 		{
-			float value = this.speed *  Time.deltaTime;
-			_slider.value -= value;
+			_slider.value -= this.speed *  Time.deltaTime;
 			if(_slider.value <= 0)
 			{
 				if(initValue >= 0.9f && initValue < 1)

@@ -21,7 +21,7 @@ public class ScoreData : Proxy
         m_proxyName = SCOREDATA_PROXY;
     }
 
-    public int HignScore{
+    public int HighScore{
         get{ return highScore;}
         set{ highScore = value;}
     }
@@ -41,7 +41,7 @@ public class ScoreData : Proxy
         set{ highDistanceWeek = value;}
     }
 
-    public int HighCosmbie{
+    public int HighCombo{
         get{ return highCombo;}
         set{ highCombo = value;}
     }
