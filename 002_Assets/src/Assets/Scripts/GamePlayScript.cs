@@ -120,8 +120,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
         levelGo.layer = LayerMask.NameToLayer("2D");
         levelGo.transform.parent = this.fishParentTran.transform;
         levelGo.transform.localScale = Vector3.one;
-        Vector3 tempPos = new Vector3(-360, 700, 0);
-        levelGo.transform.localPosition = tempPos;
+        levelGo.transform.localPosition = new Vector3(-360, 700, 0);
         levelGo.SetActive(false);
 
         foreach (FishData fishData in fish_arr)
@@ -162,16 +161,13 @@ public class GamePlayScript : MonoBehaviour, IPanel
                 int starStyle = WaveBackground.starStyle;
                 tempData._Style = "r_r" + Random.Range(1, 6) + "_c" + starStyle;
             }
-            float tempY = fishData._StartY;
-            tempData._StartY = tempY;
-            float tempX = fishData._StartX;
-            tempData._StartX = tempX;
+            tempData._StartY = fishData._StartY;
+            tempData._StartX = fishData._StartX;
 
             Debug.Log(fishData._Id + ":" + fishData._StartX);
 
             List<Vector2> vectorYAndNum = new List<Vector2>();
-            Vector2 temp1 = new Vector2(fishData._Anthors[0].x, fishData._Anthors[0].y);
-            vectorYAndNum.Add(temp1);
+            vectorYAndNum.Add(new Vector2(fishData._Anthors[0].x, fishData._Anthors[0].y));
 
             tempData._Anthors = vectorYAndNum;
 
@@ -217,8 +213,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
             levelGo.layer = LayerMask.NameToLayer("2D");
             levelGo.transform.parent = this.fishParentTran.transform;
             levelGo.transform.localScale = Vector3.one;
-            Vector3 tempPos = new Vector3(-360, 700, 0);
-            levelGo.transform.localPosition = tempPos;
+            levelGo.transform.localPosition = new Vector3(-360, 700, 0);
             levelGo.SetActive(false);
             GroupMoves groupMove = levelGo.AddComponent<GroupMoves>();
             groupMove.groupNumber = i;
@@ -263,14 +258,11 @@ public class GamePlayScript : MonoBehaviour, IPanel
                     tempData._Style = "r_r" + Random.Range(1, 6) + "_c" + starStyle;
                     groupMove.itemCount++;
                 }
-                float tempY = fishData._StartY;
-                tempData._StartY = tempY;
-                float tempX = fishData._StartX;
-                tempData._StartX = tempX;
+                tempData._StartY = fishData._StartY;
+                tempData._StartX = fishData._StartX;
 
                 List<Vector2> vectorYAndNum = new List<Vector2>();
-                Vector2 temp1 = new Vector2(fishData._Anthors[0].x, fishData._Anthors[0].y);
-                vectorYAndNum.Add(temp1);
+                vectorYAndNum.Add(new Vector2(fishData._Anthors[0].x, fishData._Anthors[0].y));
 
                 tempData._Anthors = vectorYAndNum;
 
@@ -352,10 +344,8 @@ public class GamePlayScript : MonoBehaviour, IPanel
         GameObject itemGo = NGUITools.AddChild(fishParentTran, fishTemp[index]);
         Vector3 temp = GameMain.currentCamera.ScreenToWorldPoint(bossSprite.transform.localPosition);
         itemGo.transform.position = new Vector3(temp.x * FitScreen.xPercent, temp.y * FitScreen.yPercent, 1);
-        float tempInitX = itemGo.transform.localPosition.x + StageConstant.STANDARD_WIDTH * FitScreen.xPercent / 2;
-        tempData._StartX = tempInitX;
-        float tempInitY = -itemGo.transform.localPosition.y - Screen.height / 3f * FitScreen.yPercent;
-        tempData._StartY = tempInitY;
+        tempData._StartX = itemGo.transform.localPosition.x + StageConstant.STANDARD_WIDTH * FitScreen.xPercent / 2;
+        tempData._StartY = -itemGo.transform.localPosition.y - Screen.height / 3f * FitScreen.yPercent;
 
         if (tempAttack == 1 || tempAttack == 2 || tempAttack == 3 || tempAttack == 4 || tempAttack == 5)
         {
@@ -407,10 +397,8 @@ public class GamePlayScript : MonoBehaviour, IPanel
         GameObject itemGo = NGUITools.AddChild(fishParentTran, fishTemp[index]);
         Vector3 temp = GameMain.currentCamera.ScreenToWorldPoint(bossSprite.transform.localPosition);
         itemGo.transform.position = new Vector3(temp.x * FitScreen.xPercent, temp.y * FitScreen.yPercent, 1);
-        float tempInitX = itemGo.transform.localPosition.x + StageConstant.STANDARD_WIDTH * FitScreen.xPercent / 2;
-        tempData._StartX = tempInitX;
-        float tempInitY = -itemGo.transform.localPosition.y - Screen.height / 3f * FitScreen.yPercent;
-        tempData._StartY = tempInitY;
+        tempData._StartX = itemGo.transform.localPosition.x + StageConstant.STANDARD_WIDTH * FitScreen.xPercent / 2;
+        tempData._StartY = -itemGo.transform.localPosition.y - Screen.height / 3f * FitScreen.yPercent;
 
         if (tempAttack <= 8)
         {
@@ -450,11 +438,11 @@ public class GamePlayScript : MonoBehaviour, IPanel
 
     private void addLevelComplete()
     {
-        GameObject rainbowGo = NGUITools.AddChild(fishParentTran, levelCompleteObj);
-        rainbowGo.transform.localPosition = new Vector3(0, 700, 0);
-        GroupMoves gm = rainbowGo.AddComponent<GroupMoves>();
+        GameObject levelCompleteGo = NGUITools.AddChild(fishParentTran, levelCompleteObj);
+        levelCompleteGo.transform.localPosition = new Vector3(0, 700, 0);
+        GroupMoves gm = levelCompleteGo.AddComponent<GroupMoves>();
         gm.levelLength = 2000;
-        rainbowGo.SetActive(true);
+        levelCompleteGo.SetActive(true);
     }
 
     //显示到达彩虹海的里程碑
@@ -1085,7 +1073,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
         CameraData._targetCameraSpeed = 0;
         BubbleAddSpeed bas = gameObject.AddComponent<BubbleAddSpeed>();
         bas.isSpeedUp = true;
-        bas.targetSpeed = 0.6f;
+        bas.targetSpeed = CameraData.normalTargetSpeed;
         bas.time = 0.5f;
         ColorTween ct = bubbleCtrl.effectBody.AddComponent<ColorTween>();
         ct.isUp = true;
@@ -1145,7 +1133,7 @@ public class GamePlayScript : MonoBehaviour, IPanel
         BubbleAddSpeed bas = gameObject.AddComponent<BubbleAddSpeed>();
         bas.isSpeedUp = false;
         bas.time = 1;
-        CameraData.speed = 0.1f;
+        CameraData.speed = CameraData.normalSpeed;
     }
 
     private void chooseBubble(GameObject go)

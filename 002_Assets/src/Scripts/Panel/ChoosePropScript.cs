@@ -157,8 +157,7 @@ public class ChoosePropScript : MonoBehaviour, IPanel
             p.setProp(pageType);
         }
 
-        GameObject itemGrid = go;
-        itemGrid.GetComponent<UIGrid>().repositionNow = true;
+        go.GetComponent<UIGrid>().repositionNow = true;
         Invoke("invokeShowInfo", 0.2f);
     }
 

@@ -35,11 +35,11 @@ public class ChooseTujianScript : MonoBehaviour, IPanel
                 if (propType == UserItemType.FISH)
                 {
                     string fishSex = LevelArrayJson.allTujian[LevelArrayJson.tujianFishId[userI.item_style]].sex;
-                    if (type == 0 && fishSex.Equals("m"))
+                    if (type == ChooseTuJianType.HE && fishSex.Equals("m"))
                     {
                         listItems.Add(userI);
                     }
-                    else if (type == 1 && fishSex.Equals("f"))
+                    else if (type == ChooseTuJianType.TA && fishSex.Equals("f"))
                     {
                         listItems.Add(userI);
                     }
@@ -134,8 +134,7 @@ public class ChooseTujianScript : MonoBehaviour, IPanel
             p.userItem = useItem;
             p.setProp(proType);
         }
-        GameObject itemGrid = go;
-        itemGrid.GetComponent<UIGrid>().repositionNow = true;
+        go.GetComponent<UIGrid>().repositionNow = true;
         Invoke("invokeShowInfo", 0.2f);
     }
 

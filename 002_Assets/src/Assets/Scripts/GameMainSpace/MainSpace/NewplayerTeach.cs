@@ -30,8 +30,8 @@ public class NewplayerTeach : MonoBehaviour,IPanel {
 		Invoke("invokeFinger", 0.2f);
 		text[step].SetActive(false);
 		MainFacade.instance.SendNotification("item_stage_change", true);
-		CameraData._targetCameraSpeed = 0.6f;
-		CameraData.speed = 0.1f;
+		CameraData._targetCameraSpeed = CameraData.normalTargetSpeed;
+		CameraData.speed = CameraData.normalSpeed;
 		if (step == 1) {
 			Invoke("winBlock",5);
 		}
