@@ -15,7 +15,7 @@ public class AddScaleTo : MonoBehaviour
 		if(gameObject.GetComponent<TweenScale>()!=null){
 			Destroy(gameObject.GetComponent<TweenScale>());
 		}
-		TweenScale scale = (TweenScale)gameObject.AddComponent<TweenScale>();
+		TweenScale scale = gameObject.AddComponent<TweenScale>();
 		scale.from = transform.localScale;
 		scale.to = targetValue;
 		scale.duration = 0.1f;

@@ -147,7 +147,7 @@ public class BubbleCtrl : MonoBehaviour
 															UserItems menuItem = new UserItems();
 															menuItem.user_id = mainData.user.user_id;
 															menuItem.item_style = boxId;
-															menuItem.item_type = 50;
+															menuItem.item_type = UserItemType.REWARD;
 															menuItem.num = 1;
 															mainData.userItemsDic.Add (boxId,menuItem);
 														}
@@ -259,8 +259,7 @@ public class BubbleCtrl : MonoBehaviour
                 }
                 else
                 {
-                    int ufip = GameData.isSuccessLevel;
-                    GameData.cacheSuccessLevel = ufip;
+                    GameData.cacheSuccessLevel = GameData.isSuccessLevel;
                     GameData.isSuccessLevel = 0;
 
                     //在此停顿：弹出复活界面

@@ -27,12 +27,12 @@ public class BubbleReward : MonoBehaviour {
         currentEffect.SetActive(true);
         faces[1].SetActive(false);
         faces[2].SetActive(true);
-        if (userItem.item_type == 1) {
+        if (userItem.item_type == UserItemType.FISH) {
             UISprite icon = rewards[0].GetComponent<UISprite>();
             icon.spriteName = userItem.item_style;
             rewards[0].AddComponent<TujianAtlasCtrl>();
             rewards[0].SetActive(true);
-        } else if (userItem.item_type == 2) {
+        } else if (userItem.item_type == UserItemType.RUBBISH) {
             UISprite icon = rewards[1].GetComponent<UISprite>();
             icon.spriteName = userItem.item_style;
             rewards[1].SetActive(true);
@@ -52,7 +52,7 @@ public class BubbleReward : MonoBehaviour {
             if (tts.priceType == userItem.item_type) {
                 tts.myCurrency.text = user.tickets.ToString();
             }
-        } else if (userItem.item_type == 100) {
+        } else if (userItem.item_type == UserItemType.PROP) {
             UISprite wings = rewards[4].GetComponent<UISprite>();
             wings.spriteName = userItem.item_style; 
             rewards[4].SetActive(true);

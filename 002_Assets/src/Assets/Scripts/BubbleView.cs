@@ -55,7 +55,7 @@ public class BubbleView : MonoBehaviour,IPanel
             return;
 
         Vector2 deltaPos = new Vector2(gesture.DeltaMove.x, gesture.DeltaMove.y);
-        transform.localPosition += new Vector3(deltaPos.x * ((float)StageConstant.STANDARD_HEIGHT / (float)Screen.height), deltaPos.y * ((float)StageConstant.STANDARD_HEIGHT / (float)Screen.height), 0);
+        transform.localPosition += new Vector3(deltaPos.x * ((float)StageConstant.STANDARD_HEIGHT / Screen.height), deltaPos.y * ((float)StageConstant.STANDARD_HEIGHT / Screen.height), 0);
         if (transform.localPosition.x <= ViewConstants.CHENNEL[0])
         {
             transform.localPosition = new Vector3(ViewConstants.CHENNEL[0], transform.localPosition.y, 0);
@@ -76,7 +76,7 @@ public class BubbleView : MonoBehaviour,IPanel
         {
             if (stepOneEnd == false)
             {
-                newPlayerMove += deltaPos.x * ((float)StageConstant.STANDARD_WIDTH / (float)Screen.width);
+                newPlayerMove += deltaPos.x * ((float)StageConstant.STANDARD_WIDTH / Screen.width);
                 if (newPlayerMove < -100 || newPlayerMove > 100)
                 {
                     stepOneEnd = true;

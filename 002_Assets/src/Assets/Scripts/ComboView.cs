@@ -20,8 +20,7 @@ public class ComboView : MonoBehaviour
 
     void Start()
     {
-			GameObject stars = flyStars.transform.parent.gameObject;
-		GameObject objRoot = NGUITools.AddChild(stars,flyStars);
+		GameObject objRoot = NGUITools.AddChild(flyStars.transform.parent.gameObject,flyStars);
         TweenPosition tp = objRoot.GetComponent<TweenPosition>();
         tp.transform.localPosition = bubbleViewObj.localPosition;
         tp.duration = 0.6f;

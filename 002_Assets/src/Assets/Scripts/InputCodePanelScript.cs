@@ -31,11 +31,11 @@ public class InputCodePanelScript : MonoBehaviour
 	
 	void get()
 	{
-		string info = this.inputInfo.value;
+		string code = this.inputInfo.value;
 
 		MainFacade.instance.SendNotification("connection_panel", true);	
 
-		HttpResponse.sendByJava("fishes/getFish.html", callBack, "code=" + info, "userId=" + this.user.user_id);
+		HttpResponse.sendByJava("fishes/getFish.html", callBack, "code=" + code, "userId=" + this.user.user_id);
 	}
 	
 	private void callBack(string json)
@@ -51,7 +51,7 @@ public class InputCodePanelScript : MonoBehaviour
 		}
 		else
 		{
-			MainFacade.instance.SendNotification("prop_panel", (object)new object[]{false} );
+			MainFacade.instance.SendNotification("prop_panel", new object[]{false} );
 
 			GameMain.isUseReturnBtn = false;
 		
@@ -75,12 +75,12 @@ public class InputCodePanelScript : MonoBehaviour
 
 				int type = int.Parse(itemType[i]);
 				
-				if (type == 1)
+				if (type == UserItemType.FISH)
 				{
 					ui.item_style = LevelArrayJson.allTujian[int.Parse(style[i])].style;
 					ui.item_level = int.Parse(itemLevel[i]);
 				}
-				else if (type == 2)
+				else if (type == UserItemType.RUBBISH)
 				{
 					ui.item_style = "laji_" + style[i];
 				}

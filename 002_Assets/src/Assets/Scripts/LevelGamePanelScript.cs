@@ -32,8 +32,7 @@ public class LevelGamePanelScript : MonoBehaviour , IPanel
 	
 	void requestCheckLevel()
 	{
-		string[] array = LevelArrayJson.fishManageLevelDic[GameData.currentGameLevel].need.Split (',');
-		init(array);
+		init(LevelArrayJson.fishManageLevelDic[GameData.currentGameLevel].need.Split (','));
 	}
 
 	void init(string[] fish_arr)

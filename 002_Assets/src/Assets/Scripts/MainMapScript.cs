@@ -159,11 +159,10 @@ public class MainMapScript : MonoBehaviour , IPanel
 		if(!json.Equals("error"))
 		{
 			GameObject LRIndex = this.loginReward[this.loginRewardIndex].transform.GetChild(0).gameObject;
-			int oldBubbles = user.diamonds;
-			JSONNode Jsonnode = JSON.Parse(json);
-			user = EncapsulateUser.encapsulation( Jsonnode );
+			int oldDiamonds = user.diamonds;
+			user = EncapsulateUser.encapsulation( JSON.Parse(json) );
 			
-			_getDiamonds = user.diamonds - oldBubbles;
+			_getDiamonds = user.diamonds - oldDiamonds;
 			
 			diamondsComplete();
 		}

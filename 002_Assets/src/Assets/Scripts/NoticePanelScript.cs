@@ -36,13 +36,11 @@ public class NoticePanelScript : MonoBehaviour
 		NoticeModel notice = (NoticeModel) MainFacade.instance.RetrieveProxy("NoticeModel_PROXY");
 		string language = "<" + I18N.language + ">";
 
-		string t = notice.title;
-		string c = notice.text;
 		buttonText.text = notice.button;
 		link = notice.link;
 		
-		title.text = t;
-		text.text = c;
+		title.text = notice.title;
+		text.text = notice.text;
 	}
 	
 	void close()

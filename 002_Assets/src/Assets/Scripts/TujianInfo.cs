@@ -106,8 +106,7 @@ public class TujianInfo : MonoBehaviour
 	}
 	
 	void toLevel(){
-		int lev = LevelArrayJson.allTujian[chooseLevelNum].appearLevel;
-		GameData.currentGameLevel = lev;
+		GameData.currentGameLevel = LevelArrayJson.allTujian[chooseLevelNum].appearLevel;
 		MainFacade.instance.SendNotification("choose_level","notNull");
 		close();
 	}

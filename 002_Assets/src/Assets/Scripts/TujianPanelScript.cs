@@ -60,7 +60,7 @@ public class TujianPanelScript : MonoBehaviour ,IPanel {
 		dicMyFishes = mainData.userItemsDic;
 		int count = 0;
 		foreach (string key in dicMyFishes.Keys) {
-			if(dicMyFishes[key].item_type == 1){
+			if(dicMyFishes[key].item_type == UserItemType.FISH){
 				count++;
 			}
 		}
@@ -285,7 +285,7 @@ public class TujianPanelScript : MonoBehaviour ,IPanel {
 		pageCount = fishPageCount;
 		currentPage = 1;
 		currentPageLabel.text = currentPage.ToString();
-        unLockFish.text = new List<UserItems>(dicMyFishes.Values).FindAll(u => u.item_type == 1).Count.ToString();
+        unLockFish.text = new List<UserItems>(dicMyFishes.Values).FindAll(u => u.item_type == UserItemType.FISH).Count.ToString();
 		rubbishBtn.isEnabled = true;
 		fishBtn.isEnabled = false;
 		fishBtn.tweenTarget.GetComponent<UISprite>().depth = 1;

@@ -98,15 +98,15 @@ public class TurnTableScript : MonoBehaviour {
             tableRewardsList.Add(tr);
         }
 
-        int brk = 0;
+        int noRewardIndex = 0;
         for (int j = 0; j < tableRewardsTran.Length; j++) {
             if (tableRewardsTran[j].transform.childCount == 0) {
                 if (I18N.language.Equals("zh_CN")) {
-                    NGUITools.AddChild(tableRewardsTran[j], noRewardsChina[brk]).SetActive(true);
+                    NGUITools.AddChild(tableRewardsTran[j], noRewardsChina[noRewardIndex]).SetActive(true);
                 } else {
-                    NGUITools.AddChild(tableRewardsTran[j], noRewards[brk]).SetActive(true);
+                    NGUITools.AddChild(tableRewardsTran[j], noRewards[noRewardIndex]).SetActive(true);
                 }
-                brk++;
+                noRewardIndex++;
             }
         }
     }
