@@ -17,7 +17,7 @@ public class StarFishWink : MonoBehaviour {
 
 	void randomWink(){
 		//随机0 - 2秒钟的时间 调用普通
-		Invoke ("toNormal" , (float)Random.Range(0 , 3));
+		Invoke ("toNormal" , Random.Range(0 , 3));
 	}
 
 	void toWink(){
@@ -25,7 +25,7 @@ public class StarFishWink : MonoBehaviour {
         faceMcb.spriteName = eyes_type + SymbolNameConstans.STAR_WINK[Random.Range(0, 3)];
 
 		//随机0 - 2秒钟的时间 调用普通
-		Invoke ("toNormal" , (float)Random.Range(0 , 3));	
+		Invoke ("toNormal" , Random.Range(0 , 3));	
 	}
 
 	void toNormal(){

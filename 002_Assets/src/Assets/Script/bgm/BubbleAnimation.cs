@@ -54,8 +54,7 @@ public class BubbleAnimation : MonoBehaviour {
         {
             float target = _offsetXPhase % 70;
             Vector3 temp = body.transform.localPosition;
-            float temp1 = -5 + ((10 * Mathf.Abs(target - 35)) / 35f);
-            temp.x = temp1;
+            temp.x = -5 + ((10 * Mathf.Abs(target - 35)) / 35f);
             body.transform.localPosition = temp;
         }
 	}

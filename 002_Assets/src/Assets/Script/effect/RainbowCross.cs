@@ -12,8 +12,8 @@ public class RainbowCross : MonoBehaviour {
         if (other.name.StartsWith("Bubble"))
         {
             other.GetComponentInChildren<BubbleCtrl>().restoreHealth();
-            distanceEffect.GetComponent<UILabel>().text = 10000.ToString();
-            MainFacade.instance.SendNotification("score_add", 10000);
+            distanceEffect.GetComponent<UILabel>().text = GameData.rainBowRewardScore.ToString();
+            MainFacade.instance.SendNotification("score_add", GameData.rainBowRewardScore);
             distanceEffect.SetActive(true);  
             MainFacade.instance.SendNotification("rainbow_reward");
             Invoke("cancelShow", 3f);

@@ -12,8 +12,8 @@ public class I18N {
 	private I18N() {} 
 	
 	public static void init(){
-        UnityEngine.Object i = Resources.Load("json/string");
-        _jsonData = JSON.Parse(i.ToString()).AsObject;
+        UnityEngine.Object json = Resources.Load("json/string");
+        _jsonData = JSON.Parse(json.ToString()).AsObject;
 	}
 	
 	public static string text(int index , params string[] replaces){

@@ -23,9 +23,9 @@ public class ChooseTujianCommand : SimpleCommand
 		}
 	}
 	
-	private void callBack(GameObject choosePayment)
+	private void callBack(GameObject chooseTujian)
 	{
-		ChooseTujianScript script = choosePayment.GetComponent<ChooseTujianScript>();
+		ChooseTujianScript script = chooseTujian.GetComponent<ChooseTujianScript>();
 		
 		script.type = (int)obj_arr[1];
 

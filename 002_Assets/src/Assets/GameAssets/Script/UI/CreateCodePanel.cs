@@ -80,10 +80,7 @@ public class CreateCodePanel : MonoBehaviour {
             return;
         }
         info.SetActive(false);
-        string s = string.Empty;
-
-        s = node["fish_code"].Value;
-        MainFacade.instance.SendNotification("get_code", new object[]{true, s});
+        MainFacade.instance.SendNotification("get_code", new object[]{true, node["fish_code"].Value});
 
         user.diamonds = user.diamonds - prise;
 

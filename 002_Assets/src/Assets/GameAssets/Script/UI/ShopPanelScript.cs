@@ -226,13 +226,13 @@ public class ShopPanelScript : MonoBehaviour {
                     string num = item.num == 0 ? string.Empty : " + " + item.num.ToString();
 
                     int itemType = item.item_type;
-                    if (itemType == 1)
+                    if (itemType == UserItemType.FISH)
                     {
                         int lanHuiIndex = LevelArrayJson.tujianFishId[item.item_style];
                         TujianFish tujianFish = LevelArrayJson.allTujian[lanHuiIndex];
                         gbo.giftInfo.text += (I18N.text(tujianFish.style + "_name") == null ? "N/A" : I18N.text(tujianFish.style + "_name")) + num + "、";
                     }
-                    else if (itemType == 2)
+                    else if (itemType == UserItemType.RUBBISH)
                     {
                         int rubbishNo = int.Parse(item.item_style.Replace("laji_", string.Empty));
                         string[] strs = I18N.text(ViewConstants.rubbishLabels[rubbishNo - 1]).Split('#');
@@ -348,7 +348,7 @@ public class ShopPanelScript : MonoBehaviour {
                 mainData.userItemsDic.Add(userItems.item_style, userItems);
             }
 
-            if (userItems.item_type == 1 && userItems.num == item.num)
+            if (userItems.item_type == UserItemType.FISH && userItems.num == item.num)
             {
                 PlayerPrefs.SetInt("tujian", PlayerPrefs.GetInt("tujian") + 1);
                 PlayerPrefs.SetInt("fishtujian" + userItems.item_style, 1);

@@ -138,11 +138,11 @@ public class StrengthScript : MonoBehaviour,IPanel {
 				if(countDown != null){
 					countDown.SetActive(true);
 				}
-                int[] kk = new int[2];
-                kk[0] = (int)(((object[])notification.Body)[0]);
-                kk[1] = (int)(((object[])notification.Body)[1]);
+                int[] secondsAndStrength = new int[2];
+                secondsAndStrength[0] = (int)(((object[])notification.Body)[0]);
+                secondsAndStrength[1] = (int)(((object[])notification.Body)[1]);
 
-                remainTime(kk);
+                remainTime(secondsAndStrength);
 			}
 			break;
 
@@ -155,14 +155,14 @@ public class StrengthScript : MonoBehaviour,IPanel {
 			}
 			
 			strengthType = 0;
-			if(point > 10){
+			if(point > GameData.through_str){
 				strengthType = 1;
 			}
 			callBackStrength();
 			break;
 
 		case "show_strength":
-				user.strength -= 10;
+				user.strength -= GameData.through_str;
 				
                 GameMain.countDownCtrl.GetComponent<CountDown>().startTime(null);
                 GameMain.isUseReturnBtn = false;

@@ -39,7 +39,7 @@ public class SweepOverScript : MonoBehaviour
 		EncapsulateUserItems.retrieveUserItems(json);
 		userItems = LitJson.JsonMapper.ToObject<UserItems>(json);
 		userItems.num = 1;
-		if(userItems.item_type==1){
+		if(userItems.item_type==UserItemType.FISH){
 			rewardIsTrue = true;
 		}
 		else{

@@ -17,7 +17,7 @@ public class FishArrayJson {
 	/**
 	 * 判断两个数组是否不相等
 	 */
-	private static bool arrayIsEquals(JSONNode a,JSONNode b)
+	private static bool arraysDiffer(JSONNode a,JSONNode b)
 	{
 		for (int i = 0; i < a.Count; i++) {
 			if(a[i]!=b[i])

@@ -146,13 +146,13 @@ public class FishData  {
         }
         set
         {
-            List<Vector2> str= new List<Vector2>();
+            List<Vector2> anchors= new List<Vector2>();
             for (int i = 0; i < value.Count; i++)
             {
                 Vector2 v = new Vector2(value[i].x, value[i].y);
-                str.Add(v);
+                anchors.Add(v);
             }
-            this._anthors = str;
+            this._anthors = anchors;
         }
     }
     public float _Speed
