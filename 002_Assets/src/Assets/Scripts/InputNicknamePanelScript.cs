@@ -36,20 +36,20 @@ public class InputNicknamePanelScript : MonoBehaviour
 		GameData.gameModelLimit = true;
 		if(user.nickname.Equals(inputName.value))
 		{		
-			MainFacade.instance.SendNotification("use_strength", 20);
+			MainFacade.instance.SendNotification("use_strength", GameData.endless_str);
 			return;
 		}
 
 		user.nickname = inputName.value;
 
 		PlayerPrefs.SetString("user", JsonMapper.ToJson(user));
-		MainFacade.instance.SendNotification("use_strength", 20);
+		MainFacade.instance.SendNotification("use_strength", GameData.endless_str);
 	}
 
 	void callBack(string json)
 	{
 		user = EncapsulateUser.encapsulation(json);
-		MainFacade.instance.SendNotification("use_strength", 20);
+		MainFacade.instance.SendNotification("use_strength", GameData.endless_str);
 
 	}
 }

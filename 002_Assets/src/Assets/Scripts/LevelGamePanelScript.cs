@@ -98,12 +98,12 @@ public class LevelGamePanelScript : MonoBehaviour , IPanel
 	private void startGame()
 	{
 		GameData.gameModelLimit = false;
-		MainFacade.instance.SendNotification("use_strength", 10);
+		MainFacade.instance.SendNotification("use_strength", GameData.through_str);
 	}
 	
 	private void quicklyGame()
 	{
-		if(this.user.strength - 10 < 0)
+		if(this.user.strength - GameData.through_str < 0)
 		{
 			MainFacade.instance.SendNotification("out_panel", I18N.text(1042));
 		}
@@ -150,13 +150,13 @@ public class LevelGamePanelScript : MonoBehaviour , IPanel
 	private void payUnlock(GameObject go)
 	{
 		int diamonds = user.diamonds;
-		if(diamonds < 100)
+		if(diamonds < GameData.unlock_price)
 		{
 			MainFacade.instance.SendNotification("out_panel", I18N.text(1003));
 		}
 		else
 		{
-			user.diamonds = user.diamonds - 100;
+			user.diamonds = user.diamonds - GameData.unlock_price;
 			unLock();
 		}
 	}

@@ -34,7 +34,7 @@ public class StartGameInfo : MonoBehaviour
 	void Start()
 	{
 		Invoke("Appear", 0.5f);
-		strengthPoint.text = 10.ToString();
+		strengthPoint.text = GameData.through_str.ToString();
 
 		GameLevels gameLevel = EncapsulateGameLevels.getValue(GameData.currentGameLevel);
 		if(gameLevel != null && gameLevel.level_evaluation >= 3)

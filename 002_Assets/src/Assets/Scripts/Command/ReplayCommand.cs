@@ -10,7 +10,7 @@ public class ReplayCommand : SimpleCommand
     public override void Execute(INotification notification)
     {
         user = ((MainData)MainFacade.instance.RetrieveProxy("gamedata_proxy")).user;
-        needStrength = GameData.gameModelLimit ? 20 : 10;
+        needStrength = GameData.gameModelLimit ? GameData.endless_str : GameData.through_str;
         if (user.strength - needStrength < 0)
         {
             MainFacade.instance.SendNotification("out_panel", I18N.text(1042));

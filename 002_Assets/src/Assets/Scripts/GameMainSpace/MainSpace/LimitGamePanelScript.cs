@@ -9,11 +9,11 @@ public class LimitGamePanelScript : MonoBehaviour {
 	void Start () {
 		user = ((MainData)MainFacade.instance.RetrieveProxy("gamedata_proxy")).user;
 		scores.text = user.scores.ToString();
-		strengthPoint.text = 20.ToString();//闯关肯定是20
+		strengthPoint.text = GameData.endless_str.ToString();//闯关肯定是20
 	}
 	void startGame()
 	{
-		MainFacade.instance.SendNotification("use_strength", 20);
+		MainFacade.instance.SendNotification("use_strength", GameData.endless_str);
 	}
 
 	void close()

@@ -66,7 +66,7 @@ public class InGameStatisScript : MonoBehaviour,IPanel {
 		{
 			score.enabled = true;
 			passCondition = 100;
-			refreshRewardBoxScore = 3000;
+			refreshRewardBoxScore = GameData.appearRewardBoxScore;
 		}
 		else
 		{

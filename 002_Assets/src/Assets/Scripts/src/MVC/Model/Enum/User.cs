@@ -37,7 +37,7 @@ public class User
 		user_id = id;
 		nickname = string.Empty;
 		strength_ceiling = 100;
-		strength = 100;
+		strength = GameData.init_strength;
 		strength_time = DateTime.Now.ToString();
 		bubbles  = "4";
 		current_level = 1;
